@@ -1,0 +1,10 @@
+using System.Windows.Forms;
+
+namespace Ixsator.UI
+{
+    /// <summary>
+    /// Signature for handlers that receive a DragItemEventArgs.
+    /// </summary>
+    public delegate void DragItemEventHandler(object sender, DragItemEventArgs e);
+
+}
