@@ -230,7 +230,7 @@ namespace Updater
             if (File.Exists(ApplicationToRun))
             {
                 ProcessStartInfo procInfo = new System.Diagnostics.ProcessStartInfo(ApplicationToRun);
-                procInfo.WorkingDirectory = CORE + "\\Current\\";
+                procInfo.WorkingDirectory = (CORE + "\\Current\\").Replace('\\', Path.DirectorySeparatorChar);
                 Process.Start(procInfo);
                 LogIt("Application exists. Running.");
             }
@@ -423,7 +423,7 @@ namespace Updater
         {
             try
             {
-                string sRoot = Path.GetFullPath(sBase).TrimEnd('\\') + "\\";
+                string sRoot = Path.GetFullPath(sBase).TrimEnd('\\', Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
                 string sFull = Path.GetFullPath(Path.Combine(sRoot, sName));
                 return sFull.StartsWith(sRoot, StringComparison.OrdinalIgnoreCase);
             }
@@ -460,8 +460,8 @@ namespace Updater
         string mAPP_NAME = "Keeper\\Data\\Exe";
         string mEXE = "keeper.exe";
 
-        string mdownloadmanifest = "http://www.solbera.com//keeperupdater//manifest.txt";
-        string mdownloadroot = "http://www.solbera.com//keeperupdater//";
+        string mdownloadmanifest = Properties.Settings.Default.UpdateServer + "manifest.txt";
+        string mdownloadroot = Properties.Settings.Default.UpdateServer;
         string[] mdownloadfiles = null;
 
         public ApplicationSettings()

@@ -12,5 +12,16 @@ namespace Updater.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://www.solbera.com//keeperupdater//")]
+        public string UpdateServer {
+            get {
+                return ((string)(this["UpdateServer"]));
+            }
+            set {
+                this["UpdateServer"] = value;
+            }
+        }
     }
 }

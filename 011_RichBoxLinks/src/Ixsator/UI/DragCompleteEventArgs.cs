@@ -10,6 +10,13 @@ namespace Ixsator.UI
     public delegate void DragCompleteEventHandler(object sender, DragCompleteEventArgs e);
 
     /// <summary>
+    /// Data of a finished drag operation.
+    /// </summary>
+    public class DragCompleteEventArgs : EventArgs
+    {
+    }
+
+    /// <summary>
     /// Describes the cursor type to use for the drag operation.
     /// </summary>
     [Serializable]

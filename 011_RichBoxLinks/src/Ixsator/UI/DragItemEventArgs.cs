@@ -7,4 +7,11 @@ namespace Ixsator.UI
     /// </summary>
     public delegate void DragItemEventHandler(object sender, DragItemEventArgs e);
 
+    /// <summary>
+    /// Data of an item being dragged.
+    /// </summary>
+    public class DragItemEventArgs : System.EventArgs
+    {
+    }
+
 }

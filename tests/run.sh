@@ -1,0 +1,25 @@
+#!/usr/bin/env bash
+# Builds every project and runs all the tests; fails when a build or a test fails.
+# The WinForms tests run under Mono inside Xvfb, with a temporary HOME (MyDocuments follows it).
+set -uo pipefail
+cd "$(dirname "$0")/.."
+export MONO_IOMAP=all
+dotnet build keeper.csproj -v q -nologo || exit 1
+dotnet build 003_Updater/Updater.csproj -v q -nologo || exit 1
+packages=$(dotnet nuget locals global-packages --list | sed 's/^[^:]*: *//')
+runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+passed=0; failed=0; status=0
+for project in tests/*/*.Tests.csproj; do
+    name=$(basename "$project" .csproj)
+    grep -q '<TargetFramework>net48' "$project" || continue
+    dotnet build "$project" -v q -nologo || exit 1
+    log=$(mktemp)
+    HOME=$(mktemp -d) xvfb-run -a mono "$runner" "$(dirname "$project")/bin/Debug/net48/$name.dll" 2>&1 | tee "$log"
+    [ "${PIPESTATUS[0]}" -eq 0 ] || status=1
+    total=$(sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\).*/\1 \2 \3/p' "$log" | tail -1)
+    [ -n "$total" ] || { status=1; continue; }
+    set -- $total
+    passed=$((passed + $1 - $2 - $3)); failed=$((failed + $2 + $3))
+done
+echo "$passed passed, $failed failed"
+exit $status
