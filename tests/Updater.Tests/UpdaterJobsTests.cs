@@ -28,7 +28,7 @@ namespace Updater.Tests
             if (Directory.Exists(core))
                 Directory.Delete(core, true);
             Directory.CreateDirectory(Path.Combine(core, "Current"));
-            Updater.Properties.Settings.Default.UpdateServer = server.Root + "keeperupdater//";
+            Updater.Properties.Settings.Default["UpdateServer"] = server.Root + "keeperupdater//";
             Directory.CreateDirectory(Path.Combine(server.Folder, "keeperupdater"));
         }
 

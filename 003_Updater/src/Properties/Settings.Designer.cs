@@ -13,14 +13,11 @@ namespace Updater.Properties {
             }
         }
         
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("http://www.solbera.com//keeperupdater//")]
         public string UpdateServer {
             get {
                 return ((string)(this["UpdateServer"]));
-            }
-            set {
-                this["UpdateServer"] = value;
             }
         }
     }
