@@ -69,7 +69,7 @@ namespace capturer
             // Screen coordinates of the whole window, border included; Left 100 and Right 400 give
             // width 300.
             Rectangle SelectionRectangle = new Rectangle(Left, Top, Right - Left, Bottom - Top);
-            string sFullPath = path + "\\" + CoreUtilities.General.MakeUniqueFileNameForDirectory(path, prefix, "jpg");
+            string sFullPath = Path.Combine(path, CoreUtilities.General.MakeUniqueFileNameForDirectory(path, prefix, "jpg"));
             ScreenShot.CaptureImage(new Point(Left, Top), Point.Empty, SelectionRectangle, sFullPath);
             return sFullPath;
         }
