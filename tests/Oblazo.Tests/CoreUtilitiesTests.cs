@@ -123,6 +123,25 @@ namespace Oblazo.Tests
         }
 
         [Fact]
+        public void StartImages_LoadFromTheLibrary_AndABackupCopiesTheWholeTree()
+        {
+            var library = typeof(General.smartpoint).Assembly;
+            using (var box = General.ResizeImage(General.GetImageFromResource(library, "CoreUtilities.Resources.orangebox.jpg"), .5f))
+                Assert.Equal(8, box.Width);
+            Assert.NotNull(General.GetImageFromResource(library, "CoreUtilities.Resources.lock.jpg"));
+            string data = Path.Combine(folder, "Data");
+            Assert.True(General.CopyXMLFileFromEmbeddedResource(library, "CoreUtilities.Resources.lock.jpg", Path.Combine(data, "settings", "lock.jpg")));
+            Assert.False(General.CopyRTFFileFromEmbeddedResource(library, "Oblazo.missing.rtf", Path.Combine(data, "missing.rtf")));
+            File.WriteAllText(Path.Combine(data, "PageIndex.xml"), "index");
+
+            var progress = new System.Windows.Forms.ProgressBar();
+            General.Copy(new DirectoryInfo(data), new DirectoryInfo(Path.Combine(folder, "Backup", "01_01_2020")), "*.*", "*.*", true, 100, progress);
+            Assert.Equal("index", File.ReadAllText(Path.Combine(folder, "Backup", "01_01_2020", "PageIndex.xml")));
+            Assert.True(File.Exists(Path.Combine(folder, "Backup", "01_01_2020", "settings", "lock.jpg")));
+            Assert.Equal(2, progress.Value);
+        }
+
+        [Fact]
         public void DeSerialize_GivesNullForAMissingOrBrokenFile()
         {
             Directory.CreateDirectory(folder);
