@@ -74,7 +74,7 @@ namespace Oblazo
                 }
 
                 WebClient Client = new WebClient();
-                Client.DownloadFile("http://www.messages-host.example//messages//header.txt", sMessage);
+                Client.DownloadFile(Properties.Settings.Default.MessageServer + "header.txt", sMessage);
 
                 StreamReader sr = new StreamReader(sMessage);
                 System.Collections.ArrayList MessagesToGet = new System.Collections.ArrayList();
@@ -109,7 +109,7 @@ namespace Oblazo
 
                     if (!System.IO.File.Exists(sTarget))
                     {
-                        Client.DownloadFile("http://www.messages-host.example//messages//keeper//" + item, sTarget);
+                        Client.DownloadFile(Properties.Settings.Default.MessageServer + "keeper//" + item, sTarget);
                         bNeedsRefresh = true;
                     }
 
