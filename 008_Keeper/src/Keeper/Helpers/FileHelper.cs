@@ -47,13 +47,14 @@ public static class FileHelper
         return false;
     }
 
-    public static void HintDirectory(string str)
+    public static string HintDirectory(string str)
     {
         var path = GetWritablePath(str);
         if (!Directory.Exists(path))
         {
             Directory.CreateDirectory(path);
         }
+        return path;
     }
 
     /// <summary>
