@@ -26,17 +26,16 @@ public sealed class HeadlessPlatform
         Toast.Shown += t => current?.Show($"toast: {t.Text}");
     }
 
+    readonly string root;
     MauiContext context = null!;
     Page? shown;
 
-    HeadlessPlatform(string root) => Root = root;
+    HeadlessPlatform(string root) => this.root = root;
 
-    public string Root { get; }
     public Queue<string?> Answers { get; } = new();   // the user's answers to the next dialogs
     public List<string> Shown { get; } = [];          // every dialog, toast and share, in order
     public bool QuitRequested { get; private set; }
     public Action<string>? Log { get; set; }
-    public App App { get; private set; } = null!;
     public Window Window { get; private set; } = null!;
     public Shell Shell => (Shell)Window.Page!;
     public Page Page => Window.Navigation.ModalStack.LastOrDefault() ?? Shell.CurrentPage;
@@ -59,27 +58,24 @@ public sealed class HeadlessPlatform
 
     void Launch()
     {
-        SetInternal(typeof(FileSystem), "SetCurrent", new Folder(Root));
+        SetInternal(typeof(FileSystem), "SetCurrent", new Folder(root));
         SetInternal(typeof(Preferences), "SetDefault", new MemoryPreferences());
         SetInternal(typeof(Share), "SetDefault", new RecordingShare(this));
-        NativeMedia.MediaGallery.AlbumDirectory = Path.Combine(Root, "album");
+        NativeMedia.MediaGallery.AlbumDirectory = Path.Combine(root, "album");
 
         var services = new HostServices(MauiProgram.CreateMauiApp().Services, this);
         context = new MauiContext(services);
-        App = (App)services.GetRequiredService<IApplication>();
+        var app = services.GetRequiredService<IApplication>();
         var terminate = new CommandMapper<IElement, IElementHandler> { ["Terminate"] = (_, _, _) => QuitRequested = true };
-        Attach(App, new ElementStub(terminate));
-        Window = (Window)((IApplication)App).CreateWindow(new ActivationState(context));
+        Attach((Element)app, new ElementStub(terminate));
+        Window = (Window)app.CreateWindow(new ActivationState(context));
         Attach(Window, new ElementStub());
         Attach(Shell, new ViewStub());
         ((IWindow)Window).Created();
         ((IWindow)Window).Activated();
         Shell.Navigated += (_, _) => ShowPage();
-        Window.ModalPushed += (_, _) => ShowPage();
-        Window.ModalPopped += (_, _) => ShowPage();
-        var home = ((IShellContentController)Shell.CurrentItem.CurrentItem.CurrentItem).GetOrCreateContent();
+        ((IShellContentController)Shell.CurrentItem.CurrentItem.CurrentItem).GetOrCreateContent();
         ShowPage();
-        home.SendAppearing();
     }
 
     // What a platform does for the page it puts on screen: give it a handler, and let a carousel
@@ -123,7 +119,7 @@ public sealed class HeadlessPlatform
     }
 
     // The texts of the labels on screen.
-    public string Screen() => string.Join(" | ", Page.GetVisualTreeDescendants().OfType<Label>()
+    string Screen() => string.Join(" | ", Page.GetVisualTreeDescendants().OfType<Label>()
         .Where(l => IsShown(l) && !string.IsNullOrEmpty(l.Text)).Select(l => l.Text.ReplaceLineEndings(" ")));
 
     static string? Text(object e) => e switch { Button b => b.Text, Label l => l.Text, _ => null };
