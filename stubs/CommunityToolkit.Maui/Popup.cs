@@ -55,7 +55,8 @@ namespace CommunityToolkit.Maui.Views
 namespace CommunityToolkit.Maui.Extensions
 {
     // The modal page a popup is shown in. The back button (the phone's way to tap outside)
-    // closes the popup only when it allows dismissal.
+    // closes the popup only when it allows dismissal. It lives in this namespace because
+    // AgreementPopup.xaml.cs imports it, and a namespace with no type does not exist for it.
     sealed class PopupPage : ContentPage
     {
         public PopupPage(Popup popup)

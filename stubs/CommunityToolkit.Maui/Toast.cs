@@ -7,7 +7,6 @@ namespace CommunityToolkit.Maui.Core
     public interface IToast
     {
         string Text { get; }
-        ToastDuration Duration { get; }
         Task Show(CancellationToken token = default);
     }
 }
@@ -21,11 +20,10 @@ namespace CommunityToolkit.Maui.Alerts
         public static event Action<IToast>? Shown;
 
         public string Text { get; private init; } = "";
-        public ToastDuration Duration { get; private init; }
-        public double TextSize { get; private init; }
 
+        // How long and how large a toast is only matters to a screen, which there is none of here.
         public static IToast Make(string message, ToastDuration duration = ToastDuration.Short, double textSize = 14)
-            => new Toast { Text = message, Duration = duration, TextSize = textSize };
+            => new Toast { Text = message };
 
         public Task Show(CancellationToken token = default)
         {

@@ -11,7 +11,8 @@ public sealed class UiThread : SynchronizationContext, IDispatcher, IDispatcherP
     readonly Thread thread;
 
     public List<Exception> Errors { get; } = [];
-    public bool Busy { get; private set; }
+    volatile bool running;
+    public bool Busy => running || work.Count > 0;
     public DateTime LastBusy { get; private set; }
 
     public UiThread()
@@ -21,11 +22,11 @@ public sealed class UiThread : SynchronizationContext, IDispatcher, IDispatcherP
             SetSynchronizationContext(this);
             foreach (var action in work.GetConsumingEnumerable())
             {
-                Busy = true;
+                running = true;
                 try { action(); }
                 catch (Exception e) { Errors.Add(e); }
                 LastBusy = DateTime.UtcNow;
-                Busy = work.Count > 0;
+                running = false;
             }
         }) { IsBackground = true, Name = "UI" };
         thread.Start();
