@@ -46,14 +46,11 @@ public class JobTests
         await p.Agree();
         await p.Tap("图片保险箱");
         Assert.Equal("设置密码", p.Page.Title);
-        await p.TypeDigits("12345");
-        await p.Tap("√");
+        await p.EnterPin("12345");
         p.Saw("请输入六位密码。");
-        await p.TypeDigits("246810");
-        await p.Tap("√");
+        await p.EnterPin("246810");
         Assert.Equal("确认你的密码", p.Find<Label>("tipLabel").Text);
-        await p.TypeDigits("246810");
-        await p.Tap("√");
+        await p.EnterPin("246810");
         Assert.IsType<MainPage>(p.Page);
         Assert.Equal("246810", Preferences.Default.Get(Constants.KEY_FIRST_ZONE_PASSWORD, ""));
     });
@@ -64,13 +61,11 @@ public class JobTests
         await p.Agree();
         Preferences.Default.Set(Constants.KEY_FIRST_ZONE_PASSWORD, Pin);
         await p.Tap("图片保险箱");
-        await p.TypeDigits("654321");
-        await p.Tap("√");
+        await p.EnterPin("654321");
         p.Saw("密码不匹配");
         Assert.IsType<VerifyPasswordView>(p.Page);
         Assert.Equal("", p.Find<Entry>("passwordEntry").Text);
-        await p.TypeDigits(Pin);
-        await p.Tap("√");
+        await p.EnterPin(Pin);
         Assert.IsType<ImageGalleryView>(p.Page);
         await p.Back();
         Assert.IsType<MainPage>(p.Page);
@@ -84,14 +79,10 @@ public class JobTests
         await p.Tap("设置");
         await p.Tap("重置密码");
         Assert.IsType<VerifyPasswordView>(p.Page);
-        await p.TypeDigits(Pin);
-        await p.Tap("√");
+        await p.EnterPin(Pin);
         Assert.Equal("设置新密码", p.Page.Title);
-        for (var i = 0; i < 2; i++)
-        {
-            await p.TypeDigits("135790");
-            await p.Tap("√");
-        }
+        await p.EnterPin("135790");
+        await p.EnterPin("135790");
         Assert.IsType<SettingView>(p.Page);
         Assert.Equal("135790", Preferences.Default.Get(Constants.KEY_FIRST_ZONE_PASSWORD, ""));
     });

@@ -35,10 +35,8 @@ public class RuleTests
     {
         await p.Agree();
         await p.Tap("图片保险箱");
-        await p.TypeDigits("111111");
-        await p.Tap("√");
-        await p.TypeDigits("222222");
-        await p.Tap("√");
+        await p.EnterPin("111111");
+        await p.EnterPin("222222");
         p.Saw("密码不匹配");
         Assert.Equal("请输入六位密码", p.Find<Label>("tipLabel").Text);
         Assert.False(Preferences.Default.ContainsKey(Constants.KEY_FIRST_ZONE_PASSWORD));

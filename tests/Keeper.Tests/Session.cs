@@ -32,7 +32,13 @@ static class Session
         await p.Agree();
         Preferences.Default.Set(Constants.KEY_FIRST_ZONE_PASSWORD, Pin);
         await p.Tap(vault);
-        await p.TypeDigits(Pin);
+        await p.EnterPin(Pin);
+    }
+
+    // Types a PIN on the keypad and confirms it.
+    public static async Task EnterPin(this HeadlessPlatform p, string digits)
+    {
+        await p.TypeDigits(digits);
         await p.Tap("√");
     }
 
