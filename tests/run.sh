@@ -21,5 +21,11 @@ for project in tests/*/*.Tests.csproj; do
     set -- $total
     passed=$((passed + $1 - $2 - $3)); failed=$((failed + $2 + $3))
 done
+# The MAUI app (008_Keeper/src/Keeper) on plain net10.0; Release, so that its XAML is checked.
+log=$(mktemp)
+dotnet test tests/Keeper.Tests -c Release -nologo 2>&1 | tee "$log"
+[ "${PIPESTATUS[0]}" -eq 0 ] || status=1
+total=$(sed -n 's/.*Failed: *\([0-9]*\), *Passed: *\([0-9]*\).*/\1 \2/p' "$log" | tail -1)
+if [ -n "$total" ]; then set -- $total; failed=$((failed + $1)); passed=$((passed + $2)); else status=1; fi
 echo "$passed passed, $failed failed"
 exit $status
