@@ -425,7 +425,11 @@ namespace Oblazo
         /// Records of this type are placeholders for deleted links. Get and Set treat them as
         /// absent.
         /// </summary>
-        DELETED  // Not a true user enum, created so we don't actually delete records - we just mark them as deleted. 	
+        DELETED,  // Not a true user enum, created so we don't actually delete records - we just mark them as deleted. 	
+        INTENTPAD, LinkToString, WordLink, MultiLink, VDMemory, UNKNOWN,
+        // Names other versions use for the kinds above (XmlSerializer writes the first name of a value)
+        Page = PAGE, PageLink = PAGE, GUID = PAGE, File = FILE, ANYFILE = FILE, NotebookPages = FILE,
+        Web = WEB, web = WEB, WEBLINK = WEB, URLLink = WEB, PagePopup = POPUP
     }
 
     #endregion

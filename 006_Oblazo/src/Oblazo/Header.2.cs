@@ -8,12 +8,11 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Drawing.Printing;
-using Logs;
+using namespaceLogs;
 using WriteThinker;
 using RichBoxLinks;
 using CoreUtilities;
 using System.Windows.Forms.Design;
-using LinkSystem2;
 using capturer;
 using CustomControls.Controls;
 using CustomControls.OS;
@@ -320,7 +319,7 @@ public class classPageSpecies : classPageMiddle
 	}	// END Properties
    
    [Category(BODY), Description("This is the minimum height of the creature in inches"), 
-	DisplayName("Height (Inches) - Min"), RefreshProperties(RefreshProperties.All)]
+	DisplayName("Height (Inches) - Min"), RefreshProperties(RefreshProperties.All), XmlIgnore]
 	public int HeightMinCentInches
 	{
 		//50 / 2.54 = 19.69 inches
@@ -339,7 +338,7 @@ public class classPageSpecies : classPageMiddle
 	}	// END Properties
    
    [Category(BODY), Description("This is the maximum height of the creature in inches"), 
-	DisplayName("Height (Inches) - Max"), RefreshProperties(RefreshProperties.All)]
+	DisplayName("Height (Inches) - Max"), RefreshProperties(RefreshProperties.All), XmlIgnore]
 	public int HeightMaxCentInches
 	{
 		//150 / 2.54 = 59.05 inches
@@ -387,7 +386,7 @@ public class classPageSpecies : classPageMiddle
 	}	// END Properties
 	
    [Category(BODY), Description("The is the minimum weight of the creature in pounds."), 
-	DisplayName("Weight (Pounds) - Min"), RefreshProperties(RefreshProperties.All)]
+	DisplayName("Weight (Pounds) - Min"), RefreshProperties(RefreshProperties.All), XmlIgnore]
 	public int WeightMinPound
 	{
 		// Kilograms times 2.2046 gives pounds, truncated; 10 kg reads as 22 lb.
@@ -406,7 +405,7 @@ public class classPageSpecies : classPageMiddle
 	}	// END Properties
 
    [Category(BODY), Description("The is the maximum weight of the creature in pounds"), 
-	DisplayName("Weight (Pounds) - Max"), RefreshProperties(RefreshProperties.All)]
+	DisplayName("Weight (Pounds) - Max"), RefreshProperties(RefreshProperties.All), XmlIgnore]
 	public int WeightMaxPounds
 	{
 		get { return (int)(mWeightMax * 2.2046); }

@@ -11,7 +11,6 @@ using System.Linq;
 
 using RichTextBoxLinks;
 using CoreUtilities;
-using LinkSystem2;
 
 namespace Oblazo
 {

@@ -32,7 +32,7 @@ namespace Oblazo {
 		}
 
 		protected virtual void BuildBaseTable() {
-            this.mdataSource = new DataSet(this.nextTableDescription);
+            this.mdataSource = new DataSet(nextTableDescription);
 			// Three columns, Deity plus two named by underscores, with one blank starter row to
 			// match.
 			Columns = new string[] {Header.Deity, "_","__"};

@@ -6,7 +6,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Drawing.Design;
-using WorganUI;
 
 using CoreUtilities;
 
@@ -319,7 +318,8 @@ namespace Oblazo
             }
         }
         /// <summary>
-        /// A nonzero bonus adds base + bonus to the running value. A zero bonus seeds the running
+        /// A nonzero bonus is added to the running value (the base score while that is still 0), so
+        /// the base is counted once. A zero bonus seeds the running
         /// value with the base score only while it is still 0. For example, with running 0, base 14
         /// and bonus 0 the result is 14.
         /// </summary>
@@ -327,7 +327,7 @@ namespace Oblazo
         {
             int nTemp = nCalculated;
             if (nBonus != 0)
-                nTemp += (nBase + nBonus);
+                nTemp = (nCalculated == 0 ? nBase : nCalculated) + nBonus;
             else if (nCalculated == 0)
                 nTemp = nBase;
             return nTemp;

@@ -50,8 +50,8 @@ namespace Oblazo
             }
 
             // A fresh or foreign source page gets the default Roll, Result, NextTable and Modifier
-            // layout.
-            if (mdataSource == null)
+            // layout, unless a culture or faith page builds its own.
+            if (mdataSource == null && GetType() == typeof(classPageTable))
             {
                 mdataSource = new DataSet(nextTableDescription);
                 Columns = new string[4] { Header.Roll, Header.Result, Header.NextTable, Header.Modifier };

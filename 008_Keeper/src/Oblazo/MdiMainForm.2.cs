@@ -11,7 +11,7 @@ using System.Windows.Forms;
 using WriteThinker;
 using CoreUtilities;
 using DrawingTest;
-
+using Appearance = DrawingTest.Appearance;
 
 using Incentives;
 using Keeper.General;
@@ -23,7 +23,7 @@ using Oblazo.UsefulControls;
 using static RichBoxLinks.LinkParser;
 using static RichTextBoxLinks.RichTextEditorToolBar;
 using static Oblazo.ClassPageHistory;
-using _Header;
+using static Oblazo._Header;
 using Data = namespaceDatabase.Database;
 using LinkType = RichTextBoxLinks.RichTextBoxEx.LinkType;
 
