@@ -241,6 +241,7 @@ namespace Oblazo.Tests
             }
             finally { Environment.CurrentDirectory = cwd; }
         }
+
         static void ClickOpen(Control control)
         {
             foreach (Control c in control.Controls.Cast<Control>().ToList())
