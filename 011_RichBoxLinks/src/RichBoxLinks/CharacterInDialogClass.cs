@@ -1,16 +1,13 @@
 namespace WriteThinker
 {
-    /// <summary>
-    /// A character found in a page's dialog: the name, the other names it goes by, its gender
-    /// and its tilt.
-    /// </summary>
+    /// <summary>A character who speaks in the text, read from a character note (classPageVisual).</summary>
     public class CharacterInDialogClass
     {
         public enum gender { Male, Female, Other }
-
         public string Name;
         public string[] Alias;
         public gender Gender;
+        /// <summary>The note's "Priority:" value.</summary>
         public int Tilt;
     }
 }
