@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.Globalization;
 using System.Reflection;
@@ -13,12 +14,26 @@ namespace CoreUtilities
     {
         public EnumDescConverter(Type t) : base(t) { }
 
+        /// <summary>
+        /// A value with several names is shown by the first one declared (Mono's ToString may pick any).
+        /// </summary>
         public static string GetEnumDescription(Enum e)
         {
-            FieldInfo field = e.GetType().GetField(e.ToString());
-            if (field == null) return e.ToString();
-            DescriptionAttribute[] attributes = (DescriptionAttribute[])field.GetCustomAttributes(typeof(DescriptionAttribute), false);
-            return attributes.Length > 0 ? attributes[0].Description : e.ToString();
+            foreach (FieldInfo field in e.GetType().GetFields(BindingFlags.Public | BindingFlags.Static))
+            {
+                if (!field.GetValue(null).Equals(e)) continue;
+                DescriptionAttribute[] attributes = (DescriptionAttribute[])field.GetCustomAttributes(typeof(DescriptionAttribute), false);
+                return attributes.Length > 0 ? attributes[0].Description : field.Name;
+            }
+            return e.ToString();
+        }
+
+        static ArrayList DistinctValues(Type t)
+        {
+            ArrayList values = new ArrayList();
+            foreach (object value in Enum.GetValues(t))
+                if (!values.Contains(value)) values.Add(value);
+            return values;
         }
 
         /// <summary>
@@ -35,10 +50,15 @@ namespace CoreUtilities
 
         public static string[] GetEnumAsStringArray(Type t)
         {
-            Array values = Enum.GetValues(t);
-            string[] texts = new string[values.Length];
-            for (int i = 0; i < values.Length; i++) texts[i] = GetEnumDescription((Enum)values.GetValue(i));
+            ArrayList values = DistinctValues(t);
+            string[] texts = new string[values.Count];
+            for (int i = 0; i < values.Count; i++) texts[i] = GetEnumDescription((Enum)values[i]);
             return texts;
+        }
+
+        public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
+        {
+            return new StandardValuesCollection(DistinctValues(EnumType));
         }
 
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)

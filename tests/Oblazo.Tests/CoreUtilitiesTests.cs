@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections;
 using System.ComponentModel;
 using System.IO;
@@ -157,6 +158,9 @@ namespace Oblazo.Tests
             Assert.Equal(new[] { "Plain note", "TABLE" }, EnumDescConverter.GetEnumAsStringArray(typeof(Kind)));
             Assert.Equal(Kind.NOTE, EnumDescConverter.GetEnumValue(typeof(Kind), "Plain note"));
             Assert.Equal(Kind.TABLE, EnumDescConverter.GetEnumValue(typeof(Kind), "TABLE"));
+            string[] pageTypes = EnumDescConverter.GetEnumAsStringArray(typeof(_Header.pagetype));
+            Assert.Equal(pageTypes.Distinct().Count(), pageTypes.Length);
+            Assert.Equal("IMAGE", EnumDescConverter.GetEnumDescription(_Header.pagetype.type_image));
 
             Assert.Equal("female", General.SubStringBetween("Name: Ann\nGender: female\nAge", "Gender: ", "\n"));
             Assert.Equal("3", General.SubStringBetween("Priority: 3", "Priority: ", "\n"));
