@@ -51,7 +51,7 @@ namespace DrawingTest
         #region mutators, many paired to private fields in order to properly make the control appearance changes at the same time
 
         #region Enums and private classes, structs
-        public enum appearanceType { Classic, Modern, Fantasy, SciFi, Blue, Programmer, Note, Frame1 }
+        public enum appearanceType { Classic, Modern, Fantasy, SciFi, Blue, Programmer, Note, Frame1, Transparent, detailed, small }
 
 
         /// <summary>
@@ -96,9 +96,9 @@ namespace DrawingTest
         }
 
         public enum calendertype { Gregorian, Plot }
-        public enum mode { Normal, Icon }
+        public enum mode { Normal, Icon, Regular }
         public enum lockstate { None, Locked }
-        public enum shapetype { Note, Picture, File, ThumbnailBar, Timeline, Circle, Label, IndexList, Link, Storyboard }
+        public enum shapetype { Note, Picture, File, ThumbnailBar, Timeline, Circle, Label, IndexList, Link, Storyboard, Line, Oval, Square, TextItem, notes, rectangle, stars, subject, timeArrows, timeline }
 
         public enum viewstate { Normal, Pinned, Temporary }
         #endregion

@@ -1660,7 +1660,7 @@ namespace DrawingTest
                         string location = FileLocation;
                         DirectoryInfo di2 = new DirectoryInfo(location);
                         location = di2.Parent.FullName;
-                        string sFileDir = location + "\\Files\\";
+                        string sFileDir = Path.Combine(location, "Files") + Path.DirectorySeparatorChar;
                         if (Directory.Exists(sFileDir) == false)
                         {
                             Directory.CreateDirectory(sFileDir);
@@ -3126,7 +3126,7 @@ namespace DrawingTest
                 Directory.CreateDirectory(location);
             }
 
-            string sFileDir = location + "\\Files\\";
+            string sFileDir = Path.Combine(location, "Files") + Path.DirectorySeparatorChar;
             if (Directory.Exists(sFileDir) == false)
             {
                 Directory.CreateDirectory(sFileDir);

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using RichTextBoxLinks;
 using CoreUtilities;
 using WriteThinker;
-
+using Appearance = DrawingTest.Appearance;
 namespace Oblazo
 {
     [XmlRootAttribute("classPageNote", Namespace = "", IsNullable = false)]
