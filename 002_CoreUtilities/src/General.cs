@@ -32,12 +32,13 @@ namespace CoreUtilities
         }
 
         /// <summary>
-        /// A list box entry: the caption shown and the GUID of the note behind it.
+        /// A list box entry: the caption shown and the GUID of the note behind it; properties, since
+        /// the StickIt desk binds its lists to them by name.
         /// </summary>
         public class Listitem
         {
-            public string FancyCaption;
-            public string sTag;
+            public string FancyCaption { get; set; }
+            public string sTag { get; set; }
             public override string ToString() { return FancyCaption; }
         }
 

@@ -12,6 +12,9 @@ using VisualDeskLibrary;
 using Xunit;
 using Appearance = DrawingTest.Appearance;
 
+// The WinForms tests answer any open message box, so they must not run beside each other.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Oblazo.Tests
 {
     public class StickItTests : IDisposable
@@ -54,7 +57,7 @@ namespace Oblazo.Tests
                 window.WindowState = FormWindowState.Maximized;
                 Application.DoEvents();
                 try { job(desk); }
-                finally { main.Close(); Console.WriteLine("SHOWN: " + string.Join("|", ui.Shown)); }
+                finally { main.Close(); }
             });
         }
 
@@ -107,13 +110,13 @@ namespace Oblazo.Tests
             return note;
         }
 
-        // Fills the dialog of type T once it opens, then clicks its button.
-        static void OnDialog<T>(Action<T> fill, string button = "OK") where T : Form
+        // Fills the dialog of type T (or named type) once it opens, then clicks its button.
+        static void OnDialog<T>(Action<T> fill, string button = "OK", string type = null) where T : Form
         {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (type == null || f.GetType().Name == type));
                 if (form == null)
                     return;
                 timer.Stop();
@@ -324,7 +327,8 @@ namespace Oblazo.Tests
                 LinkTableRecord record = links.GetLinkTableRecord((links.Count() - 1).ToString());
                 Assert.Equal(target.appearance.GUID, record.sFileName);
 
-                desk.OnInlineLinkClicked("st1ck1tcode" + record.sKey);
+                Point at = text.GetPositionFromCharIndex(text.Text.IndexOf("harbour") + 2);
+                typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(text, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X + 1, at.Y + 1, 0) });
                 Assert.True(target.Visible);
             });
         }
@@ -368,6 +372,22 @@ namespace Oblazo.Tests
                 Assert.StartsWith(Path.Combine(root, "Files"), picture.appearance.File.Replace('\\', '/'));
                 Assert.Equal(Appearance.shapetype.Picture, picture.appearance.ShapeType);
             });
+        }
+
+        [Fact]
+        public void S12_ImportingABoardFileReplacesTheBoard()
+        {
+            string sap = Path.Combine(root, "desk.sap");
+            General.Serialize(new[] { new Appearance { Caption = "Imported", BackgroundColor = Color.White } }, sap);
+            new LinkTable(Path.Combine(root, "VisualDeskLinkTable.xml"));
+            Board(desk =>
+            {
+                AddNote(desk, "Old");
+                OnDialog<Form>(f => All(f).OfType<ComboBox>().Last(c => c.GetType() == typeof(ComboBox)).Text = sap, "Open", "DialogForm");
+                desk.ImportFromFile();
+                Assert.Equal(new[] { "Imported" }, Notes(desk).Select(n => n.appearance.Caption));
+                Assert.True(File.Exists(Path.Combine(data, "VisualDeskLinkTable.xml")));
+            }, "Yes");
         }
 
         [Fact]
