@@ -159,10 +159,11 @@ namespace DrawingTest
                     }
                     int icon = appearance.Icons != null && i < appearance.Icons.Length ? appearance.Icons[i] : 0;
                     Button entry = new Button();
-                    entry.FlatStyle = FlatStyle.Flat;
                     entry.Text = (icon >= 0 && icon < ICONS.Length ? ICONS[icon] : "") + appearance.Captions[i];
                     entry.Tag = files[i];
-                    entry.SetBounds(day * DAY_WIDTH + 1, 18 + stack[day]++ * 22, DAY_WIDTH - 2, 20);
+                    entry.SetBounds(day * DAY_WIDTH + 1, 44 + stack[day]++ * 26, DAY_WIDTH - 2, 24);
+                    entry.BackColor = Color.White;
+                    entry.ForeColor = Color.Black;
                     entry.Click += new EventHandler(entry_Click);
                     entry.Parent = panelDays;
                 }
@@ -200,7 +201,7 @@ namespace DrawingTest
                     s += " " + MonthName(d.Month) + (HasYears ? " " + d.Year : "");
                 }
                 e.Graphics.DrawLine(Pens.Gray, n * DAY_WIDTH, 0, n * DAY_WIDTH, panelDays.Height);
-                e.Graphics.DrawString(s, dayTextFont, dayTextBrush, n * DAY_WIDTH + 2, 2);
+                e.Graphics.DrawString(s, dayTextFont, dayTextBrush, new RectangleF(n * DAY_WIDTH + 2, 2, DAY_WIDTH - 4, 42));
             }
         }
 
@@ -226,7 +227,7 @@ namespace DrawingTest
                 {
                     e.Graphics.DrawRectangle(Pens.Gray, r.X, r.Y, r.Width - 1, r.Height - 1);
                 }
-                e.Graphics.DrawString(MonthName(m) + (m == 1 && HasYears ? " " + startDate.Year : ""), monthTextFont, monthTextBrush, r);
+                e.Graphics.DrawString(MonthName(m), monthTextFont, monthTextBrush, r);
             }
         }
 
