@@ -12,9 +12,6 @@ using VisualDeskLibrary;
 using Xunit;
 using Appearance = DrawingTest.Appearance;
 
-// The WinForms tests answer any open message box, so they must not run beside each other.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Oblazo.Tests
 {
     public class StickItTests : IDisposable
