@@ -1,0 +1,120 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+
+namespace Oblazo
+{
+    /// <summary>
+    /// Shows a page in a window of its own and prints reports: the text given in
+    /// sOverridePrintText, else the page, else the list in customReport, under the header.
+    /// The autoletter picked in the combo is a page of that name, printed first when it exists.
+    /// </summary>
+    public class fLinkPopup : Form
+    {
+        public ToolStrip toolStripAutoletter = new ToolStrip();
+        public Button buttonGoTo = new Button();
+        public classPageMiddle myPage;
+        public string[] customReport;
+        public string header = "";
+        public string sOverridePrintText;
+        ToolStripComboBox comboAutoletter = new ToolStripComboBox();
+        RichTextBox richText = new RichTextBox();
+        PrintDocument document = new PrintDocument();
+        string printText;
+        int printed;
+
+        public fLinkPopup()
+        {
+            Size = new Size(600, 500);
+            richText.Dock = DockStyle.Fill;
+            richText.ReadOnly = true;
+            buttonGoTo.Text = "Go To Page";
+            buttonGoTo.Dock = DockStyle.Bottom;
+            buttonGoTo.Click += delegate
+            {
+                if (myPage != null)
+                    Program.AppMainForm.OpenNewWindow(((classPageNote)myPage).Page, richText.SelectionStart, false);
+            };
+            ToolStripButton preview = new ToolStripButton("Print Preview");
+            preview.Click += buttonPreview_Click;
+            toolStripAutoletter.Items.Add(comboAutoletter);
+            toolStripAutoletter.Items.Add(preview);
+            Controls.Add(richText);
+            Controls.Add(buttonGoTo);
+            Controls.Add(toolStripAutoletter);
+            document.PrintPage += document_PrintPage;
+        }
+
+        public void LoadPage(classPageMiddle page, int nPosition)
+        {
+            myPage = page;
+            Text = ((classPageNote)page).Page;
+            richText.Rtf = page.RichText;
+            if (nPosition > 0 && nPosition <= richText.TextLength)
+                richText.SelectionStart = nPosition;
+            richText.ScrollToCaret();
+        }
+
+        public void FillAutoletterCombo(string sAutoletter)
+        {
+            comboAutoletter.Items.Clear();
+            if (sAutoletter != null && sAutoletter != "")
+                comboAutoletter.Items.Add(sAutoletter);
+            comboAutoletter.Text = sAutoletter;
+        }
+
+        public void resetPrintDocument(PrintDocument pd)
+        {
+            document.DefaultPageSettings = pd.DefaultPageSettings;
+            document.PrinterSettings = pd.PrinterSettings;
+        }
+
+        public static PrintDocument PrintSetup(PrintDocument pd)
+        {
+            PageSetupDialog setup = new PageSetupDialog();
+            setup.Document = pd;
+            setup.ShowDialog();
+            return pd;
+        }
+
+        public void buttonPreview_Click(object sender, EventArgs e)
+        {
+            RichTextBox convert = new RichTextBox();
+            printText = header == null || header == "" ? "" : header + "\n\n";
+            classPageMiddle letter = comboAutoletter.Text == "" ? null : Data.GoToPage(comboAutoletter.Text);
+            if (letter != null)
+            {
+                convert.Rtf = letter.RichText;
+                printText += convert.Text + "\n\n";
+            }
+            if (sOverridePrintText != null && sOverridePrintText != "")
+            {
+                convert.Rtf = sOverridePrintText;
+                printText += convert.Text;
+            }
+            else if (myPage != null)
+            {
+                convert.Rtf = myPage.RichText;
+                printText += convert.Text;
+            }
+            if (customReport != null)
+                printText += string.Join("\n", customReport);
+            printed = 0;
+            PrintPreviewDialog dialog = new PrintPreviewDialog();
+            dialog.Document = document;
+            dialog.ShowDialog();
+        }
+
+        void document_PrintPage(object sender, PrintPageEventArgs e)
+        {
+            int chars, lines;
+            e.Graphics.MeasureString(printText.Substring(printed), Font, e.MarginBounds.Size, StringFormat.GenericTypographic, out chars, out lines);
+            e.Graphics.DrawString(printText.Substring(printed, chars), Font, Brushes.Black, e.MarginBounds, StringFormat.GenericTypographic);
+            printed += chars;
+            e.HasMorePages = chars > 0 && printed < printText.Length;
+            if (!e.HasMorePages)
+                printed = 0;
+        }
+    }
+}
