@@ -8,6 +8,7 @@ using RichBoxLinks;
 using RichTextBoxLinks;
 using Oblazo;
 
+namespace Oblazo {
 public partial class MdiMainForm : fMdiBase
 {
     private void InitializeComponent()
@@ -2030,4 +2031,5 @@ public partial class MdiMainForm : fMdiBase
         this.ResumeLayout(false);
         this.PerformLayout();
     }
+}
 }

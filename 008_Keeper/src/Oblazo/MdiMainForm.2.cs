@@ -1,6 +1,3 @@
-using Handheld;
-using Keeper.Utilities;
-using Src;
 using System;
 using System.Collections;
 using System.Data;
@@ -14,18 +11,10 @@ using DrawingTest;
 
 
 using Incentives;
-using Keeper.General;
 using messageCenterTool;
 using namespaceLogs;
-using RichBoxLinksDialogs;
 using UsefulControls;
-using Oblazo.UsefulControls;
-using static RichBoxLinks.LinkParser;
-using static RichTextBoxLinks.RichTextEditorToolBar;
-using static Oblazo.ClassPageHistory;
 using _Header;
-using Data = namespaceDatabase.Database;
-using LinkType = RichTextBoxLinks.RichTextBoxEx.LinkType;
 
 namespace Oblazo
 {
@@ -147,7 +136,7 @@ namespace Oblazo
                                     {
                                         throw new Exception("linktable was null as we passed it to Set");
                                     }
-                                    desk.SetKeeper(Main.paths.DataPath, false, Keeper.Utilities.Main.data.linkTable);
+                                    desk.SetKeeper(Main.paths.DataPath, false, Main.data.linkTable);
                                     desk.AllowFullUse = Main._CORE_TestFlooding();
                                     desk.Name = "VisualDesk";
                                     desk.Visible = true;
@@ -893,7 +882,7 @@ namespace Oblazo
 
         public void UpdateViewBasedOnMenu()
         {
-            Keeper.Utilities.UserInfo userprofile = UserInfo.LoadUserInfo();
+            UserInfo userprofile = UserInfo.LoadUserInfo();
 
             Program.AppMainForm.toolStripHeader.Visible = userprofile.ShowTitleBar;
             toolStripFormat.Visible = userprofile.ShowFormatBar;

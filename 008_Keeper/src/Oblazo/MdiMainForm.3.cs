@@ -156,20 +156,20 @@ namespace Oblazo
                     // Notebook and section are quoted as string literals before BuildFilter joins
                     // them onto the filter built so far. How blank combo values are handled is
                     // left to BuildFilter.
-                    additionalFilter = BuildFilter("'" + notebook +"'",_Header.Data.PageIndexFields.NOTEBOOK ,additionalFilter);
-                    additionalFilter = BuildFilter("'" + section + "'", _Header.Data.PageIndexFields.SECTION, additionalFilter);
+                    additionalFilter = BuildFilter("'" + notebook +"'",Data.PageIndexFields.NOTEBOOK ,additionalFilter);
+                    additionalFilter = BuildFilter("'" + section + "'", Data.PageIndexFields.SECTION, additionalFilter);
                     #endregion
 
                     subType = comboSubtype.Text;
                     pageType = comboPageType.Text;
                     keyWords = comboKeyword.Text;
 
-                    additionalFilter = BuildFilter("'" + subType +"'",_Header.Data.PageIndexFields.SUBTYPE ,additionalFilter);
+                    additionalFilter = BuildFilter("'" + subType +"'",Data.PageIndexFields.SUBTYPE ,additionalFilter);
                     if (keyWords != English.BlankString)
                     {
                        // The keyword is wrapped in '*' wildcards so LIKE matches it anywhere in
                        // the keywords field. For example, "draft" becomes LIKE '*draft*'.
-                       additionalFilter = BuildFilter("'*"+ keyWords +"*'",_Header.Data.PageIndexFields.KEYWORDS,additionalFilter,"LIKE");
+                       additionalFilter = BuildFilter("'*"+ keyWords +"*'",Data.PageIndexFields.KEYWORDS,additionalFilter,"LIKE");
                     }
 
                     #region pagetype
@@ -206,7 +206,7 @@ namespace Oblazo
                                     if (additionalFilter != "")
                                         additionalFilter += " AND ";
 
-                                    additionalFilter = additionalFilter + "(" + _Header.Data.PageIndexFields.DATEEDITED + " >= '" + last7Days + "')";
+                                    additionalFilter = additionalFilter + "(" + Data.PageIndexFields.DATEEDITED + " >= '" + last7Days + "')";
                                 }
                                 else if (thisQuery.Last30Days)
                                 {
@@ -215,7 +215,7 @@ namespace Oblazo
                                     if (additionalFilter != "")
                                         additionalFilter += " AND ";
 
-                                    additionalFilter = additionalFilter + "(" + _Header.Data.PageIndexFields.DATEEDITED + " >= '" + last30Days + "')";
+                                    additionalFilter = additionalFilter + "(" + Data.PageIndexFields.DATEEDITED + " >= '" + last30Days + "')";
                                 }
                                 else if (thisQuery.Accepted)
                                 {
@@ -303,19 +303,19 @@ namespace Oblazo
                            if (additionalFilter != "")
                                additionalFilter += " AND ";
 
-                           additionalFilter = additionalFilter + "(" + _Header.Data.PageIndexFields.FOUNDINSEARCH + "=TRUE)";
+                           additionalFilter = additionalFilter + "(" + Data.PageIndexFields.FOUNDINSEARCH + "=TRUE)";
                         }
 
                         // Unless the filter already names the stars field, pages whose stars value
                         // is '1' are hidden. IndexOf returns 0 when the filter starts with the
                         // field name, and "<= 0" counts that the same as not found, so the
                         // exclusion is still added in that case.
-                        if (additionalFilter.IndexOf(_Header.Data.PageIndexFields.STARS, StringComparison.CurrentCultureIgnoreCase) <= 0)
+                        if (additionalFilter.IndexOf(Data.PageIndexFields.STARS, StringComparison.CurrentCultureIgnoreCase) <= 0)
                         {
                            if (additionalFilter != "")
                               additionalFilter += " AND ";
 
-                           additionalFilter = additionalFilter + "(" + _Header.Data.PageIndexFields.STARS + " <> '1')";
+                           additionalFilter = additionalFilter + "(" + Data.PageIndexFields.STARS + " <> '1')";
                         }
                         // RowFilter is assigned only when the text has changed, so an unchanged
                         // filter does not rebuild the view. A malformed expression throws here and
@@ -561,7 +561,7 @@ namespace Oblazo
                         // The page is marked unsaved and the index row is updated under the old
                         // name even when only the name changed.
                         PageSaved = false;
-                        Main.data.UpdatePageTable((classPageMiddle)propertyGrid1.SelectedObject, true, oldName);
+                        Main.data.UpdatePageTable((classPageMiddle)propertyGrid1.SelectedObject, true, oldName, false);
                         Main.UpdateMainToolStrip(editSelected);
                         this.Caption = ((classPageNote)editSelected).Page;
                     }

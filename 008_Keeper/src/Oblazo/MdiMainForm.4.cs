@@ -80,11 +80,10 @@ namespace Oblazo
                     if (thisLayout.Notebooks[0] != null)
                     {
                         previousPage.Directory = thisLayout.Notebooks[0].ToString();
-                        if (thisLayout.Sections(previousPage.Directory) != null)
+                        if (thisLayout.Sections(previousPage.Directory) != null && thisLayout.Sections(previousPage.Directory).Length > 0)
                         {
-                            // Sections(...).ToString() is stored as the section name, so the
-                            // section is whatever that returned object turns into as text.
-                            previousPage.Section = thisLayout.Sections(previousPage.Directory).ToString();
+                            // The notebook's first section.
+                            previousPage.Section = thisLayout.Sections(previousPage.Directory)[0];
                         }
                     }
                     else

@@ -7,7 +7,6 @@ using System.Text;
 
 using CoreUtilities;
 using Incentives;
-using Keeper2004;
 using RichBoxLinks;
 using RichTextBoxLinks;
 using WriteThinker;
@@ -982,7 +981,7 @@ namespace Oblazo
 
                 if( page != null )
                 {
-                    page.GetFilename += new Keeper2004.classPageTable.CustomEventHandler(PointerFunction_GetFileName);
+                    page.GetFilename += new classPageTable.CustomEventHandler(PointerFunction_GetFileName);
                     page.FollowLink += new classPageTable.CustomEventHandlerLink( this.PointerFunction_FollowLink );
 
                     // Generate the result

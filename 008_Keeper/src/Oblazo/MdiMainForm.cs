@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Header;
 using System.IO;
 using System.Collections;
 
@@ -324,7 +323,6 @@ namespace Oblazo
 
         #region vars
         private bool bInvalid = false;
-        private System.ComponentModel.IContainer components;
         #endregion
 
 

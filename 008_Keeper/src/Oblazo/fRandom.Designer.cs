@@ -1,5 +1,3 @@
-using CoreText;
-
 namespace Oblazo
 {
    partial class fRandom

@@ -10,15 +10,6 @@ namespace Oblazo
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        /// <summary>
-        /// Zero impact if default value for this subclass, and not overriden.
-        /// Remember that overriden does not mean modified, but overriden.
-        /// </summary>
-        public override classPageMiddle Page
-        {
-            get { return base.Page; }
-        }
-
         private void randomLastNameToolStripMenuItem_Click(object sender, EventArgs e)
         {
 
