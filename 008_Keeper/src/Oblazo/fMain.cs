@@ -79,6 +79,7 @@ namespace Oblazo {
 		public Data data;
         public Log log;
         public MessageCenter msg;
+        public RandomStuff randomStuff = new RandomStuff();
         private bool bOnceTenWindowsOnly;
 
         public bool LoadAllAddins(bool bLoadAllAddins)
@@ -402,6 +403,12 @@ namespace Oblazo {
             if (!File.Exists(stickyPlotFile)) {
                 CoreUtilities.General.CopyRTFFileFromEmbeddedResource(Assembly.GetExecutingAssembly(), "Oblazo.bin.Debug.Data.stickyplot.rtf", stickyPlotFile);
             } 
+            // A first notebook and section, so that the first page has a place.
+            if (!File.Exists(Oblazo.Layout.LayoutFileName)) {
+                Oblazo.Layout layout = new Oblazo.Layout();
+                layout.AddNotebookAndSection("Notebook", "Section");
+                General.Serialize(layout, Oblazo.Layout.LayoutFileName);
+            }
             HandleCommandLine();
         }
 
