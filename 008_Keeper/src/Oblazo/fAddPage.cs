@@ -60,8 +60,10 @@ namespace Oblazo
             choices.Dock = DockStyle.Fill;
             foreach (string type in EnumDescConverter.GetEnumAsStringArray(typeof(_Header.pagetype)))
             {
+                if (choices.Controls.ContainsKey(type))
+                    continue;
                 RadioButton choice = new RadioButton();
-                choice.Text = type;
+                choice.Name = choice.Text = type;
                 choice.CheckedChanged += delegate
                 {
                     if (choice.Checked)
