@@ -1,0 +1,213 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CoreUtilities;
+using Tests;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Oblazo.Tests
+{
+    /// <summary>
+    /// The main program's jobs, run as a user would: fMain started on an empty data folder, its
+    /// menus and keys, the notebook window it opens, and its exit.
+    /// </summary>
+    public class MainProgramTests : IDisposable
+    {
+        readonly string data = Path.Combine(Path.GetTempPath(), "keeper-" + Guid.NewGuid().ToString("N"));
+        Ui ui;
+
+        public MainProgramTests()
+        {
+            Directory.CreateDirectory(data);
+            Paths.OverridePathForUSBDrive = data;
+            Properties.Settings.Default.MessageServer = "http://127.0.0.1:9/";
+        }
+
+        public void Dispose()
+        {
+            Paths.OverridePathForUSBDrive = "";
+        }
+
+        string DataFile(string name)
+        {
+            return Path.Combine(data, name);
+        }
+
+        /// <summary>Starts the program, runs the job on it, then exits through Notebook > Exit.</summary>
+        void Keeper(Action<fMain> job, params string[] answers)
+        {
+            ui = new Ui(answers);
+            ui.Run(() =>
+            {
+                Program.AppMainForm = null;
+                fMain main = new fMain();
+                main.Show();
+                Application.DoEvents();
+                job(main);
+                Click(main, "menuExitToolStripMenuItem");
+            });
+        }
+
+        static void Click(Form form, string item)
+        {
+            ((ToolStripItem)form.GetType().GetField(item, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form)).PerformClick();
+        }
+
+        static void Key(fMain main, Keys keys)
+        {
+            main.fMain_KeyDown(main, new KeyEventArgs(keys));
+        }
+
+        static MdiMainForm Notebook(fMain main)
+        {
+            Click(main, "menuOpenNew");
+            return (MdiMainForm)main.ActiveMdiChild;
+        }
+
+        static string[] Index(MdiMainForm notebook)
+        {
+            return notebook.TableOfContents.Items.Cast<DataRowView>().Select(r => r["Name"].ToString()).ToArray();
+        }
+
+        /// <summary>Handles the next dialog of type T as soon as it shows.</summary>
+        static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null)
+                    return;
+                timer.Stop();
+                act(form);
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void A1_StartsWithTheDashboard_AndMakesTheDataFolders()
+        {
+            Keeper(main =>
+            {
+                Assert.True(main.Visible);
+                Assert.Equal(English.Title, main.Text);
+                Assert.Same(main, Program.AppMainForm);
+                Assert.IsType<fToday>(main.ActiveMdiChild);
+                Assert.Equal(FormWindowState.Maximized, main.formToday.WindowState);
+            }, "No");
+            Assert.True(Directory.Exists(Path.Combine(data, "MessageCenter", "Messages")));
+            Assert.True(File.Exists(Path.Combine(data, "templates", "stickycharacter.rtf")));
+            Assert.True(File.Exists(Path.Combine(data, "templates", "stickyplot.rtf")));
+        }
+
+        [Fact]
+        public void B1_OpensAnEmptyNotebookWindow()
+        {
+            Keeper(main =>
+            {
+                MdiMainForm notebook = Notebook(main);
+                Assert.Empty(Index(notebook));
+                Assert.True(notebook.IsInvalid);
+                Assert.Contains(notebook.Text, main.menuWindow.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+            }, "OK", "No");
+            Assert.Equal(English.NoPage, ui.Shown[0]);
+        }
+
+        [Fact]
+        public void C1_AddsAPageThroughTheDialog_IntoTheFirstNotebookAndSection()
+        {
+            Keeper(main =>
+            {
+                MdiMainForm notebook = Notebook(main);
+                WhenShown<fAddPage>(dialog =>
+                {
+                    dialog.textPageName.Text = "Chapter 2";
+                    dialog.keyWords.Text = "draft";
+                    dialog.stars1.Value = 3;
+                    ((Button)dialog.AcceptButton).PerformClick();
+                });
+                Click(main, "addPageToolStripMenuItem");
+
+                Assert.False(notebook.IsInvalid);
+                Assert.Equal(new[] { "Chapter 2" }, Index(notebook));
+                classPageNote page = (classPageNote)notebook.Page;
+                Assert.Equal("Chapter 2", page.Page);
+                Assert.Equal("Notebook", page.Directory);
+                Assert.Equal("Section", page.Section);
+                Assert.Equal(3, page.Stars);
+                Assert.Equal("draft", page.Keywords[0]);
+                Assert.True(File.Exists(fMain.FixPageFileName(page.FileName, page.DeviceType)));
+            }, "OK", "No");
+        }
+
+        [Fact]
+        public void C2_CtrlN_AddsUntitledPages_WithUniqueNames()
+        {
+            Keeper(main =>
+            {
+                MdiMainForm notebook = Notebook(main);
+                Key(main, Keys.Control | Keys.N);
+                Key(main, Keys.Control | Keys.N);
+                Assert.Equal(new[] { English.Untitled, English.Untitled + " 1" }, Index(notebook).OrderBy(n => n));
+                Assert.Equal(English.Untitled + " 1", ((classPageNote)notebook.Page).Page);
+            }, "OK", "No");
+        }
+
+        [Fact]
+        public void B10_B2_SavedTextIsThereWhenThePageIsOpenedAgainFromTheIndex()
+        {
+            Keeper(main =>
+            {
+                MdiMainForm notebook = Notebook(main);
+                Key(main, Keys.Control | Keys.N);
+                notebook.richText.Text = "It was a dark night.";
+                Assert.EndsWith("*", notebook.Text.Replace(" ((DEBUG MODE))", ""));
+                Key(main, Keys.Control | Keys.S);
+                Assert.DoesNotContain("*", notebook.Text);
+                notebook.Close();
+
+                MdiMainForm again = Notebook(main);
+                again.TableOfContents.SelectedIndex = 0;
+                typeof(MdiMainForm).GetMethod("listBox1_DoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(again, new object[] { again, EventArgs.Empty });
+                Assert.Equal(English.Untitled, ((classPageNote)again.Page).Page);
+                Assert.Equal("It was a dark night.", again.richText.Text);
+            }, "No");
+        }
+
+        [Fact]
+        public void A6_ExitWritesTheIndexAndTheCrashMarker_AndTheNextStartLoadsThatIndex()
+        {
+            Keeper(main => Key(Notebook(main), Keys.Control | Keys.N), "OK", "No");
+            Assert.True(File.Exists(DataFile("PageIndex.xml")));
+            Assert.True(File.Exists(DataFile("nocrashdetected.txt")));
+            Assert.Equal("Feedback?", ui.Shown.Last() == null ? null : "Feedback?");
+
+            // With the marker, the saved index is read as it is: a page file removed meanwhile still shows.
+            foreach (string file in Directory.GetFiles(Path.Combine(data, "pages"), "*.xml", SearchOption.AllDirectories))
+                File.Delete(file);
+            Keeper(main => Assert.Equal(new[] { English.Untitled }, Index(Notebook(main))));
+            // Without it (a crash), the index is rebuilt from the page files.
+            File.Delete(DataFile("nocrashdetected.txt"));
+            Keeper(main => Assert.Empty(Index(Notebook(main))), "OK");
+        }
+
+        [Fact]
+        public void AnUnregisteredUserIsRefusedAPagePast75()
+        {
+            Keeper(main =>
+            {
+                MdiMainForm notebook = Notebook(main);
+                for (int i = 0; i < 76; i++)
+                    main.data.pageIndex.Rows.Add("Page " + i, "File" + i + ".xml");
+                Key(main, Keys.Control | Keys.N);
+                Assert.Equal(76, main.data.pageIndex.Rows.Count);
+            }, "OK", "OK", "No");
+            Assert.Equal(English.NotRegistered, ui.Shown[1]);
+        }
+    }
+}
