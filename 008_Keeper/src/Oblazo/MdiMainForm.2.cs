@@ -8,13 +8,13 @@ using System.Windows.Forms;
 using WriteThinker;
 using CoreUtilities;
 using DrawingTest;
-
+using Appearance = DrawingTest.Appearance;
 
 using Incentives;
 using messageCenterTool;
 using namespaceLogs;
 using UsefulControls;
-using _Header;
+using static Oblazo._Header;
 
 namespace Oblazo
 {

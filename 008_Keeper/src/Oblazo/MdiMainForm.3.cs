@@ -6,7 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Data;
 using CoreUtilities;
-using _Header;
+using static Oblazo._Header;
 using namespaceLogs;
 
 namespace Oblazo
