@@ -33,6 +33,9 @@ namespace Oblazo
         public bool ShowNavBar = true;
         public bool PageNumOnFirstPage;
         public bool PagePrintPageNums;
+        public RichTextBoxLinks.RichTextBoxEx.PageNumPrintPosition PageNumPrintPosition = RichTextBoxLinks.RichTextBoxEx.PageNumPrintPosition.BottomRight;
+        /// <summary>The device this copy runs on; pages of another device open read-only.</summary>
+        public _Header.devicetype DeviceLabel = _Header.devicetype.DEVICEA;
         public Size KeywordFormSize = new Size(300, 400);
         public string DefaultFontText = "Times New Roman, 12pt";
         public string Heading1Text = "Times New Roman, 20pt, style=Bold";

@@ -185,7 +185,7 @@ namespace Oblazo.Tests
             Keeper(main => Key(Notebook(main), Keys.Control | Keys.N), "OK", "No");
             Assert.True(File.Exists(DataFile("PageIndex.xml")));
             Assert.True(File.Exists(DataFile("nocrashdetected.txt")));
-            Assert.Equal("Feedback?", ui.Shown.Last() == null ? null : "Feedback?");
+            Assert.StartsWith("Your feedback is important!", ui.Shown.Last());
 
             // With the marker, the saved index is read as it is: a page file removed meanwhile still shows.
             foreach (string file in Directory.GetFiles(Path.Combine(data, "pages"), "*.xml", SearchOption.AllDirectories))

@@ -40,27 +40,44 @@ namespace Oblazo
             MenuTools_BrainstormWindow, Menu_Backup, Bookmarks, MenuBookmarkForm
         }
 
+        /// <summary>
+        /// The actions a window handles. The first one is what a new notebook window does first
+        /// (the first page of its index). The menus, keys and toolbars send older names, which are
+        /// the same values as the names the window handles; a name with no handler does nothing.
+        /// </summary>
         public enum MdiAction
         {
-            HighlightToggle, InsertBlueShape, InsertSquareShape, InsertPost, InsertOvalShape, First_PAGE, Last_PAGE,
-            Next_PAGE, Previous_PAGE, IndexPanelHasBeenClosed, RefreshTOC, FindInPages, RandomPage, Undo, BoldText,
-            ItalicText, UnderlineText, Heading1, Heading2, Heading3, Heading4, Bullet, Delete, SelectAll, Bookmark,
-            DrawLine, CenterAlignment, RightAlignment, LeftAlignment, StrikethroughText, InsertDate, RefreshSubmissions,
-            AddLinkByName, AddStringLink, AddExternalLink, ComboHistoryChanged, SelectFont, RemovePage, AddPage,
-            EditPage, Cut, Copy, Paste, FindPage, GoToNextOccWord, ShowWordNumber, Menu_Bookmark, KeyWordWindow,
-            BooksmarkPanelHasBeenClosed, FilterOnKeyword, INDEX, PREV, NEXT, HOME, HIDEINDEX, FILTERTEXTCHANGED,
-            RANDOMPAGE, BOLD, ITALIC, UNDERLINE, HEADING1, HEADING2, HEADING3, HEADING4, SUPER, STRIKE, CENTRE, SUB,
-            LEFT, RIGHT, DATE, SHOWPAGE, LINKTOPAGESELECTED, LINKWEBLINK, LINKFILE, SELECTEDMARKET, DELSUBMISSION,
-            ADDSUBMISSION, HISTORY, BACKWARD, FORWARD, FONTDIALOG, DELETE, ADD, TEXTSIZECHANGE, KEYWORDS,
-            EDITPAGEDETAILS, iATmdi_FILTER, iATmdi_CUT, iATmdi_COPY, iATmdi_PASTE, iATmdi_GENERATE_COVER_LETTER,
-            iATmdi_QUICK_BOOKMARK2_INSERT, iATmdi_UNDO, iATmdi_DISPLAYBOOKMARKS, iATmdi_SPECIALSYMBOL_LINE,
-            MENU_FORMAT_WORDCOUNT, MENU_ACTIONS_FIND, MENU_ACTIONS_SEARCH, MENU_ACTIONS_BOOKMARKS, LINK_EDIT,
-            LINK_ADDKEYWORD, MENU_EDIT_FONT, MENU_WINDOW_TABLEOFCONTENTS, LINK_ADDTO, MENU_WINDOW_FINDKEYWORD,
-            ALL_FORM_HISTORY_UP, ALL_FORM_HISTORY_DOWN, ALL_FORM_HISTORY_RIGHT, ALL_FORM_HISTORY_LEFT,
-            MENU_FORMAT_TIMELINE, MENU_FORMAT_GRAPHTIMELINE, MENU_FORMAT_HISTORY, MENU_FORMAT_MAP, FONTBOLD, FONTITALICS,
-            FONTUNDERLINE, FONTCOLOR, LINK_CHANGESUBTYPE, MENU_FORMAT_CHARACTER, MENU_WINDOW_TIMELINE,
-            MENU_WINDOW_CUSTOMREPORT, MENU_WINDOW_SUBMISSIONS, MENU_WINDOW_STATUS, MENU_ACTIONS_WHOWHERE, MENU_EDIT_CUT,
-            MENU_EDIT_COPY, MENU_EDIT_PASTE, MENU_EDIT_SELECTALL, MENU_EDIT_CLEAR, MENU_EDIT_UNDO, insertNormalBullet
+            First_PAGE, HighlightToggle, InsertBlueShape, InsertSquareShape, InsertPost, InsertOvalShape,
+            Last_PAGE, Next_PAGE, Previous_PAGE, IndexPanelHasBeenClosed, RefreshTOC, FindInPages, RandomPage,
+            Undo, BoldText, ItalicText, UnderlineText, Heading1, Heading2, Heading3, Heading4, Bullet, Delete,
+            SelectAll, Bookmark, DrawLine, CenterAlignment, RightAlignment, LeftAlignment, StrikethroughText,
+            InsertDate, RefreshSubmissions, AddLinkByName, AddStringLink, AddExternalLink, ComboHistoryChanged,
+            SelectFont, RemovePage, AddPage, EditPage, Cut, Copy, Paste, FindPage, GoToNextOccWord,
+            ShowWordNumber, Menu_Bookmark, KeyWordWindow, BooksmarkPanelHasBeenClosed, FilterOnKeyword, SUPER,
+            SUB, SHOWPAGE, LINKWEBLINK, SELECTEDMARKET, DELSUBMISSION, ADDSUBMISSION, BACKWARD, FORWARD,
+            TEXTSIZECHANGE, iATmdi_GENERATE_COVER_LETTER, ALL_FORM_HISTORY_UP, ALL_FORM_HISTORY_DOWN,
+            ALL_FORM_HISTORY_RIGHT, ALL_FORM_HISTORY_LEFT, MENU_FORMAT_TIMELINE, MENU_FORMAT_GRAPHTIMELINE,
+            MENU_FORMAT_HISTORY, MENU_FORMAT_MAP, FONTCOLOR, LINK_CHANGESUBTYPE, MENU_FORMAT_CHARACTER,
+            MENU_WINDOW_TIMELINE, MENU_WINDOW_CUSTOMREPORT, MENU_WINDOW_SUBMISSIONS, MENU_WINDOW_STATUS,
+            MENU_ACTIONS_WHOWHERE, INDEX = First_PAGE, PREV = Previous_PAGE, NEXT = Next_PAGE, HOME = Last_PAGE,
+            RANDOMPAGE = RandomPage, ADD = AddPage, LINK_ADDTO = AddPage, DELETE = RemovePage,
+            EDITPAGEDETAILS = EditPage, LINK_EDIT = EditPage, HIDEINDEX = IndexPanelHasBeenClosed,
+            MENU_WINDOW_TABLEOFCONTENTS = IndexPanelHasBeenClosed,
+            iATmdi_DISPLAYBOOKMARKS = BooksmarkPanelHasBeenClosed,
+            MENU_ACTIONS_BOOKMARKS = BooksmarkPanelHasBeenClosed, FILTERTEXTCHANGED = RefreshTOC,
+            iATmdi_FILTER = RefreshTOC, MENU_ACTIONS_SEARCH = FindInPages, HISTORY = ComboHistoryChanged,
+            BOLD = BoldText, FONTBOLD = BoldText, ITALIC = ItalicText, FONTITALICS = ItalicText,
+            UNDERLINE = UnderlineText, FONTUNDERLINE = UnderlineText, STRIKE = StrikethroughText,
+            LEFT = LeftAlignment, CENTRE = CenterAlignment, RIGHT = RightAlignment, HEADING1 = Heading1,
+            HEADING2 = Heading2, HEADING3 = Heading3, HEADING4 = Heading4, insertNormalBullet = Bullet,
+            KEYWORDS = KeyWordWindow, LINK_ADDKEYWORD = KeyWordWindow,
+            MENU_WINDOW_FINDKEYWORD = FilterOnKeyword, LINKTOPAGESELECTED = AddLinkByName,
+            LINKFILE = AddExternalLink, iATmdi_QUICK_BOOKMARK2_INSERT = Bookmark, iATmdi_CUT = Cut,
+            iATmdi_COPY = Copy, iATmdi_PASTE = Paste, iATmdi_UNDO = Undo, MENU_EDIT_CUT = Cut,
+            MENU_EDIT_COPY = Copy, MENU_EDIT_PASTE = Paste, MENU_EDIT_CLEAR = Delete,
+            MENU_EDIT_SELECTALL = SelectAll, MENU_EDIT_UNDO = Undo, MENU_FORMAT_WORDCOUNT = ShowWordNumber,
+            MENU_ACTIONS_FIND = FindPage, FONTDIALOG = SelectFont, MENU_EDIT_FONT = SelectFont,
+            DATE = InsertDate, iATmdi_SPECIALSYMBOL_LINE = DrawLine
         }
 
         /// <summary>

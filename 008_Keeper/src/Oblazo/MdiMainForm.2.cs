@@ -13,7 +13,6 @@ using Appearance = DrawingTest.Appearance;
 using Incentives;
 using messageCenterTool;
 using namespaceLogs;
-using UsefulControls;
 using static Oblazo._Header;
 
 namespace Oblazo

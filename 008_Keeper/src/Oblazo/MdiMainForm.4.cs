@@ -14,7 +14,6 @@ using RichBoxLinks;
 using DrawingTest;
 using HistorySystem;
 using WriteThinker;
-using FancyAboutBox;
 using Microsoft.Win32;
 using Oblazo.Properties;
 using System.Diagnostics;

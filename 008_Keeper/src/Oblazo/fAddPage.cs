@@ -64,6 +64,7 @@ namespace Oblazo
                     continue;
                 RadioButton choice = new RadioButton();
                 choice.Name = choice.Text = type;
+                choice.AutoSize = true;
                 choice.CheckedChanged += delegate
                 {
                     if (choice.Checked)

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace Oblazo
 {
     /// <summary>A scratch pad for ideas, kept in brainstorm.rtf in the data folder.</summary>
-    public class fBrainstorm : Form
+    public class fBrainstorm : fMdiBase
     {
         RichTextBox ideas = new RichTextBox();
 
@@ -17,6 +17,8 @@ namespace Oblazo
             if (File.Exists(file))
                 ideas.LoadFile(file);
             FormClosed += delegate { ideas.SaveFile(file); };
+            Load += delegate { AddMenu(); };
+            Activated += delegate { Main.UpdateMainToolStrip(Text); };
         }
     }
 }

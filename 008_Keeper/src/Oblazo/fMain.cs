@@ -15,7 +15,6 @@ using CoreUtilities;
 using HistorySystem;
 using messageCenterTool;
 using ProjectFramework;
-using UsefulControls;
 using VisualDeskLibrary;
 using DrawingTest;
 using RichBoxLinks;

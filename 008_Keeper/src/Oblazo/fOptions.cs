@@ -9,7 +9,7 @@ namespace Oblazo
 {
     /// <summary>
     /// The user's settings, a tab per subject; OK keeps them. The Queries tab (2) edits the saved
-    /// index queries, each kept as soon as it changes; the Blog tab is 5.
+    /// index queries; the Blog tab is 5.
     /// </summary>
     public class fOptions : Form
     {
@@ -37,22 +37,29 @@ namespace Oblazo
             };
         }
 
-        /// <summary>A tab with an editor for each of the named UserInfo fields.</summary>
         void AddTab(string sTitle, params string[] fields)
+        {
+            TabPage tab = new TabPage(sTitle);
+            tab.Controls.Add(Editors(info, fields, apply));
+            tabProperties.TabPages.Add(tab);
+        }
+
+        /// <summary>An editor for each named field of target; the actions added to apply write them back.</summary>
+        static TableLayoutPanel Editors(object target, string[] fields, List<Action> apply)
         {
             TableLayoutPanel table = new TableLayoutPanel();
             table.Dock = DockStyle.Fill;
             table.ColumnCount = 2;
             foreach (string name in fields)
             {
-                FieldInfo field = typeof(UserInfo).GetField(name);
-                object value = field.GetValue(info);
+                FieldInfo field = target.GetType().GetField(name);
+                object value = field.GetValue(target);
                 Control edit;
                 if (field.FieldType == typeof(bool))
                 {
                     CheckBox check = new CheckBox();
                     check.Checked = (bool)value;
-                    apply.Add(() => field.SetValue(info, check.Checked));
+                    apply.Add(() => field.SetValue(target, check.Checked));
                     edit = check;
                 }
                 else if (field.FieldType.IsEnum)
@@ -61,7 +68,7 @@ namespace Oblazo
                     choice.DropDownStyle = ComboBoxStyle.DropDownList;
                     choice.Items.AddRange(Enum.GetNames(field.FieldType));
                     choice.Text = value.ToString();
-                    apply.Add(() => field.SetValue(info, Enum.Parse(field.FieldType, choice.Text)));
+                    apply.Add(() => field.SetValue(target, Enum.Parse(field.FieldType, choice.Text)));
                     edit = choice;
                 }
                 else
@@ -73,12 +80,12 @@ namespace Oblazo
                         text.Multiline = true;
                         text.Height = 200;
                         text.Lines = (string[])value;
-                        apply.Add(() => field.SetValue(info, text.Lines));
+                        apply.Add(() => field.SetValue(target, text.Lines));
                     }
                     else
                     {
                         text.Text = "" + value;
-                        apply.Add(() => field.SetValue(info, text.Text));
+                        apply.Add(() => field.SetValue(target, text.Text));
                     }
                     edit = text;
                 }
@@ -88,45 +95,52 @@ namespace Oblazo
                 table.Controls.Add(label);
                 table.Controls.Add(edit);
             }
-            TabPage tab = new TabPage(sTitle);
-            tab.Controls.Add(table);
-            tabProperties.TabPages.Add(tab);
+            return table;
         }
 
+        /// <summary>The saved queries: pick one to edit it, Save Query keeps it.</summary>
         TabPage QueriesTab()
         {
             string folder = Program.AppMainForm.paths.QueryPath;
+            TabPage tab = new TabPage("Queries");
             ListBox names = new ListBox();
             names.Dock = DockStyle.Left;
             foreach (string file in Directory.GetFiles(folder, "*.xml"))
                 names.Items.Add(General.RemoveExtension(new FileInfo(file).Name));
-            PropertyGrid grid = new PropertyGrid();
-            grid.Dock = DockStyle.Fill;
+            Panel editors = new Panel();
+            editors.Dock = DockStyle.Fill;
+            Query query = null;
+            List<Action> setQuery = new List<Action>();
             names.SelectedIndexChanged += delegate
             {
-                grid.SelectedObject = General.DeSerialize(folder + names.SelectedItem + ".xml", typeof(Query));
-            };
-            grid.PropertyValueChanged += delegate
-            {
-                General.Serialize(grid.SelectedObject, folder + names.SelectedItem + ".xml");
+                query = (Query)General.DeSerialize(folder + names.SelectedItem + ".xml", typeof(Query)) ?? new Query();
+                setQuery.Clear();
+                editors.Controls.Clear();
+                editors.Controls.Add(Editors(query, new string[] { "Last7Days", "Last30Days", "Accepted", "ShowBusy", "ShowFree", "SQL" }, setQuery));
             };
             TextBox newName = new TextBox();
             Button add = new Button();
             add.Text = "New Query";
             add.Click += delegate
             {
-                if (newName.Text == "" || names.Items.Contains(newName.Text))
+                if (newName.Text != "" && !names.Items.Contains(newName.Text))
+                    names.SelectedIndex = names.Items.Add(newName.Text);
+            };
+            Button save = new Button();
+            save.Text = "Save Query";
+            save.Click += delegate
+            {
+                if (query == null)
                     return;
-                General.Serialize(new Query(), folder + newName.Text + ".xml");
-                names.SelectedIndex = names.Items.Add(newName.Text);
+                foreach (Action set in setQuery)
+                    set();
+                General.Serialize(query, folder + names.SelectedItem + ".xml");
             };
             FlowLayoutPanel row = new FlowLayoutPanel();
             row.Dock = DockStyle.Top;
             row.Height = 32;
-            row.Controls.Add(newName);
-            row.Controls.Add(add);
-            TabPage tab = new TabPage("Queries");
-            tab.Controls.Add(grid);
+            row.Controls.AddRange(new Control[] { newName, add, save });
+            tab.Controls.Add(editors);
             tab.Controls.Add(names);
             tab.Controls.Add(row);
             return tab;

@@ -8,9 +8,9 @@ namespace Oblazo
 {
     /// <summary>
     /// The dashboard: the pages edited since yesterday with their word count, and the message
-    /// list in a panel that rolls up.
+    /// list in a panel that rolls up. A child of the main window like the notebook windows.
     /// </summary>
-    public class fToday : Form
+    public class fToday : fMdiBase
     {
         public UserControl1 userControl11 = new UserControl1();
         public rollUp rollUp1 = new rollUp("Messages");
@@ -35,6 +35,8 @@ namespace Oblazo
             Controls.Add(listToday);
             Controls.Add(labelWords);
             Controls.Add(rollUp1);
+            Activated += delegate { Main.UpdateMainToolStrip(Text); };
+            FormClosed += delegate { Main.formToday = null; };
         }
 
         public void UpdateTodayScreen()
