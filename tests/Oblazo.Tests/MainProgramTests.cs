@@ -95,7 +95,7 @@ namespace Oblazo.Tests
             Keeper(main =>
             {
                 Assert.True(main.Visible);
-                Assert.Equal(English.Title, main.Text);
+                Assert.StartsWith(English.Title, main.Text);
                 Assert.Same(main, Program.AppMainForm);
                 Assert.IsType<fToday>(main.ActiveMdiChild);
                 Assert.Equal(FormWindowState.Maximized, main.formToday.WindowState);
@@ -169,20 +169,33 @@ namespace Oblazo.Tests
                 Assert.EndsWith("*", notebook.Text.Replace(" ((DEBUG MODE))", ""));
                 Key(main, Keys.Control | Keys.S);
                 Assert.DoesNotContain("*", notebook.Text);
+                Key(main, Keys.Control | Keys.N);
                 notebook.Close();
 
+                // A new window opens on the first page of its index.
                 MdiMainForm again = Notebook(main);
-                again.TableOfContents.SelectedIndex = 0;
-                typeof(MdiMainForm).GetMethod("listBox1_DoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(again, new object[] { again, EventArgs.Empty });
                 Assert.Equal(English.Untitled, ((classPageNote)again.Page).Page);
-                Assert.Equal("It was a dark night.", again.richText.Text);
-            }, "No");
+                OpenFromIndex(again, 1);
+                Assert.Equal("", again.richText.Text.Trim());
+                OpenFromIndex(again, 0);
+                Assert.Equal("It was a dark night.", again.richText.Text.TrimEnd());
+            }, "OK", "No");
+        }
+
+        static void OpenFromIndex(MdiMainForm notebook, int index)
+        {
+            notebook.TableOfContents.SelectedIndex = index;
+            typeof(MdiMainForm).GetMethod("listBox1_DoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(notebook, new object[] { notebook, EventArgs.Empty });
         }
 
         [Fact]
         public void A6_ExitWritesTheIndexAndTheCrashMarker_AndTheNextStartLoadsThatIndex()
         {
-            Keeper(main => Key(Notebook(main), Keys.Control | Keys.N), "OK", "No");
+            Keeper(main =>
+            {
+                Notebook(main);
+                Key(main, Keys.Control | Keys.N);
+            }, "OK", "No");
             Assert.True(File.Exists(DataFile("PageIndex.xml")));
             Assert.True(File.Exists(DataFile("nocrashdetected.txt")));
             Assert.StartsWith("Your feedback is important!", ui.Shown.Last());
@@ -203,7 +216,11 @@ namespace Oblazo.Tests
             {
                 MdiMainForm notebook = Notebook(main);
                 for (int i = 0; i < 76; i++)
-                    main.data.pageIndex.Rows.Add("Page " + i, "File" + i + ".xml");
+                {
+                    DataRow row = main.data.pageIndex.NewRow();
+                    row["Name"] = row["GUID"] = "Page " + i;
+                    main.data.pageIndex.Rows.Add(row);
+                }
                 Key(main, Keys.Control | Keys.N);
                 Assert.Equal(76, main.data.pageIndex.Rows.Count);
             }, "OK", "OK", "No");

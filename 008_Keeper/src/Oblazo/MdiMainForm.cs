@@ -887,7 +887,9 @@ namespace Oblazo
                             listTOC.EndUpdate();
                             Cursor = Cursors.Default;
                             bool_GoToPage = false;
-                            _CORE_HandleUserInterfaceAction(0);
+                            // The first page is shown instead, unless it is the page that failed.
+                            if (listTOC.Items.Count > 0 && ((DataRowView)listTOC.Items[0])["Name"].ToString() != sPage)
+                                _CORE_HandleUserInterfaceAction(0);
                             return;
                         }
                         {
