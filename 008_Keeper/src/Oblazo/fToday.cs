@@ -25,9 +25,9 @@ namespace Oblazo
             listToday.DoubleClick += delegate
             {
                 if (listToday.SelectedItem != null)
-                    Program.AppMainForm.OpenNewWindow(listToday.SelectedItem.ToString(), -1, false);
+                    Main.OpenNewWindow(listToday.SelectedItem.ToString(), -1, false);
             };
-            userControl11.msg = Program.AppMainForm.msg;
+            userControl11.msg = Main.msg;
             userControl11.Dock = DockStyle.Fill;
             rollUp1.Dock = DockStyle.Bottom;
             rollUp1.Controls.Add(userControl11);
@@ -41,7 +41,7 @@ namespace Oblazo
 
         public void UpdateTodayScreen()
         {
-            ArrayList today = Program.AppMainForm.data.GetModifiedTodayWithWordCount(DateTime.Today);
+            ArrayList today = Main.data.GetModifiedTodayWithWordCount(DateTime.Today);
             listToday.Items.Clear();
             foreach (TwoString page in today)
                 listToday.Items.Add(page.sPageName);
