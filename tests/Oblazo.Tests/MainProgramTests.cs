@@ -152,6 +152,7 @@ namespace Oblazo.Tests
             {
                 MdiMainForm notebook = Notebook(main);
                 Key(main, Keys.Control | Keys.N);
+                Assert.False(notebook.IsInvalid);
                 Key(main, Keys.Control | Keys.N);
                 Assert.Equal(new[] { English.Untitled, English.Untitled + " 1" }, Index(notebook).OrderBy(n => n));
                 Assert.Equal(English.Untitled + " 1", ((classPageNote)notebook.Page).Page);

@@ -188,6 +188,9 @@ namespace Oblazo
                 // The page row must exist in the data before GoToPage, because navigation finds
                 // the page by its name.
                 Program.AppMainForm.data.AddPageRow(p, fMain.FixPageFileName(p.FileName, p.DeviceType));
+                // A window that had no page to show gets its tabs back.
+                if (IsInvalid)
+                    InvalidateForm(false);
                 
                 // Passing -1 opens the page without moving to a stored position.
                 GoToPage(((classPageNote)p).Page, -1, true);
