@@ -8,8 +8,6 @@ using CoreUtilities;
 using Tests;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Oblazo.Tests
 {
     /// <summary>
