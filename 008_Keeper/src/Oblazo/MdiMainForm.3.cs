@@ -561,7 +561,7 @@ namespace Oblazo
                         // The page is marked unsaved and the index row is updated under the old
                         // name even when only the name changed.
                         PageSaved = false;
-                        Main.data.UpdatePageTable((classPageMiddle)propertyGrid1.SelectedObject, true, oldName);
+                        Main.data.UpdatePageTable((classPageMiddle)propertyGrid1.SelectedObject, true, oldName, false);
                         Main.UpdateMainToolStrip(editSelected);
                         this.Caption = ((classPageNote)editSelected).Page;
                     }

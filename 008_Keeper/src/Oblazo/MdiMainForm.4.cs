@@ -14,7 +14,6 @@ using RichBoxLinks;
 using DrawingTest;
 using HistorySystem;
 using WriteThinker;
-using FancyAboutBox;
 using Microsoft.Win32;
 using Oblazo.Properties;
 using System.Diagnostics;
@@ -80,11 +79,10 @@ namespace Oblazo
                     if (thisLayout.Notebooks[0] != null)
                     {
                         previousPage.Directory = thisLayout.Notebooks[0].ToString();
-                        if (thisLayout.Sections(previousPage.Directory) != null)
+                        if (thisLayout.Sections(previousPage.Directory) != null && thisLayout.Sections(previousPage.Directory).Length > 0)
                         {
-                            // Sections(...).ToString() is stored as the section name, so the
-                            // section is whatever that returned object turns into as text.
-                            previousPage.Section = thisLayout.Sections(previousPage.Directory).ToString();
+                            // The notebook's first section.
+                            previousPage.Section = thisLayout.Sections(previousPage.Directory)[0];
                         }
                     }
                     else
@@ -190,6 +188,9 @@ namespace Oblazo
                 // The page row must exist in the data before GoToPage, because navigation finds
                 // the page by its name.
                 Program.AppMainForm.data.AddPageRow(p, fMain.FixPageFileName(p.FileName, p.DeviceType));
+                // A window that had no page to show gets its tabs back.
+                if (IsInvalid)
+                    InvalidateForm(false);
                 
                 // Passing -1 opens the page without moving to a stored position.
                 GoToPage(((classPageNote)p).Page, -1, true);

@@ -15,7 +15,6 @@ using CoreUtilities;
 using HistorySystem;
 using messageCenterTool;
 using ProjectFramework;
-using UsefulControls;
 using VisualDeskLibrary;
 using DrawingTest;
 using RichBoxLinks;
@@ -79,6 +78,7 @@ namespace Oblazo {
 		public Data data;
         public Log log;
         public MessageCenter msg;
+        public RandomStuff randomStuff = new RandomStuff();
         private bool bOnceTenWindowsOnly;
 
         public bool LoadAllAddins(bool bLoadAllAddins)
@@ -402,6 +402,12 @@ namespace Oblazo {
             if (!File.Exists(stickyPlotFile)) {
                 CoreUtilities.General.CopyRTFFileFromEmbeddedResource(Assembly.GetExecutingAssembly(), "Oblazo.bin.Debug.Data.stickyplot.rtf", stickyPlotFile);
             } 
+            // A first notebook and section, so that the first page has a place.
+            if (!File.Exists(Oblazo.Layout.LayoutFileName)) {
+                Oblazo.Layout layout = new Oblazo.Layout();
+                layout.AddNotebookAndSection("Notebook", "Section");
+                General.Serialize(layout, Oblazo.Layout.LayoutFileName);
+            }
             HandleCommandLine();
         }
 
