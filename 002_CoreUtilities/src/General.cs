@@ -180,6 +180,11 @@ namespace CoreUtilities
         }
 
         /// <summary>
+        /// Where OpenDocument hands a file or address to the system (a test records it here instead).
+        /// </summary>
+        public static Func<ProcessStartInfo, Process> StartProcess = Process.Start;
+
+        /// <summary>
         /// Opens a file or address with the program the system links to it.
         /// </summary>
         public static void OpenDocument(string file, string args, bool bMaximized)
@@ -188,7 +193,7 @@ namespace CoreUtilities
             {
                 ProcessStartInfo info = new ProcessStartInfo(file, args ?? "");
                 if (bMaximized) info.WindowStyle = ProcessWindowStyle.Maximized;
-                Process.Start(info);
+                StartProcess(info);
             }
             catch (Exception ex)
             {
@@ -300,7 +305,7 @@ namespace CoreUtilities
         }
 
         /// <summary>
-        /// Turns the image by the given degrees on a canvas large enough to hold it.
+        /// Turns the image by the given degrees on a canvas large enough to hold it; the Tag goes along.
         /// </summary>
         public static Image RotateImageImproved(Image image, int degrees)
         {
@@ -315,6 +320,7 @@ namespace CoreUtilities
                 g.RotateTransform(degrees);
                 g.DrawImage(image, -image.Width / 2f, -image.Height / 2f);
             }
+            result.Tag = image.Tag;
             return result;
         }
 

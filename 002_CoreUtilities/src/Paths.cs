@@ -13,12 +13,7 @@ namespace CoreUtilities
     {
         public static string OverridePathForUSBDrive = "";
 
-        /// <summary>
-        /// Stands in for the setting Oblazo.Properties.Settings.Default.TraitsFile until it exists.
-        /// </summary>
-        internal static string TraitsFileSetting = "http://writer-tools.example/traitrevised.xml";
-
-        public static string WebPath_TraitsFile { get { return TraitsFileSetting; } }
+        public static string WebPath_TraitsFile { get { return Oblazo.Properties.Settings.Default.TraitsFile; } }
 
         static string Data
         {

@@ -903,7 +903,8 @@ namespace DrawingTest
                             RichTextBox rtbChild = new RichTextBox();
                             rtbChild.Rtf = n.appearance.Text;
 
-                            rtbChild.SelectAll();
+                            // Mono's SelectAll selects nothing after Rtf is set.
+                            rtbChild.Select(0, rtbChild.TextLength);
                             rtbChild.Copy();
                             rtbparent.SelectionStart = rtbparent.Text.Length;
                             rtbparent.Paste();

@@ -128,9 +128,8 @@ namespace Oblazo
 						Program.AppMainForm.log.ToLog("error in random words loading... file not found "+ Program.AppMainForm.paths.RandomWords_Female);
 					}
 				}
-				// When the file is missing, the loaded table is null; Add is still called with
-				// null and the getter returns the RandomWords_Female table.
-				dataSet.Tables.Add(newFemaleWords);
+				// When the file is missing, an empty table of that name is added and returned.
+				dataSet.Tables.Add(newFemaleWords ?? new DataTable(RandomWords_Female));
 			}
 			return dataSet.Tables[RandomWords_Female];
 		}}
@@ -149,7 +148,7 @@ namespace Oblazo
 						Program.AppMainForm.log.ToLog("error in random words loading... file not found MALE");
 					}
 				}
-				dataSet.Tables.Add(newFemaleWords);
+				dataSet.Tables.Add(newFemaleWords ?? new DataTable(RandomWords_Male));
 			}
 			return dataSet.Tables[RandomWords_Male];
 		}}
@@ -168,7 +167,7 @@ namespace Oblazo
 						Program.AppMainForm.log.ToLog("error in random words loading... file not found Last");
 					}
 				}
-				dataSet.Tables.Add(newFemaleWords);
+				dataSet.Tables.Add(newFemaleWords ?? new DataTable(RandomWords_Last));
 			}
 			return dataSet.Tables[RandomWords_Last];
 		}}
@@ -187,7 +186,7 @@ namespace Oblazo
 						Program.AppMainForm.log.ToLog("error in random words loading... file not found Any");
 					}
 				}
-				dataSet.Tables.Add(newFemaleWords);
+				dataSet.Tables.Add(newFemaleWords ?? new DataTable(RandomWords_Any));
 			}
 			return dataSet.Tables[RandomWords_Any];
 		}}

@@ -355,7 +355,8 @@ namespace Oblazo
         private void Format_RemoveTabs(RichTextBox box)
         {
           
-            string newText = box.Rtf.Replace("\\tab", "");
+            // Mono writes a tab as itself rather than as \tab.
+            string newText = box.Rtf.Replace("\\tab", "").Replace("\t", "");
             box.Rtf = newText;
 
         }

@@ -423,6 +423,11 @@ namespace Oblazo {
             if (sMode != null && sParam != null) {
                 if (sMode.ToLower() == "batch") {
                     Program.AppMainForm.OpenNewWindow(sParam, 0, false);
+                    // A missing page opens another one (or none), which must not run.
+                    if (_CORE_GetActiveChild().Page == null || string.Compare(((classPageNote)_CORE_GetActiveChild().Page).Page, sParam, true) != 0) {
+                        this._CORE_GetActiveChild().Close();
+                        return;
+                    }
                     SendAway();
                     this._CORE_GetActiveChild().Close();
                     toolStripStatusLabel1.Text = "Command line batch file ran!";
@@ -547,7 +552,8 @@ namespace Oblazo {
                 #region Handle Tools
                 case _Header.ActionType.MenuTools_Options:
                     if (_CORE_GetActiveChild() != null) {
-                        _CORE_GetActiveChild().PageSaved = false;
+                        if (_CORE_GetActiveChild().Page != null)
+                            _CORE_GetActiveChild().PageSaved = false;
                         _CORE_GetActiveChild().TestSaves();
 
                         fOptions options = new fOptions();
