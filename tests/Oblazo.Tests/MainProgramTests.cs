@@ -23,7 +23,7 @@ namespace Oblazo.Tests
         {
             Directory.CreateDirectory(data);
             Paths.OverridePathForUSBDrive = data;
-            Properties.Settings.Default.MessageServer = "http://127.0.0.1:9/";
+            Properties.Settings.Default["MessageServer"] = "http://127.0.0.1:9/";
         }
 
         public void Dispose()

@@ -16,7 +16,7 @@ namespace Oblazo.Tests
 
         public MessageCenterTests()
         {
-            Oblazo.Properties.Settings.Default.MessageServer = server.Root + "messages//";
+            Oblazo.Properties.Settings.Default["MessageServer"] = server.Root + "messages//";
             Directory.CreateDirectory(Path.Combine(server.Folder, "messages", "keeper"));
             center = new MessageCenter(data);
         }

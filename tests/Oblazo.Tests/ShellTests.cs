@@ -30,7 +30,7 @@ namespace Oblazo.Tests
             data = Path.Combine(root, "Data");
             Directory.CreateDirectory(data);
             Paths.OverridePathForUSBDrive = data;
-            Properties.Settings.Default.MessageServer = "http://127.0.0.1:9/";
+            Properties.Settings.Default["MessageServer"] = "http://127.0.0.1:9/";
             UserInfo.SaveUserInfo(new UserInfo { ShowFeedbackForm = true });
             General.StartProcess = info => { Opened.Add(info.FileName); return null; };
         }
@@ -207,7 +207,7 @@ namespace Oblazo.Tests
         {
             using (LocalServer server = new LocalServer())
             {
-                Properties.Settings.Default.MessageServer = server.Root + "messages//";
+                Properties.Settings.Default["MessageServer"] = server.Root + "messages//";
                 Keeper(main =>
                 {
                     fToday dashboard = main.formToday;

@@ -146,7 +146,7 @@ namespace Oblazo.Tests
         {
             using (LocalServer server = new LocalServer())
             {
-                Properties.Settings.Default.TraitsFile = server.Root + "traitrevised.xml";
+                Properties.Settings.Default["TraitsFile"] = server.Root + "traitrevised.xml";
                 Keeper(main =>
                 {
                     Notebook(main);

@@ -36,26 +36,20 @@ namespace Oblazo.Properties {
         }
         
         // The file the Traits Revised page is downloaded from (Paths.WebPath_TraitsFile).
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("http://writer-tools.example/traitrevised.xml")]
         public string TraitsFile {
             get {
                 return ((string)(this["TraitsFile"]));
             }
-            set {
-                this["TraitsFile"] = value;
-            }
         }
         
         // The message server: the folder that holds header.txt, with the messages under keeper//.
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("http://www.messages-host.example//messages//")]
         public string MessageServer {
             get {
                 return ((string)(this["MessageServer"]));
-            }
-            set {
-                this["MessageServer"] = value;
             }
         }
     }
