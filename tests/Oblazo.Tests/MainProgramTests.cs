@@ -101,6 +101,9 @@ namespace Oblazo.Tests
             Assert.True(Directory.Exists(Path.Combine(data, "MessageCenter", "Messages")));
             Assert.True(File.Exists(Path.Combine(data, "templates", "stickycharacter.rtf")));
             Assert.True(File.Exists(Path.Combine(data, "templates", "stickyplot.rtf")));
+            var plot = (VisualDeskLibrary.Calendar)General.DeSerialize(Path.Combine(data, "plot.xml"), typeof(VisualDeskLibrary.Calendar));
+            Assert.False(plot.HasYears);
+            Assert.True(File.Exists(Path.Combine(data, "greg.xml")));
         }
 
         [Fact]

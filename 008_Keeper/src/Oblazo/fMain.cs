@@ -402,6 +402,11 @@ namespace Oblazo {
             if (!File.Exists(stickyPlotFile)) {
                 CoreUtilities.General.CopyRTFFileFromEmbeddedResource(Assembly.GetExecutingAssembly(), "Oblazo.bin.Debug.Data.stickyplot.rtf", stickyPlotFile);
             } 
+            // The timeline calendars a StickIt board reads from the data folder.
+            foreach (string calendar in new string[] { "greg.xml", "plot.xml" }) {
+                if (!File.Exists(Path.Combine(paths.DataPath, calendar)))
+                    CoreUtilities.General.CopyXMLFileFromEmbeddedResource(Assembly.GetExecutingAssembly(), "Oblazo.Templates." + calendar, Path.Combine(paths.DataPath, calendar));
+            }
             // A first notebook and section, so that the first page has a place.
             if (!File.Exists(Oblazo.Layout.LayoutFileName)) {
                 Oblazo.Layout layout = new Oblazo.Layout();
