@@ -36,8 +36,8 @@ namespace CoreUtilities
         /// </summary>
         public class Listitem
         {
-            public string FancyCaption;
-            public string sTag;
+            public string FancyCaption { get; set; }
+            public string sTag { get; set; }
             public override string ToString() { return FancyCaption; }
         }
 
@@ -174,6 +174,9 @@ namespace CoreUtilities
             return true;
         }
 
+        /// <summary>When set, it is handed the file or address instead of the system (tests record them).</summary>
+        public static Action<string, string> DocumentOpener;
+
         public static void OpenDocument(string file, string args)
         {
             OpenDocument(file, args, false);
@@ -184,6 +187,11 @@ namespace CoreUtilities
         /// </summary>
         public static void OpenDocument(string file, string args, bool bMaximized)
         {
+            if (DocumentOpener != null)
+            {
+                DocumentOpener(file, args);
+                return;
+            }
             try
             {
                 ProcessStartInfo info = new ProcessStartInfo(file, args ?? "");

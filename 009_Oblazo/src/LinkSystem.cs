@@ -426,10 +426,13 @@ namespace Oblazo
         /// absent.
         /// </summary>
         DELETED,  // Not a true user enum, created so we don't actually delete records - we just mark them as deleted. 	
-        INTENTPAD, LinkToString, WordLink, MultiLink, VDMemory, UNKNOWN,
-        // Names other versions use for the kinds above (XmlSerializer writes the first name of a value)
-        Page = PAGE, PageLink = PAGE, GUID = PAGE, File = FILE, ANYFILE = FILE, NotebookPages = FILE,
-        Web = WEB, web = WEB, WEBLINK = WEB, URLLink = WEB, PagePopup = POPUP
+        INTENTPAD, VDMemory, UNKNOWN,
+        // Names other versions use for the kinds above (XmlSerializer writes the first name of a value),
+        // as the notebook window follows them: a page opened in the window (INTENTPAD) or in the
+        // popup viewer (PAGE), a file, a web address (a text linked to itself)
+        WordLink = INTENTPAD, Page = INTENTPAD, MultiLink = PAGE, PagePopup = PAGE, GUID = PAGE,
+        File = FILE, ANYFILE = FILE, NotebookPages = FILE, PageLink = FILE,
+        Web = WEB, web = WEB, WEBLINK = WEB, URLLink = WEB, LinkToString = WEB
     }
 
     #endregion

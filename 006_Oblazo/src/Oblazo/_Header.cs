@@ -54,7 +54,7 @@ namespace Oblazo
             InsertDate, RefreshSubmissions, AddLinkByName, AddStringLink, AddExternalLink, ComboHistoryChanged,
             SelectFont, RemovePage, AddPage, EditPage, Cut, Copy, Paste, FindPage, GoToNextOccWord,
             ShowWordNumber, Menu_Bookmark, KeyWordWindow, BooksmarkPanelHasBeenClosed, FilterOnKeyword, SUPER,
-            SUB, SHOWPAGE, LINKWEBLINK, SELECTEDMARKET, DELSUBMISSION, ADDSUBMISSION, BACKWARD, FORWARD,
+            SUB, SHOWPAGE, SELECTEDMARKET, DELSUBMISSION, ADDSUBMISSION, BACKWARD, FORWARD,
             TEXTSIZECHANGE, iATmdi_GENERATE_COVER_LETTER, ALL_FORM_HISTORY_UP, ALL_FORM_HISTORY_DOWN,
             ALL_FORM_HISTORY_RIGHT, ALL_FORM_HISTORY_LEFT, MENU_FORMAT_TIMELINE, MENU_FORMAT_GRAPHTIMELINE,
             MENU_FORMAT_HISTORY, MENU_FORMAT_MAP, FONTCOLOR, LINK_CHANGESUBTYPE, MENU_FORMAT_CHARACTER,
@@ -72,8 +72,8 @@ namespace Oblazo
             HEADING2 = Heading2, HEADING3 = Heading3, HEADING4 = Heading4, insertNormalBullet = Bullet,
             KEYWORDS = KeyWordWindow, LINK_ADDKEYWORD = KeyWordWindow,
             MENU_WINDOW_FINDKEYWORD = FilterOnKeyword, LINKTOPAGESELECTED = AddLinkByName,
-            LINKFILE = AddExternalLink, iATmdi_QUICK_BOOKMARK2_INSERT = Bookmark, iATmdi_CUT = Cut,
-            iATmdi_COPY = Copy, iATmdi_PASTE = Paste, iATmdi_UNDO = Undo, MENU_EDIT_CUT = Cut,
+            LINKFILE = AddExternalLink, LINKWEBLINK = AddStringLink, iATmdi_QUICK_BOOKMARK2_INSERT = Bookmark,
+            iATmdi_CUT = Cut, iATmdi_COPY = Copy, iATmdi_PASTE = Paste, iATmdi_UNDO = Undo, MENU_EDIT_CUT = Cut,
             MENU_EDIT_COPY = Copy, MENU_EDIT_PASTE = Paste, MENU_EDIT_CLEAR = Delete,
             MENU_EDIT_SELECTALL = SelectAll, MENU_EDIT_UNDO = Undo, MENU_FORMAT_WORDCOUNT = ShowWordNumber,
             MENU_ACTIONS_FIND = FindPage, FONTDIALOG = SelectFont, MENU_EDIT_FONT = SelectFont,
@@ -99,6 +99,7 @@ namespace Oblazo
                 case pagetype.NATION: return typeof(classPageNation);
                 case pagetype.FAITH: return typeof(classPageFaith);
                 case pagetype.CULTURE: return typeof(classPageCulture);
+                case pagetype.VISUAL: return typeof(classPageVisual);
                 default: return typeof(classPageMiddle);
             }
         }

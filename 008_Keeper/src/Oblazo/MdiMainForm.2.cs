@@ -416,10 +416,11 @@ namespace Oblazo
                 // falls back to the main rich text box.
                 if (((classPageNote)Page).ShowVisualDesk())
                 {
-                    if (page_Visual.getRichText(bIgnoreFocus) != null)
+                    RichTextBox note = page_Visual.getRichText(bIgnoreFocus);
+                    if (note != null)
                     {
                         page_Visual.Focus();
-                        return (RichTextBox)page_Visual.getRichText(bIgnoreFocus);
+                        return note;
                     }
                 }
                 else

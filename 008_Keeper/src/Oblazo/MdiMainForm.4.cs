@@ -743,9 +743,8 @@ namespace Oblazo
                             break;
                         case LinkType.WEBLINK:
 
-                            // Web links are opened through Internet Explorer by process name, with
-                            // the stored address as its argument.
-                            System.Diagnostics.Process.Start("IExplore", record.sFileName);
+                            // Web links open the stored address in the system's browser.
+                            CoreUtilities.General.OpenDocument(record.sFileName, "");
                             break;
                         case LinkType.UNKNOWN:
                             break;
