@@ -32,7 +32,8 @@ namespace CoreUtilities
         }
 
         /// <summary>
-        /// A list box entry: the caption shown and the GUID of the note behind it.
+        /// A list box entry: the caption shown and the GUID of the note behind it; properties, since
+        /// the StickIt desk binds its lists to them by name.
         /// </summary>
         public class Listitem
         {

@@ -8,8 +8,6 @@ using CoreUtilities;
 using Tests;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Oblazo.Tests
 {
     /// <summary>
@@ -152,6 +150,7 @@ namespace Oblazo.Tests
             {
                 MdiMainForm notebook = Notebook(main);
                 Key(main, Keys.Control | Keys.N);
+                Assert.False(notebook.IsInvalid);
                 Key(main, Keys.Control | Keys.N);
                 Assert.Equal(new[] { English.Untitled, English.Untitled + " 1" }, Index(notebook).OrderBy(n => n));
                 Assert.Equal(English.Untitled + " 1", ((classPageNote)notebook.Page).Page);
