@@ -33,6 +33,7 @@ namespace Oblazo.Tests
         {
             Paths.OverridePathForUSBDrive = "";
             General.DocumentOpener = null;
+            Directory.Delete(data, true);
         }
 
         /// <summary>Starts the program, opens a notebook window on a new page holding text, runs the job, exits.</summary>
@@ -45,12 +46,12 @@ namespace Oblazo.Tests
                 fMain main = new fMain();
                 main.Show();
                 Application.DoEvents();
-                Get<ToolStripItem>(main, "menuOpenNew").PerformClick();
+                Click(main, "menuOpenNew");
                 MdiMainForm notebook = (MdiMainForm)main.ActiveMdiChild;
                 AddPage(main, "Notes", _Header.pagetype.note);
                 notebook.richText.Text = text;
                 job(main, notebook);
-                Get<ToolStripItem>(main, "menuExitToolStripMenuItem").PerformClick();
+                Click(main, "menuExitToolStripMenuItem");
             });
         }
 
@@ -273,7 +274,7 @@ namespace Oblazo.Tests
         }
 
         [Fact]
-        public void D6_EditMenuAndContextMenuReachTheText()
+        public void D6_EditMenuAndContextMenuReachTheText_LookupWordAtTheCaret_AndShowEditbar()
         {
             Page("bold plain", (main, notebook) =>
             {
@@ -300,15 +301,8 @@ namespace Oblazo.Tests
                 Assert.Equal("bold", text.Text);
                 Click(main, "selectAllToolStripMenuItem");
                 Assert.Equal(4, text.SelectionLength);
-            });
-        }
 
-        [Fact]
-        public void D6_LookupWordAtTheCaret_AndShowEditbar_FromTheContextMenu()
-        {
-            Page("the cat sat.", (main, notebook) =>
-            {
-                RichTextBoxEx text = notebook.richText;
+                text.Text = "the cat sat.";
                 string looked = null;
                 WhenShown<RichBoxLinks.FormAddNewWord>(f => { looked = f.Text; f.Close(); });
                 text.Select(5, 0);
@@ -322,26 +316,19 @@ namespace Oblazo.Tests
         }
 
         [Fact]
-        public void D7_SpellcheckFromThePageMenuChangesAWord()
+        public void D7_D8_SpellcheckChangesAWord_AndInsertTemplateLoadsTheFileThenPastesTheOldTextBack()
         {
             Page("The wrod is here", (main, notebook) =>
             {
                 WhenShown<Form>(f => f.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().First(b => b.Text == "Change").PerformClick(), "Spell Check");
                 Click(main, "spellcheckToolStripMenuItem");
                 Assert.Equal("The word is here", notebook.richText.Text);
-            });
-        }
 
-        [Fact]
-        public void D8_InsertTemplateLoadsTheFile_ThenPastesTheOldTextBack()
-        {
-            Page("old text", (main, notebook) =>
-            {
                 string template = Path.Combine(main.paths.TemplatePath, "character.rtf");
                 File.WriteAllText(template, @"{\rtf1\ansi Name: \par}");
                 Answer<OpenFileDialog>(d => Get<ComboBox>(d, "fileNameComboBox").Text = template);
                 Click(main, "insertTemplateToolStripMenuItem");
-                Assert.Equal("old textName:", notebook.richText.Text.TrimEnd());
+                Assert.Equal("The word is hereName:", notebook.richText.Text.TrimEnd());
             });
         }
 
@@ -369,13 +356,14 @@ namespace Oblazo.Tests
         }
 
         [Fact]
-        public void D9_CycleViewsOnATablePage()
+        public void D9_D10_CycleViewsOnATablePage_AndGeneratePersonalityRollsTheTableAndItsNextTable_IntoTheSelection()
         {
             Page("", (main, notebook) =>
             {
                 ToolStripButton cycle = Get<ToolStripButton>(notebook, "toolViewCycle");
                 Assert.False(cycle.Enabled);
-                Table(main, notebook, "Traits", new[] { "1 brave" }, "");
+                Table(main, notebook, "Quirk", new[] { "1-6 stutters" }, "");
+                Table(main, notebook, "Personality", new[] { "1-3 brave", "4-6 shy" }, "Quirk");
                 Assert.True(cycle.Enabled);
                 Panel pieces = Get<Panel>(notebook, "panelPieces");
                 RichTextBoxEx text = notebook.richText;
@@ -386,21 +374,11 @@ namespace Oblazo.Tests
                 Assert.True(text.Visible && !pieces.Visible && text.Dock == DockStyle.Fill);
                 cycle.PerformClick();
                 Assert.True(text.Visible && pieces.Visible && text.Dock == DockStyle.Bottom);
-            });
-        }
 
-        [Fact]
-        public void D10_GeneratePersonalityRollsTheTableAndItsNextTable_IntoTheSelection()
-        {
-            Page("", (main, notebook) =>
-            {
-                Table(main, notebook, "Quirk", new[] { "1-6 stutters" }, "");
-                Table(main, notebook, "Personality", new[] { "1-3 brave", "4-6 shy" }, "Quirk");
                 UserInfo info = UserInfo.LoadUserInfo();
                 info.RandomTableToUse = "Personality";
                 UserInfo.SaveUserInfo(info);
                 notebook.GoToPage("Notes");
-                RichTextBoxEx text = notebook.richText;
                 text.Text = "He is X.";
                 text.Select(6, 1);
                 Click(notebook, "generatePersonalityToolStripMenuItem");
@@ -432,6 +410,13 @@ namespace Oblazo.Tests
                 Assert.Equal(2, main.MdiChildren.OfType<MdiMainForm>().Count());
                 Assert.Equal("Villain", ((MdiMainForm)main.ActiveMdiChild).Page.Page);
                 Assert.Equal("Notes", notebook.Page.Page);
+
+                text.Select(text.Text.IndexOf(" returns"), 0);
+                MenuKey(text);
+                ToolStripComboBox pages = Get<ToolStripComboBox>(notebook, "contextPageCombo");
+                typeof(ComboBox).GetMethod("OnDropDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pages.ComboBox, new object[] { EventArgs.Empty });
+                pages.SelectedIndex = pages.Items.IndexOf("Villain");
+                Assert.StartsWith("the \u00ABVillain#0\u00BB\u00ABVillain#1\u00BB returns", text.Text);
 
                 text.Select(0, 3);
                 MenuKey(text);
