@@ -179,11 +179,15 @@ namespace CoreUtilities
             OpenDocument(file, args, false);
         }
 
+        /// <summary>When set, takes the file or address instead of the system (tests record it).</summary>
+        public static Action<string, string> Opener;
+
         /// <summary>
         /// Opens a file or address with the program the system links to it.
         /// </summary>
         public static void OpenDocument(string file, string args, bool bMaximized)
         {
+            if (Opener != null) { Opener(file, args); return; }
             try
             {
                 ProcessStartInfo info = new ProcessStartInfo(file, args ?? "");

@@ -99,6 +99,7 @@ namespace Oblazo
                 case pagetype.NATION: return typeof(classPageNation);
                 case pagetype.FAITH: return typeof(classPageFaith);
                 case pagetype.CULTURE: return typeof(classPageCulture);
+                case pagetype.VISUAL: return typeof(classPageVisual);
                 default: return typeof(classPageMiddle);
             }
         }

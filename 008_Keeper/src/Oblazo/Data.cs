@@ -1028,6 +1028,7 @@ namespace Oblazo
                 }
             }
             result.sName = readInFile.Page;
+            result.PageType = readInFile.PageType;
             result.sGUID = readInFile.GUID;
             result.sDeviceType = readInFile.DeviceType.ToString();
             Program.AppMainForm.log.ToLog("Error in devicetype for " + sFileName);
@@ -1334,8 +1335,7 @@ namespace Oblazo
 
 		public string debugOutputPageNames()
 		{
-			string fileName = Program.AppMainForm.paths.DataPath + "\\pagenames" + DateTime.Today.Date.ToShortDateString()+".txt";
-			fileName = fileName.Replace("/","_");
+			string fileName = Program.AppMainForm.paths.DataPath + "\\pagenames" + DateTime.Today.Date.ToShortDateString().Replace("/","_")+".txt";
 			StreamWriter p = new StreamWriter(fileName);
 			if (p != null)
 			{

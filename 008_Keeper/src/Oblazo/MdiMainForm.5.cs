@@ -53,7 +53,7 @@ namespace Oblazo
                 // New subtypes are added to the approved list and saved straight away, so the
                 // imported page's subtype is always selectable.
                 SubtypeList.Add( page.SubType );
-                General.Serialize( SubtypeList, Program.AppMainForm.paths.SettingsPath + "subtypes.xml" );
+                General.Serialize( SubtypeList, Program.AppMainForm.paths.SettingsPath + "\\subtypes.xml" );
             }
 
             // add it's directory and section if missing

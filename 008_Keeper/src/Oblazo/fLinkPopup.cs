@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
@@ -7,7 +8,7 @@ namespace Oblazo
 {
     /// <summary>
     /// Shows a page in a window of its own and prints reports: the text given in
-    /// sOverridePrintText, else the page, else the list in customReport, under the header.
+    /// sOverridePrintText, else the page's fields and text, then the list in customReport, under the header.
     /// The autoletter picked in the combo is a page of that name, printed first when it exists.
     /// </summary>
     public class fLinkPopup : Form
@@ -96,7 +97,7 @@ namespace Oblazo
             else if (myPage != null)
             {
                 convert.Rtf = myPage.RichText;
-                printText += convert.Text;
+                printText += Details(myPage) + "\n" + convert.Text;
             }
             if (customReport != null)
                 printText += string.Join("\n", customReport);
@@ -104,6 +105,19 @@ namespace Oblazo
             PrintPreviewDialog dialog = new PrintPreviewDialog();
             dialog.Document = document;
             dialog.ShowDialog();
+        }
+
+        /// <summary>The page's fields as its details grid shows them, one "name: value" a line.</summary>
+        static string Details(classPageMiddle page)
+        {
+            string details = "";
+            foreach (PropertyDescriptor field in TypeDescriptor.GetProperties(page, new Attribute[] { BrowsableAttribute.Yes }))
+            {
+                string value = field.Converter.ConvertToString(field.GetValue(page));
+                if (value != null && value != "")
+                    details += field.DisplayName + ": " + value + "\n";
+            }
+            return details;
         }
 
         void document_PrintPage(object sender, PrintPageEventArgs e)

@@ -357,7 +357,7 @@ namespace Oblazo {
 
             _CORE_HandleUserInterfaceAction(_Header.ActionType.Today);
 
-            if (File.Exists(this.paths.DataPath + "\\exe\\current\\allow.txt")) {
+            if (File.Exists(this.paths.DataPath + "\\Exe\\Current\\allow.txt")) {
                 automaticUpdatesToolStripMenuItem.Checked = true;
             }
 
@@ -618,7 +618,7 @@ namespace Oblazo {
                         int count3 = 0;
                         while (Directory.Exists(backupDir)) {
                             count3++;
-                            backupDir = backupDir + "_" + count3.ToString();
+                            backupDir = paths.BackupPath + "\\" + DateTime.Today.Date.ToString("dd_MM_yyyy") + "_" + count3.ToString();
                         }
                         Directory.CreateDirectory(backupDir);
                         General.Copy(new DirectoryInfo(paths.DataPath), new DirectoryInfo(backupDir), "*.*", "*.*", true, 100, p.progressBar);
@@ -932,7 +932,7 @@ namespace Oblazo {
         }
 
         private void saveImmediateToolStripMenuItem_Click(object sender, EventArgs e) {
-            _CORE_GetActiveChild().TestSaves();
+            if (_CORE_GetActiveChild() != null) _CORE_GetActiveChild().TestSaves();
         }
 
         private void fileToolStripMenuItem_Click(object sender, EventArgs e) {
@@ -1067,7 +1067,7 @@ namespace Oblazo {
             progressForm p = new RichBoxLinks.progressForm(10, PAGETABLE);
             p.Show();
             p.progressBar.PerformStep();
-            _CORE_GetActiveChild().TestSaves();
+            if (_CORE_GetActiveChild() != null) _CORE_GetActiveChild().TestSaves();
             data = new Data();
             data.pageIndex = null;
             data.DeletePageTable();
@@ -1791,6 +1791,7 @@ namespace Oblazo {
 
             }
             CapturePanel(p);
+            pd.PrintPage -= new PrintPageEventHandler(this.pd_PrintPage);
             pd.PrintPage += new PrintPageEventHandler(this.pd_PrintPage);
 
             PrintPreviewDialog p1 = new PrintPreviewDialog();
@@ -1827,23 +1828,23 @@ namespace Oblazo {
                 string page = ((classPageNote)_CORE_GetActiveChild().Page).Page;
 
                 string subject = "Updated with " + English.Title + " (http://writer-tools.example)";
-                string uri = string.Format("mailto:{0}?subject={1}&body={2}.{3}", UserInfo.LoadUserInfo().BlogEmailAddress, page, richText, subject);
-                Process.Start(uri);
+                string uri = string.Format("mailto:{0}?subject={1}&body={2}.{3}", UserInfo.LoadUserInfo().BlogEmailAddress, Uri.EscapeDataString(page), Uri.EscapeDataString(richText), Uri.EscapeDataString(subject));
+                General.OpenDocument(uri, "");
             } 
         }
 
         private void automaticUpdatesToolStripMenuItem_Click(object sender, EventArgs e) {
             if (automaticUpdatesToolStripMenuItem.Checked) {
-                if (File.Exists(paths.DataPath + "\\exe\\current\\allow.txt")) {
-                    File.Delete(paths.DataPath + "\\exe\\current\\allow.txt");
+                if (File.Exists(paths.DataPath + "\\Exe\\Current\\allow.txt")) {
+                    File.Delete(paths.DataPath + "\\Exe\\Current\\allow.txt");
                 }
                 automaticUpdatesToolStripMenuItem.Checked = false;
                 return;
             } else {
-                if (!Directory.Exists(paths.DataPath + "\\exe\\current")) {
-                    Directory.CreateDirectory(paths.DataPath + "\\exe\\current");
+                if (!Directory.Exists(paths.DataPath + "\\Exe\\Current")) {
+                    Directory.CreateDirectory(paths.DataPath + "\\Exe\\Current");
                 }
-                File.Create(paths.DataPath + "\\exe\\current\\allow.txt");
+                File.Create(paths.DataPath + "\\Exe\\Current\\allow.txt").Close();
             }
             automaticUpdatesToolStripMenuItem.Checked = true;
         }
@@ -1876,7 +1877,7 @@ namespace Oblazo {
                     sRequest = sRequest.Substring(0, 1900);
                 }
                 string uri = "mailto:{0}?subject={1}&body={2})";
-                Process.Start(String.Format(uri, "support@writer-tools.example", subject, sRequest));
+                General.OpenDocument(String.Format(uri, "support@writer-tools.example", subject, sRequest), "");
             }
         }
 

@@ -1,0 +1,332 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using CoreUtilities;
+using Tests;
+using Xunit;
+
+namespace Oblazo.Tests
+{
+    /// <summary>Starts keeper on a data folder of its own and drives it; what it opens is recorded.</summary>
+    public abstract class KeeperHarness : IDisposable
+    {
+        protected readonly string root = Path.Combine(Path.GetTempPath(), "keeper-" + Guid.NewGuid().ToString("N"));
+        protected readonly string data;
+        protected readonly List<string> opened = new List<string>();
+        protected Ui ui;
+        protected PrintDocument document;
+        protected Bitmap page;
+
+        protected KeeperHarness()
+        {
+            data = Path.Combine(root, "Data");
+            Directory.CreateDirectory(data);
+            Paths.OverridePathForUSBDrive = data;
+            Properties.Settings.Default.MessageServer = "http://127.0.0.1:9/";
+            General.Opener = (file, args) => opened.Add(file + args);
+            // Not asked for feedback at the first exit (another job).
+            UserInfo.SaveUserInfo(new UserInfo { ShowFeedbackForm = true });
+        }
+
+        public void Dispose()
+        {
+            Paths.OverridePathForUSBDrive = "";
+            General.Opener = null;
+            Directory.Delete(root, true);
+        }
+
+        /// <summary>Starts the program, runs the job, then exits through Notebook > Exit; boxes get the answers, then OK.</summary>
+        protected void Keeper(Action<fMain> job, params string[] answers)
+        {
+            ui = new Ui(answers);
+            ui.Run(() =>
+            {
+                Program.AppMainForm = null;
+                fMain main = new fMain();
+                main.Show();
+                Application.DoEvents();
+                job(main);
+                Click(main, "menuExitToolStripMenuItem");
+            });
+        }
+
+        protected static object Field(object o, string name, Type type = null)
+        {
+            return (type ?? o.GetType()).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        protected static void Click(Form form, string item)
+        {
+            ((ToolStripItem)Field(form, item)).PerformClick();
+        }
+
+        protected static void Key(fMain main, Keys keys)
+        {
+            main.fMain_KeyDown(main, new KeyEventArgs(keys));
+        }
+
+        /// <summary>A menu shortcut, as the form's command-key handling takes it.</summary>
+        protected static void Shortcut(Form form, Keys keys)
+        {
+            Message msg = Message.Create(form.Handle, 0x100, (IntPtr)(int)keys, IntPtr.Zero);
+            typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { msg, keys });
+        }
+
+        /// <summary>Adds a page by Notebook > Add Page (in a new notebook window if none is active), types the text and saves.</summary>
+        protected static MdiMainForm Page(fMain main, string name, string text)
+        {
+            if (!(main.ActiveMdiChild is MdiMainForm))
+                Click(main, "menuOpenNew");
+            WhenShown<fAddPage>(dialog =>
+            {
+                dialog.textPageName.Text = name;
+                ((Button)dialog.AcceptButton).PerformClick();
+            });
+            Click(main, "addPageToolStripMenuItem");
+            MdiMainForm notebook = (MdiMainForm)main.ActiveMdiChild;
+            notebook.richText.Text = text;
+            Key(main, Keys.Control | Keys.S);
+            return notebook;
+        }
+
+        /// <summary>
+        /// Runs start, which opens a print preview; keeps its document and the page it draws, and
+        /// gives the text a report or print window put into it. Mono's preview first says there is no printer.
+        /// </summary>
+        protected string Previewed(Action start)
+        {
+            string text = null;
+            WhenShown<PrintPreviewDialog>(preview =>
+            {
+                preview.Refresh();
+                document = preview.Document;
+                page = Render(document);
+                object printer = Printers(document)[0].Target;
+                if (printer is fLinkPopup)
+                    text = (string)Field(printer, "printText");
+                preview.Close();
+            });
+            start();
+            return text;
+        }
+
+        /// <summary>Opens a report from the menu and previews it; gives the text printed.</summary>
+        protected string Report(fMain main, string item)
+        {
+            string text = null;
+            WhenShown<fLinkPopup>(popup =>
+            {
+                text = Previewed(() => popup.toolStripAutoletter.Items[1].PerformClick());
+                popup.Close();
+            });
+            Click(main, item);
+            return text;
+        }
+
+        /// <summary>Answers the next file dialog with files of the folder (to pick several, it goes there first).</summary>
+        protected static void AnswerFileDialog(string folder, params string[] names)
+        {
+            WhenShown<Form>(form =>
+            {
+                FileDialog dialog = (FileDialog)Field(form, "owner");
+                ComboBox name = (ComboBox)Field(dialog, "fileNameComboBox", typeof(FileDialog));
+                Button open = (Button)Field(dialog, "openSaveButton", typeof(FileDialog));
+                if (names.Length > 1)
+                {
+                    name.Text = folder;
+                    open.PerformClick();
+                }
+                name.Text = names.Length > 1 ? string.Join(" ", names.Select(n => "\"" + n + "\"")) : Path.Combine(folder, names[0]);
+                open.PerformClick();
+            }, form => form.GetType().Name == "DialogForm");
+        }
+
+        /// <summary>Handles the next form of type T (that is which) as soon as it shows and no message box is up.</summary>
+        protected static void WhenShown<T>(Action<T> act, Func<T, bool> which = null) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which == null || which(f)));
+                if (form == null || Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.GetType().Name == "MessageBoxForm"))
+                    return;
+                timer.Stop();
+                act(form);
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// The first page a print document draws on letter paper. Mono's PrintDocument.Print refuses
+        /// without a printer, so PrintPage is raised as Print raises it.
+        /// </summary>
+        protected static Bitmap Render(PrintDocument document)
+        {
+            Bitmap page = new Bitmap(850, 1100);
+            Graphics g = Graphics.FromImage(page);
+            g.Clear(Color.White);
+            PrintPageEventArgs e = new PrintPageEventArgs(g, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), null);
+            typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(document, new object[] { e });
+            return page;
+        }
+
+        protected static bool Inked(Bitmap page)
+        {
+            for (int x = 0; x < page.Width; x += 2)
+                for (int y = 0; y < page.Height; y += 2)
+                    if (page.GetPixel(x, y).R < 128)
+                        return true;
+            return false;
+        }
+
+        /// <summary>The handlers that draw the pages of a print document.</summary>
+        protected static Delegate[] Printers(PrintDocument document)
+        {
+            FieldInfo handler = typeof(PrintDocument).GetFields(BindingFlags.Instance | BindingFlags.NonPublic).First(f => f.FieldType == typeof(PrintPageEventHandler));
+            return ((Delegate)handler.GetValue(document)).GetInvocationList();
+        }
+    }
+
+    /// <summary>The output jobs (G1-G10): print, save as RTF, send away, blog, word counts, reports.</summary>
+    public class OutputTests : KeeperHarness
+    {
+        [Fact]
+        public void G1_G2_G4_PrintText_AndTextWithDetails_OnThePaperSetUp()
+        {
+            string text = null, details = null;
+            PageSettings setup = null;
+            Keeper(main =>
+            {
+                Page(main, "Chapter", "It was a dark night.");
+                // The setup dialog finds no printer here, but the print document it sets up is what prints use.
+                Click(main, "printSetupToolStripMenuItem");
+                setup = ((PrintDocument)Field(main, "pd")).DefaultPageSettings;
+                text = Previewed(() => Shortcut(main, Keys.Control | Keys.P));
+                Assert.Same(setup, document.DefaultPageSettings);
+                details = Previewed(() => Click(main, "printTextDetailsToolStripMenuItem"));
+            });
+            Assert.Equal("No printers are installed.", ui.Shown[1]);
+            Assert.Equal("It was a dark night.", text.Trim());
+            Assert.Contains("\nStatusType: Writing\n", details);
+            Assert.EndsWith("\n\nIt was a dark night.", details.TrimEnd());
+            Assert.True(Inked(page));
+        }
+
+        [Fact]
+        public void G3_PrintScreen_PreviewsThePagePanel_OnceEachTime()
+        {
+            Keeper(main =>
+            {
+                Page(main, "Chapter", "It was a dark night.");
+                Previewed(() => Click(main, "printScreenToolStripMenuItem"));
+                Previewed(() => Click(main, "printScreenToolStripMenuItem"));
+            });
+            Assert.Single(Printers(document));
+            Assert.True(Inked(page));
+        }
+
+        [Fact]
+        public void G5_SaveAsRichText_WritesTheTextAsAnRtfFile()
+        {
+            string file = Path.Combine(root, "ch1.rtf");
+            Keeper(main =>
+            {
+                Page(main, "Chapter", "It was a dark night.");
+                AnswerFileDialog(root, "ch1.rtf");
+                Click(main, "saveAsRichTextRTFToolStripMenuItem");
+            });
+            RichTextBox saved = new RichTextBox();
+            saved.LoadFile(file, RichTextBoxStreamType.RichText);
+            Assert.Equal("It was a dark night.", saved.Text.Trim());
+        }
+
+        [Fact]
+        public void G6_SendAway_RunsTheCommandOnTheText_OrRunsTheTextAsABatch()
+        {
+            string command = Path.Combine(root, "send"), sent = Path.Combine(root, "sent.txt");
+            File.WriteAllText(command, "#!/bin/sh\necho \"$@\" > " + sent + "\n");
+            Process.Start("chmod", "+x " + command).WaitForExit();
+            Keeper(main =>
+            {
+                MdiMainForm notebook = Page(main, "Chapter", "Line one\nLine two");
+                Click(main, "sendAwayToolStripMenuItem1");
+                notebook.Page.SendAway = command;
+                notebook.Page.Source = "x";
+                Click(main, "sendAwayToolStripMenuItem1");
+                for (int i = 0; i < 100 && !File.Exists(sent); i++)
+                    Thread.Sleep(50);
+                notebook.Page.SendAway = "batch";
+                Click(main, "sendAwayToolStripMenuItem1");
+            });
+            Assert.StartsWith("Please enter a command", ui.Shown[1]);
+            string scratch = Path.Combine(data, "scratch.txt");
+            Assert.Equal(scratch + " x", File.ReadAllText(sent).Trim());
+            Assert.Equal(new[] { "Line one", "Line two" }, File.ReadAllLines(scratch));
+            Assert.Equal(Path.Combine(data, "scratch.bat"), opened.Single());
+            Assert.Equal(new[] { "Line one", "Line two" }, File.ReadAllLines(opened[0]));
+        }
+
+        [Fact]
+        public void G7_PrintToBlog_AsksForTheAddressFirst_ThenMailsThePageThere()
+        {
+            int tab = -1;
+            Keeper(main =>
+            {
+                Page(main, "Chapter", "Tom & Jerry");
+                WhenShown<fOptions>(options =>
+                {
+                    tab = options.tabProperties.SelectedIndex;
+                    options.tabProperties.SelectedTab.Controls[0].Controls.OfType<TextBox>().Single().Text = "blog@example.org";
+                    ((Button)options.AcceptButton).PerformClick();
+                });
+                Click(main, "printToBlogToolStripMenuItem");
+                Click(main, "printToBlogToolStripMenuItem");
+            });
+            Assert.StartsWith("Blog settings have not been set up.", ui.Shown[1]);
+            Assert.Equal(5, tab);
+            string[] mail = opened.Single().Split('&');
+            Assert.Equal("mailto:blog@example.org?subject=Chapter", mail[0]);
+            Assert.Equal("body=Tom & Jerry.Updated with " + English.Title + " (http://writer-tools.example)", Uri.UnescapeDataString(mail[1]));
+        }
+
+        [Fact]
+        public void G8_G9_WordCount_OfThePage_AndOfTheNotebook()
+        {
+            Keeper(main =>
+            {
+                Page(main, "Chapter", "It was a dark night.");
+                Page(main, "Ending", "The end.");
+                Shortcut(main, Keys.Control | Keys.W);
+                Click(main, "fullWordcountToolStripMenuItem");
+            });
+            Assert.Equal("Words =  2", ui.Shown[1]);
+            Assert.Equal("Total words in your notebook = 7", ui.Shown[2]);
+        }
+
+        [Fact]
+        public void G10_Reports_PrintTheirLetter_OrThePagesInTheIndexView()
+        {
+            string finance = null, status = null, custom = null;
+            Keeper(main =>
+            {
+                Click(main, "currentSubmissionsToolStripMenuItem");
+                Page(main, "Finance Report", "Sold two stories.");
+                Page(main, "Chapter", "It was a dark night.");
+                finance = Report(main, "financesToolStripMenuItem");
+                status = Report(main, "statusToolStripMenuItem");
+                custom = Report(main, "customReportsToolStripMenuItem");
+            });
+            Assert.Equal("Please open your notebook before creating this type of report.", ui.Shown[0]);
+            Assert.Equal("Sold two stories.", finance.Trim());
+            Assert.Equal(new[] { "Chapter", "Finance Report" }, status.Split('\n').OrderBy(n => n));
+            Assert.Equal(status, custom);
+        }
+    }
+}
