@@ -168,10 +168,11 @@ namespace Oblazo.Tests
             }, "Yes");
             Assert.True(help);
             Assert.Equal(new[] { "http://writer-tools.example/?p=741", "http://writer-tools.example/?p=1844", English.Web, "http://writer-tools.example/?page_id=376" }, opened.Take(4));
-            string mail = "mailto:support@writer-tools.example?subject=Bug Report for " + English.Title + " version: " + Application.ProductVersion + "&body=";
+            string keeperVersion = typeof(fMain).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion;
+            string mail = "mailto:support@writer-tools.example?subject=Bug Report for " + English.Title + " version: " + keeperVersion + "&body=";
             Assert.StartsWith(mail + "ENTER YOUR BUG/CONTACT DETAILS HERE %0A %0A EVENT%0A 8 ", opened[4]);
             Assert.Equal(mail.Length + 1900 + 1, opened[4].Length);
-            Assert.Equal("Version " + Application.ProductVersion + " Copyright 1999-2009 Pat Example", version);
+            Assert.Equal("Version " + keeperVersion + " Copyright 1999-2009 Pat Example", version);
         }
 
         [Fact]

@@ -31,6 +31,8 @@ namespace Oblazo.Tests
             Paths.OverridePathForUSBDrive = data;
             Properties.Settings.Default.MessageServer = "http://127.0.0.1:9/";
             General.Opener = (file, args) => opened.Add(file + args);
+            // Mono's file dialogs start on the Desktop and fail when it is missing.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             // Not asked for feedback at the first exit (another job).
             UserInfo.SaveUserInfo(new UserInfo { ShowFeedbackForm = true });
         }
