@@ -180,9 +180,6 @@ namespace CoreUtilities
             OpenDocument(file, args, false);
         }
 
-        /// <summary>When set, takes the file or address instead of the system (tests record it).</summary>
-        public static Action<string, string> Opener;
-
         /// <summary>
         /// Where OpenDocument hands a file or address to the system (a test records it here instead).
         /// </summary>
@@ -193,7 +190,6 @@ namespace CoreUtilities
         /// </summary>
         public static void OpenDocument(string file, string args, bool bMaximized)
         {
-            if (Opener != null) { Opener(file, args); return; }
             try
             {
                 ProcessStartInfo info = new ProcessStartInfo(file, args ?? "");

@@ -226,7 +226,7 @@ namespace Oblazo.Tests
                 Directory.CreateDirectory(Path.Combine(server.Folder, "messages", "keeper"));
                 server.Put("messages/header.txt", "news1.xml\n");
                 new classMessage { Title = "Version 9", Sender = "Pat", Text = "<p>Out now</p>" }.SaveAs(Path.Combine(server.Folder, "messages", "keeper", "news1.xml"));
-                Properties.Settings.Default.MessageServer = server.Root + "messages//";
+                Properties.Settings.Default["MessageServer"] = server.Root + "messages//";
                 Keeper(main =>
                 {
                     Label envelope = (Label)Field(main, "yougotmail");

@@ -29,8 +29,8 @@ namespace Oblazo.Tests
             data = Path.Combine(root, "Data");
             Directory.CreateDirectory(data);
             Paths.OverridePathForUSBDrive = data;
-            Properties.Settings.Default.MessageServer = "http://127.0.0.1:9/";
-            General.Opener = (file, args) => opened.Add(file + args);
+            Properties.Settings.Default["MessageServer"] = "http://127.0.0.1:9/";
+            General.StartProcess = info => { opened.Add(info.FileName + info.Arguments); return null; };
             // Mono's file dialogs start on the Desktop and fail when it is missing.
             Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             // Not asked for feedback at the first exit (another job).
@@ -40,7 +40,7 @@ namespace Oblazo.Tests
         public void Dispose()
         {
             Paths.OverridePathForUSBDrive = "";
-            General.Opener = null;
+            General.StartProcess = System.Diagnostics.Process.Start;
             Directory.Delete(root, true);
         }
 

@@ -154,7 +154,7 @@ namespace Updater.Tests
         {
             Install("5");
             File.WriteAllText(Current("allow.txt"), "");
-            server.Dispose();
+            Updater.Properties.Settings.Default["UpdateServer"] = "http://127.0.0.1:9/";
 
             Ui ui = RunUpdater();
 
