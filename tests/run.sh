@@ -14,7 +14,7 @@ for project in tests/*/*.Tests.csproj; do
     grep -q '<TargetFramework>net48' "$project" || continue
     dotnet build "$project" -v q -nologo || exit 1
     log=$(mktemp)
-    HOME=$(mktemp -d) xvfb-run -a mono "$runner" "$(dirname "$project")/bin/Debug/net48/$name.dll" 2>&1 | tee "$log"
+    HOME=$(mktemp -d) xvfb-run -a -s "-screen 0 1920x1200x24" mono "$runner" "$(dirname "$project")/bin/Debug/net48/$name.dll" 2>&1 | tee "$log"
     [ "${PIPESTATUS[0]}" -eq 0 ] || status=1
     total=$(sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\).*/\1 \2 \3/p' "$log" | tail -1)
     [ -n "$total" ] || { status=1; continue; }
