@@ -175,6 +175,9 @@ namespace CoreUtilities
             return true;
         }
 
+        /// <summary>When set, it is handed the file or address instead of the system (tests record them).</summary>
+        public static Action<string, string> DocumentOpener;
+
         public static void OpenDocument(string file, string args)
         {
             OpenDocument(file, args, false);
@@ -185,6 +188,11 @@ namespace CoreUtilities
         /// </summary>
         public static void OpenDocument(string file, string args, bool bMaximized)
         {
+            if (DocumentOpener != null)
+            {
+                DocumentOpener(file, args);
+                return;
+            }
             try
             {
                 ProcessStartInfo info = new ProcessStartInfo(file, args ?? "");

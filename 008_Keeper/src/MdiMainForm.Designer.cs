@@ -442,7 +442,7 @@ public partial class MdiMainForm : fMdiBase
         this.comboNotebook.Sorted = true;
         this.comboNotebook.TabIndex = 14;
         this.toolTip1.SetToolTip(this.comboNotebook, "After choosing a notebook, select a section");
-        this.comboNotebook.TextChanged += new System.EventHandler(this.comboTextFilter_TextChanged);
+        this.comboNotebook.SelectedIndexChanged += new System.EventHandler(this.comboTextFilter_TextChanged);
         // 
         // comboTextSearchType
         // 
@@ -587,7 +587,7 @@ public partial class MdiMainForm : fMdiBase
         this.comboPageType.Sorted = true;
         this.comboPageType.TabIndex = 20;
         this.comboPageType.Tag = "crap";
-        this.comboPageType.TextChanged += new System.EventHandler(this.comboTextFilter_TextChanged);
+        this.comboPageType.SelectedIndexChanged += new System.EventHandler(this.comboTextFilter_TextChanged);
         // 
         // label2
         // 
@@ -615,7 +615,7 @@ public partial class MdiMainForm : fMdiBase
         this.comboSubtype.Sorted = true;
         this.comboSubtype.TabIndex = 18;
         this.comboSubtype.Tag = "crap";
-        this.comboSubtype.TextChanged += new System.EventHandler(this.comboTextFilter_TextChanged);
+        this.comboSubtype.SelectedIndexChanged += new System.EventHandler(this.comboTextFilter_TextChanged);
         // 
         // labelSubtype
         // 
@@ -1757,7 +1757,7 @@ public partial class MdiMainForm : fMdiBase
         this.comboSection.Sorted = true;
         this.comboSection.TabIndex = 16;
         this.toolTip1.SetToolTip(this.comboSection, "Notebooks contain sections. Each section contains a group of pages");
-        this.comboSection.TextChanged += new System.EventHandler(this.comboTextFilter_TextChanged);
+        this.comboSection.SelectedIndexChanged += new System.EventHandler(this.comboTextFilter_TextChanged);
         // 
         // labelSection
         // 

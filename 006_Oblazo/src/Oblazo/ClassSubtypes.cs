@@ -18,7 +18,7 @@ namespace Oblazo
         /// </summary>
         public static ClassSubtypes LoadUserInfo(string name)
         {
-            string file = BasePath + name + ".xml";
+            string file = Path.Combine(BasePath, name + ".xml");
             if (File.Exists(file))
                 return (ClassSubtypes)General.DeSerialize(file, typeof(ClassSubtypes));
             return new ClassSubtypes();

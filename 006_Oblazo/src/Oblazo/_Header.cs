@@ -21,7 +21,8 @@ namespace Oblazo
             visual = VISUAL, Letter = LETTER
         }
 
-        public enum devicetype { UNKNOWN, DEVICEA }
+        /// <summary>The device a page belongs to; pages of another device than UserInfo.DeviceLabel are read-only.</summary>
+        public enum devicetype { UNKNOWN, DEVICEA, DEVICEB }
 
         public enum operationType { ADD, EDIT }
 

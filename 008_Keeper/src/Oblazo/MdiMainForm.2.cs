@@ -775,7 +775,7 @@ namespace Oblazo
                     }
                 }
                 this.labelFinishedOn.Text = sdate;
-                if (((classPageNote)Page).PageType == pagetype.type_webbrowser)
+                if (((classPageNote)Page).PageType == pagetype.market)
                 {
                     buttonJumpWeb.Visible = true;
                 }
@@ -795,7 +795,9 @@ namespace Oblazo
 
         void SelectedCurrentPageInToc()
         {
-            if (listTOC.SelectedItem != null)
+            // Mono clears the list's selection when the view is filtered again, so an empty
+            // selection is set to the page too.
+            if (listTOC.Items.Count > 0)
             {
                 classPageNote inlinePage = (classPageNote)propertyGrid1.SelectedObject;
 
@@ -804,16 +806,14 @@ namespace Oblazo
                     try
                     {
                         //try catch because this throws an error if you open a compendium page when the toc list is empty
-                        string text = ((DataRowView)listTOC.SelectedItem).Row[Data.PageIndexFields.NAME].ToString();
+                        string text = ((DataRowView)listTOC.SelectedItem)?.Row[Data.PageIndexFields.NAME].ToString();
                         if (text != inlinePage.Page)
                         {
-                            int num = this.listTOC.FindString(inlinePage.Page);
-                            // The TOC selection is changed only when the page is found. FindString
-                            // matches by prefix, so the first name that starts with the page name
-                            // is chosen.
+                            int num = this.listTOC.FindStringExact(inlinePage.Page);
+                            // The TOC selection is changed only when the page is found.
                             if (num > -1)
                             {
-                                this.listTOC.SelectedIndex = this.listTOC.FindString(inlinePage.Page);
+                                this.listTOC.SelectedIndex = this.listTOC.FindStringExact(inlinePage.Page);
                             }
                         }
                     }

@@ -173,7 +173,7 @@ namespace Oblazo
                     }
 
                     #region pagetype
-                    if (pageType != "ALL" && pageType != "")
+                    if (pageType != "All" && pageType != "")
                     {
                         pagetype PageTypeVar;
                         // The combo shows the enum's description text. That text is turned back
@@ -298,7 +298,9 @@ namespace Oblazo
                         {
                            // A full-text search first marks matching pages through FindInPages.
                            // Only then can the FOUNDINSEARCH=TRUE condition select them, so the
-                           // order of these two steps matters.
+                           // order of these two steps matters. It searches the pages the other
+                           // filters admit, not only the last search's result.
+                           thisFormsView.RowFilter = additionalFilter;
                            _CORE_HandleUserInterfaceAction(MdiAction.FindInPages);
                            if (additionalFilter != "")
                                additionalFilter += " AND ";

@@ -1169,13 +1169,13 @@ namespace Oblazo
                 // The following code tests to see if we have created a duplicate filename.
                 _Header.devicetype devType = (_Header.devicetype)EnumDescConverter.GetEnumValue(typeof(_Header.devicetype), comboDevice.Text);
                 string fileName = fMain.FixPageFileName(p.FileName, devType);
-                // If the target file name already exists, only a unique name is generated and
-                // logged; the page keeps its current file name.
+                // If the target file name already exists, the page takes a unique name there.
                 if (File.Exists(fileName))
                 {
                     string dir = Program.AppMainForm.paths.PagePathComplete(devType);
 
                     string unique = CoreUtilities.General.MakeUniqueFileNameForDirectory(dir, "File", "xml",10,100);
+                    p.FileName = unique;
 
                     ToLog("duplicate filename when device changing. Renaming to " + unique);
                 }

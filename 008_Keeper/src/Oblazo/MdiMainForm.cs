@@ -527,6 +527,7 @@ namespace Oblazo
             subtype = ClassSubtypes.LoadUserInfo("subtypes");
             comboSubtype.Items.Clear();
             comboSubtype.Items.AddRange(subtype.getSubtypes());
+            comboSubtype.Items.Add(English.All2);
             comboSubtypeEdit.Items.Clear();
             comboSubtypeEdit.Items.AddRange(subtype.getSubtypes());
             // Only the edit combo gets a blank entry, so a page's subtype can be cleared without
@@ -537,6 +538,7 @@ namespace Oblazo
             comboDevice.Items.Clear();
             comboDevice.Items.AddRange(CoreUtilities.EnumDescConverter.GetEnumAsStringArray(typeof(_Header.devicetype)));
             comboAdvanced.Items.Clear();
+            comboAdvanced.Items.Add("Simple Queries Only");
             System.IO.FileInfo
                 queryInfo;
             string f, fileName;

@@ -37,6 +37,8 @@ namespace Oblazo
             // on a bound row can raise list-change events.
             Object[] o = new Object[list2.Items.Count];
             list2.Items.CopyTo(o, 0);
+            // The page's text is searched, not the control words of its RTF.
+            RichTextBox plain = new RichTextBox();
 
             for (int i = 0; i < o.Length; i++)
             {
@@ -51,7 +53,10 @@ namespace Oblazo
                 if (System.IO.File.Exists(sName))
                 {
                     Oblazo.classPageMiddle p = (classPageMiddle)CoreUtilities.General.DeSerialize(sName, typeof(classPageMiddle));
-                    if (SearchFoundRegex(p.RichText, sWord) == true)
+                    plain.Clear();
+                    if (p.RichText != null)
+                        plain.Rtf = p.RichText;
+                    if (SearchFoundRegex(plain.Text, sWord) == true)
                         row.Row[Data.PageIndexFields.FOUNDINSEARCH] = true;
                     else row.Row[Data.PageIndexFields.FOUNDINSEARCH] = false;
                 }

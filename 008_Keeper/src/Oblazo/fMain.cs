@@ -1890,7 +1890,7 @@ namespace Oblazo {
         }
 
         protected bool IsOnMarketPage() {
-            if(_CORE_GetActiveChild() != null && _CORE_GetActiveChild().GetType() == typeof(MdiMainForm) && _CORE_GetActiveChild().Page != null && ((classPageNote) _CORE_GetActiveChild().Page).PageType == _Header.pagetype.EXTERNAL) {
+            if(_CORE_GetActiveChild() != null && _CORE_GetActiveChild().GetType() == typeof(MdiMainForm) && _CORE_GetActiveChild().Page != null && ((classPageNote) _CORE_GetActiveChild().Page).PageType == _Header.pagetype.market) {
                 return true;
             }
             return false;
