@@ -41,7 +41,8 @@ namespace Oblazo.Tests
         {
             Paths.OverridePathForUSBDrive = "";
             General.StartProcess = System.Diagnostics.Process.Start;
-            Directory.Delete(root, true);
+            try { Directory.Delete(root, true); }
+            catch (IOException) { } // a closing window may still be writing its files
         }
 
         /// <summary>Starts the program, runs the job, then exits through Notebook > Exit; boxes get the answers, then OK.</summary>
@@ -227,6 +228,10 @@ namespace Oblazo.Tests
             Keeper(main =>
             {
                 Page(main, "Chapter", "It was a dark night.");
+                // The captured panel must lie on the screen (Mono's capture fails past its edge).
+                main.WindowState = FormWindowState.Normal;
+                main.SetBounds(0, 0, 1280, 900);
+                Application.DoEvents();
                 Previewed(() => Click(main, "printScreenToolStripMenuItem"));
                 Previewed(() => Click(main, "printScreenToolStripMenuItem"));
             });
