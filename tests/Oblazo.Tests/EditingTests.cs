@@ -33,7 +33,8 @@ namespace Oblazo.Tests
         {
             Paths.OverridePathForUSBDrive = "";
             General.StartProcess = System.Diagnostics.Process.Start;
-            Directory.Delete(data, true);
+            try { Directory.Delete(data, true); }
+            catch (IOException) { } // a closing window may still be writing its files
         }
 
         /// <summary>Starts the program, opens a notebook window on a new page holding text, runs the job, exits.</summary>

@@ -39,7 +39,8 @@ namespace Oblazo.Tests
         {
             Paths.OverridePathForUSBDrive = "";
             General.StartProcess = Process.Start;
-            Directory.Delete(root, true);
+            try { Directory.Delete(root, true); }
+            catch (IOException) { } // a closing window may still be writing its files
         }
 
         /// <summary>Starts the program, runs the job on it, then exits through Notebook > Exit.</summary>

@@ -29,7 +29,8 @@ namespace Oblazo.Tests
 
         public void Dispose()
         {
-            Directory.Delete(root, true);
+            try { Directory.Delete(root, true); }
+            catch (IOException) { } // a closing window may still be writing its files
         }
 
         // A desk set up as the notebook window sets it up, in a plain window that is an MDI child
