@@ -65,7 +65,7 @@ namespace Oblazo.Tests
             return (type ?? o.GetType()).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
 
-        protected static void Click(Form form, string item)
+        protected static void Click(object form, string item)
         {
             ((ToolStripItem)Field(form, item)).PerformClick();
         }

@@ -15,57 +15,14 @@ using Xunit;
 namespace Oblazo.Tests
 {
     /// <summary>
-    /// The program as Program starts it on a data folder of its own (root\Data, so that
-    /// CORE_PATH is root), with what General.OpenDocument is handed recorded in Opened.
+    /// The notebook helpers of the shell and tools tests, over KeeperHarness (the program on root\Data,
+    /// with what General.OpenDocument is handed recorded in opened).
     /// </summary>
-    public abstract class KeeperRun : IDisposable
+    public abstract class KeeperRun : KeeperHarness
     {
-        protected readonly string root = Path.Combine(Path.GetTempPath(), "shell-" + Guid.NewGuid().ToString("N"));
-        protected readonly string data;
-        protected readonly List<string> Opened = new List<string>();
-        protected Ui ui;
-
-        protected KeeperRun()
-        {
-            data = Path.Combine(root, "Data");
-            Directory.CreateDirectory(data);
-            Paths.OverridePathForUSBDrive = data;
-            Properties.Settings.Default["MessageServer"] = "http://127.0.0.1:9/";
-            UserInfo.SaveUserInfo(new UserInfo { ShowFeedbackForm = true });
-            General.StartProcess = info => { Opened.Add(info.FileName); return null; };
-        }
-
-        public void Dispose()
-        {
-            Paths.OverridePathForUSBDrive = "";
-            General.StartProcess = Process.Start;
-            try { Directory.Delete(root, true); }
-            catch (IOException) { } // a closing window may still be writing its files
-        }
-
-        /// <summary>Starts the program, runs the job on it, then exits through Notebook > Exit.</summary>
-        protected void Keeper(Action<fMain> job, params string[] answers)
-        {
-            ui = new Ui(answers);
-            ui.Run(() =>
-            {
-                Program.AppMainForm = null;
-                fMain main = new fMain();
-                main.Show();
-                Application.DoEvents();
-                job(main);
-                Click(main, "menuExitToolStripMenuItem");
-            });
-        }
-
         protected static T Get<T>(object o, string field)
         {
-            return (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-        }
-
-        protected static void Click(object form, string item)
-        {
-            Get<ToolStripItem>(form, item).PerformClick();
+            return (T)Field(o, field);
         }
 
         protected static void Raise(Control c, string on, EventArgs e)
@@ -96,21 +53,6 @@ namespace Oblazo.Tests
         protected static string PageName(fMdiBase window)
         {
             return ((classPageNote)window.Page).Page;
-        }
-
-        /// <summary>Acts on the next window of type T as soon as it shows.</summary>
-        protected static void WhenShown<T>(Action<T> act) where T : Form
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form == null)
-                    return;
-                timer.Stop();
-                act(form);
-            };
-            timer.Start();
         }
     }
 
@@ -165,14 +107,14 @@ namespace Oblazo.Tests
 
                 int windows = main.MdiChildren.Length;
                 main.HandleCommandLineExecute("batch", "Build");
-                Assert.Equal(Path.Combine(data, "scratch.bat"), Opened.Single());
+                Assert.Equal(Path.Combine(data, "scratch.bat"), opened.Single());
                 Assert.Equal("echo hi > x.txt", File.ReadAllText(Path.Combine(data, "scratch.bat")).Trim());
                 Assert.Equal(windows, main.MdiChildren.Length);
                 Assert.Equal("Command line batch file ran!", Get<Label>(main, "toolStripStatusLabel1").Text);
 
                 // A page that is not there runs nothing, not the first page instead.
                 main.HandleCommandLineExecute("batch", "Missing");
-                Assert.Single(Opened);
+                Assert.Single(opened);
             });
         }
 
