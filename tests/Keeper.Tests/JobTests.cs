@@ -117,19 +117,23 @@ public class JobTests
     [Fact] // job 7
     public void The_gallery_is_sorted_by_the_chosen_order() => Run(async p =>
     {
-        Image("a.png", size: 30);
-        Image("b.png", size: 10);
-        Image("c.png", size: 20);
+        Image("a.png", size: 30, ageHours: 1);
+        Image("b.png", size: 10, ageHours: 3);
+        Image("c.png", size: 20, ageHours: 2);
         var vm = await p.OpenGallery();
-        p.Answers.Enqueue("大小升序");
-        await p.Tap("SortFileBy");
-        await p.Lists(vm, "b.png", "c.png", "a.png");
+        foreach (var (order, names) in new[] { ("大小升序", "b.png c.png a.png"), ("修改时间升序", "b.png c.png a.png"), ("修改时间降序", "a.png c.png b.png") })
+        {
+            p.Answers.Enqueue(order);
+            await p.Tap("SortFileBy");
+            await p.Lists(vm, names.Split(' '));
+        }
     });
 
     [Fact] // job 8
-    public void Selected_images_and_then_all_the_rest_are_deleted() => Run(async p =>
+    public void Selected_items_a_folder_with_its_images_among_them_and_then_all_the_rest_are_deleted() => Run(async p =>
     {
-        foreach (var name in new[] { "a.png", "b.png", "c.png" }) Image(name);
+        Directory.CreateDirectory(Path.Combine(FileHelper.GetFirstZoneImageDirectory(), "trip"));
+        foreach (var name in new[] { "a.png", "b.png", "c.png", Path.Combine("trip", "d.png") }) Image(name);
         var vm = await p.OpenGallery();
         await p.Tap("MultipleSelection");
         await p.Check(p.Box(0));
@@ -137,12 +141,12 @@ public class JobTests
         Assert.False(p.Find<CheckBox>("SelectAllChk").IsChecked);
         p.Answers.Enqueue("是");
         await p.Tap("Delete");
-        await p.Lists(vm, "c.png");
+        await p.Lists(vm, "b.png", "c.png");
         await p.Check(p.Find<CheckBox>("SelectAllChk"));
         p.Answers.Enqueue("是");
         await p.Tap("Delete");
         await p.Lists(vm);
-        Assert.Empty(Directory.GetFiles(FileHelper.GetFirstZoneImageDirectory()));
+        Assert.Empty(Directory.GetFileSystemEntries(FileHelper.GetFirstZoneImageDirectory()));
     });
 
     [Fact] // job 9

@@ -36,8 +36,8 @@ namespace Keeper.ViewModels
             SizeLS,
             TypeAZ,
             TypeZA,
-            DateNO,
             DateON,
+            DateNO,
         }
 
         public FileSortMode SortMode = (FileSortMode)Preferences.Default.Get<int>("Sort_by",0,null);

@@ -119,7 +119,10 @@ public partial class ImageGalleryView : ContentPage
                 // Only checked items are deleted. The list is reloaded from storage afterwards.
                 if (fileGalleryInfo.CheckBoxSelected)
                 {
-                    File.Delete(fileGalleryInfo.FilePath);
+                    if (Directory.Exists(fileGalleryInfo.FilePath))
+                        Directory.Delete(fileGalleryInfo.FilePath, true);
+                    else
+                        File.Delete(fileGalleryInfo.FilePath);
                 }
             }
             await mViewModel.UpateImageListAsync();
