@@ -29,6 +29,7 @@ public sealed class HeadlessPlatform
     readonly string root;
     MauiContext context = null!;
     Page? shown;
+    string? printed;
 
     HeadlessPlatform(string root) => this.root = root;
 
@@ -76,6 +77,7 @@ public sealed class HeadlessPlatform
         Shell.Navigated += (_, _) => ShowPage();
         ((IShellContentController)Shell.CurrentItem.CurrentItem.CurrentItem).GetOrCreateContent();
         ShowPage();
+        Print();
     }
 
     // What a platform does for the page it puts on screen: give it a handler, and let a carousel
@@ -89,7 +91,14 @@ public sealed class HeadlessPlatform
         foreach (var carousel in page.GetVisualTreeDescendants().OfType<CarouselView>())
             if (carousel.ItemsSource is System.Collections.IList items && carousel.Position < items.Count)
                 carousel.CurrentItem = items[carousel.Position];
-        Log?.Invoke($"page: {(Popup ?? (Element)page).GetType().Name} {page.Title} {Screen()}");
+    }
+
+    // Prints the page (or popup) as it shows, when that differs from the last print.
+    void Print()
+    {
+        if (Log == null) return;
+        var screen = $"page: {(Popup ?? (Element)Page).GetType().Name} {Page.Title} {Screen()}";
+        if (screen != printed) Log(printed = screen);
     }
 
     void Attach(Element element, IElementHandler handler)
@@ -118,9 +127,20 @@ public sealed class HeadlessPlatform
             ?? throw new InvalidOperationException($"No {typeof(T).Name} '{nameOrText}' on {page.GetType().Name}");
     }
 
-    // The texts of the labels on screen.
-    string Screen() => string.Join(" | ", Page.GetVisualTreeDescendants().OfType<Label>()
-        .Where(l => IsShown(l) && !string.IsNullOrEmpty(l.Text)).Select(l => l.Text.ReplaceLineEndings(" ")));
+    // The texts of the labels on screen, and a list's rows: their texts, an image by its file name.
+    string Screen() => string.Join(" | ", Page.GetVisualTreeDescendants().Where(e => IsShown((Element)e)).SelectMany(Texts));
+
+    static IEnumerable<string> Texts(IVisualTreeElement e) => e switch
+    {
+        Label { Text.Length: > 0 } l => [l.Text.ReplaceLineEndings(" ")],
+        CollectionView { ItemsSource: System.Collections.IEnumerable items } list =>
+            ["[" + string.Join("; ", items.Cast<object>().Select(i => RowText(Row(list, i)))) + "]"],
+        _ => [],
+    };
+
+    static string RowText(View row) => string.Join(" ", row.GetVisualTreeDescendants()
+        .Select(e => e switch { Label l => l.Text, Image { Source: FileImageSource f } => Path.GetFileName(f.File), _ => null })
+        .Where(t => !string.IsNullOrEmpty(t)));
 
     static string? Text(object e) => e switch { Button b => b.Text, Label l => l.Text, _ => null };
 
@@ -174,9 +194,15 @@ public sealed class HeadlessPlatform
     public View Cell(string list, int index)
     {
         var view = Find<ItemsView>(list);
-        var cell = (View)view.ItemTemplate.CreateContent();
-        cell.BindingContext = ((System.Collections.IList)view.ItemsSource)[index];
+        var cell = Row(view, ((System.Collections.IList)view.ItemsSource)[index]);
         view.AddLogicalChild(cell);
+        return cell;
+    }
+
+    static View Row(ItemsView list, object item)
+    {
+        var cell = (View)list.ItemTemplate.CreateContent();
+        cell.BindingContext = item;
         return cell;
     }
 
@@ -189,11 +215,18 @@ public sealed class HeadlessPlatform
         await Settle();
     }
 
-    // Waits until the UI thread has had nothing to do for a moment.
-    public Task Settle() => Task.Run(() =>
+    // Waits until the UI thread has had nothing to do for a moment and the page shows no busy
+    // indicator (a list loading, for at most 10 s), then prints the page if it changed.
+    public async Task Settle()
     {
-        while (Ui.Busy || DateTime.UtcNow - Ui.LastBusy < TimeSpan.FromMilliseconds(60)) Thread.Sleep(10);
-    });
+        var until = DateTime.UtcNow.AddSeconds(10);
+        do await Task.Run(() =>
+        {
+            while (Ui.Busy || DateTime.UtcNow - Ui.LastBusy < TimeSpan.FromMilliseconds(60)) Thread.Sleep(10);
+        });
+        while (DateTime.UtcNow < until && Page.GetVisualTreeDescendants().OfType<ActivityIndicator>().Any(a => a.IsRunning));
+        Print();
+    }
 
     // Waits for something the app does in the background or after a delay.
     public async Task Until(Func<bool> done, string what)

@@ -1,8 +1,8 @@
 using KeeperHost;
 
 // Starts the Keeper app with no screen and does its main jobs as a user would, printing each
-// page (with its labels), dialog (with the answer given), toast and share. The app's data goes
-// to a fresh folder, or to the one given as the first argument.
+// page once loaded (its labels and list rows), dialog (with the answer given), toast and share.
+// The app's data goes to a fresh folder, or to the one given as the first argument.
 var root = args.FirstOrDefault() ?? Path.Combine(Path.GetTempPath(), "keeper-host-" + Environment.ProcessId);
 const string Pin = "123456";
 
@@ -22,7 +22,7 @@ HeadlessPlatform.Run(root, async p =>
     await p.Tap("图片保险箱");
     await p.TypeDigits(Pin);
     await p.Tap("√");
-    p.Answers.Enqueue("修改时间降序");
+    p.Answers.Enqueue("修改时间升序");
     await p.Tap("SortFileBy");
     await p.Back();
 
