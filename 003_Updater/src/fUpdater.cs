@@ -229,7 +229,7 @@ namespace Updater
         {
             if (File.Exists(ApplicationToRun))
             {
-                ProcessStartInfo procInfo = new System.Diagnostics.ProcessStartInfo(ApplicationToRun);
+                ProcessStartInfo procInfo = new System.Diagnostics.ProcessStartInfo(ApplicationToRun.Replace('\\', Path.DirectorySeparatorChar));
                 procInfo.WorkingDirectory = (CORE + "\\Current\\").Replace('\\', Path.DirectorySeparatorChar);
                 Process.Start(procInfo);
                 LogIt("Application exists. Running.");

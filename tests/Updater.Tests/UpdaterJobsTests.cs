@@ -42,7 +42,8 @@ namespace Updater.Tests
             string exe = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".exe");
             var parameters = new CompilerParameters { GenerateExecutable = true, OutputAssembly = exe };
             CompilerResults result = CodeDomProvider.CreateProvider("CSharp").CompileAssemblyFromSource(parameters,
-                "class P { static void Main() { System.IO.File.WriteAllText(\"started.txt\", \"" + version + "\"); } }");
+                "class P { static void Main() { System.IO.File.WriteAllText(\"started.txt\", \"" + version +
+                "|\" + System.AppDomain.CurrentDomain.SetupInformation.ConfigurationFile); } }");
             Assert.Empty(result.Errors);
             return File.ReadAllBytes(exe);
         }
@@ -74,7 +75,12 @@ namespace Updater.Tests
             for (int i = 0; i < seconds * 10 && !File.Exists(marker); i++)
                 Thread.Sleep(100);
             Thread.Sleep(200);
-            return File.Exists(marker) ? File.ReadAllText(marker) : null;
+            if (!File.Exists(marker))
+                return null;
+            // Mono finds keeper.exe.config (keeper's binding redirects) only by a path with the platform's separator.
+            string[] started = File.ReadAllText(marker).Split('|');
+            Assert.Equal(Current("keeper.exe.config"), started[1]);
+            return started[0];
         }
 
         [Fact]
