@@ -301,7 +301,9 @@ namespace Oblazo.Tests
                     Drop(main, new DataObject(DataFormats.FileDrop, new[] { picture }));
                     MdiMainForm board = (MdiMainForm)main.ActiveMdiChild;
                     Assert.IsType<classPageVisual>(board.Page);
-                    Assert.Equal(Path.Combine(root, "Files", "map.png"), Notes(board.page_Visual).Single().appearance.File.Replace("\\", "/"));
+                    NotePanel note = Notes(board.page_Visual).Single();
+                    Assert.Equal(Path.Combine(root, "Files", "map.png"), note.appearance.File);
+                    Assert.NotNull(((PictureBox)DrawingTest.Appearance.GetControlIfItExists(note.panel1, DrawingTest.Appearance.PICTUREBOX_NAME)).Image);
 
                     // Onto a notebook window nothing happens.
                     int windows = main.MdiChildren.Length;

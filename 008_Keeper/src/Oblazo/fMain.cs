@@ -1646,7 +1646,7 @@ namespace Oblazo {
                 if(e.Data.GetDataPresent("UniformResourceLocatorW") || e.Data.GetDataPresent(DataFormats.FileDrop)) {
                         Cursor = Cursors.WaitCursor;
                         string[] names = e.Data.GetData(DataFormats.FileDrop) as string[];
-                        string filesPath= Paths.CORE_PATH + "\\Files\\";
+                        string filesPath= Path.Combine(Paths.CORE_PATH, "Files") + Path.DirectorySeparatorChar;
                         if (!Directory.Exists(filesPath)) {
                             log.ToLog("Creating Files directory for drag/dropping for the first time");
                             Directory.CreateDirectory(filesPath);
