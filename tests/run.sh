@@ -4,6 +4,8 @@
 set -uo pipefail
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
+# The tests expect no printer (Mono's print dialogs then say so): they don't see one set up on this machine.
+export CUPS_SERVER=/nonexistent
 dotnet build keeper.csproj -v q -nologo || exit 1
 dotnet build 003_Updater/Updater.csproj -v q -nologo || exit 1
 packages=$(dotnet nuget locals global-packages --list | sed 's/^[^:]*: *//')

@@ -101,11 +101,13 @@ namespace Oblazo.Tests
 
         /// <summary>
         /// Runs start, which opens a print preview; keeps its document and the page it draws, and
-        /// gives the text a report or print window put into it. Mono's preview first says there is no printer.
+        /// gives the text a report or print window put into it, and checks that its Print button prints.
+        /// Mono's preview first says there is no printer.
         /// </summary>
         protected string Previewed(Action start)
         {
             string text = null;
+            PrintController printing = null;
             WhenShown<PrintPreviewDialog>(preview =>
             {
                 preview.Refresh();
@@ -114,9 +116,16 @@ namespace Oblazo.Tests
                 object printer = Printers(document)[0].Target;
                 if (printer is fLinkPopup)
                     text = (string)Field(printer, "printText");
+                // Its Print button (Mono's first ToolBar button) prints the document on the printer.
+                PrintEventHandler begin = (s, e) => { printing = document.PrintController; e.Cancel = true; };
+                document.BeginPrint += begin;
+                ToolBar bar = preview.Controls.OfType<ToolBar>().Single();
+                typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(bar.Buttons[0]) });
+                document.BeginPrint -= begin;
                 preview.Close();
             });
             start();
+            Assert.IsType<StandardPrintController>(printing);
             return text;
         }
 

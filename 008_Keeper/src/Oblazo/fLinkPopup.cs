@@ -79,6 +79,25 @@ namespace Oblazo
             return pd;
         }
 
+        /// <summary>
+        /// Shows the preview. Mono's preview only writes "do print here" for its Print button (the first
+        /// button of its ToolBar), so that button prints the document here.
+        /// </summary>
+        public static void ShowPreview(PrintPreviewDialog dialog)
+        {
+            foreach (Control bar in dialog.Controls)
+                if (bar is ToolBar)
+                    ((ToolBar)bar).ButtonClick += delegate(object sender, ToolBarButtonClickEventArgs e)
+                    {
+                        if (e.Button.Tag is int && (int)e.Button.Tag == 0)
+                        {
+                            dialog.Document.PrintController = new StandardPrintController();
+                            dialog.Document.Print();
+                        }
+                    };
+            dialog.ShowDialog();
+        }
+
         public void buttonPreview_Click(object sender, EventArgs e)
         {
             RichTextBox convert = new RichTextBox();
@@ -104,7 +123,7 @@ namespace Oblazo
             printed = 0;
             PrintPreviewDialog dialog = new PrintPreviewDialog();
             dialog.Document = document;
-            dialog.ShowDialog();
+            ShowPreview(dialog);
         }
 
         /// <summary>The page's fields as its details grid shows them, one "name: value" a line.</summary>

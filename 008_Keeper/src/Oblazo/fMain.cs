@@ -1810,7 +1810,7 @@ namespace Oblazo {
             p1.Width = this.Width;
 
             p1.Document = pd;
-            p1.ShowDialog();
+            fLinkPopup.ShowPreview(p1);
         }
 
         public bool CheckBlogIsSetup() {
