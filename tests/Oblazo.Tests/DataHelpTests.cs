@@ -237,6 +237,9 @@ namespace Oblazo.Tests
                         Thread.Sleep(50);
                     }
                     Assert.True(envelope.Visible);
+                    // Seen (its image is blank) and shown by the window's thread, so it paints and takes clicks.
+                    Assert.NotEqual("", envelope.Text);
+                    Assert.False(envelope.InvokeRequired);
                     main.formToday.Close();
                     typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(envelope, new object[] { EventArgs.Empty });
                     Assert.False(envelope.Visible);

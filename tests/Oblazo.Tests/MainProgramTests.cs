@@ -18,6 +18,7 @@ namespace Oblazo.Tests
     {
         readonly string data = Path.Combine(Path.GetTempPath(), "keeper-" + Guid.NewGuid().ToString("N"));
         Ui ui;
+        Action starting; // run on the UI thread before fMain starts
 
         public MainProgramTests()
         {
@@ -44,6 +45,8 @@ namespace Oblazo.Tests
             {
                 Program.AppMainForm = null;
                 fMain main = new fMain();
+                if (starting != null)
+                    starting();
                 main.Show();
                 Application.DoEvents();
                 job(main);
@@ -90,6 +93,19 @@ namespace Oblazo.Tests
         [Fact]
         public void A1_StartsWithTheDashboard_AndMakesTheDataFolders()
         {
+            // The splash is painted while fMain loads (a timer ticks only then), and its bar shows each step.
+            var steps = new System.Collections.Generic.List<int>();
+            starting = () =>
+            {
+                Timer watch = new Timer { Interval = 1 };
+                watch.Tick += delegate
+                {
+                    foreach (fFancyAboutBox splash in Application.OpenForms.OfType<fFancyAboutBox>().Where(f => f.Visible))
+                        if (splash.loadprogress.ForeColor != splash.BackColor && !steps.Contains(splash.loadprogress.Value))
+                            steps.Add(splash.loadprogress.Value);
+                };
+                watch.Start();
+            };
             Keeper(main =>
             {
                 Assert.True(main.Visible);
@@ -98,6 +114,7 @@ namespace Oblazo.Tests
                 Assert.IsType<fToday>(main.ActiveMdiChild);
                 Assert.Equal(FormWindowState.Maximized, main.formToday.WindowState);
             }, "No");
+            Assert.Equal(new[] { 10, 50, 100 }, steps);
             Assert.True(Directory.Exists(Path.Combine(data, "MessageCenter", "Messages")));
             Assert.True(File.Exists(Path.Combine(data, "templates", "stickycharacter.rtf")));
             Assert.True(File.Exists(Path.Combine(data, "templates", "stickyplot.rtf")));

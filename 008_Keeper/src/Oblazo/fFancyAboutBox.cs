@@ -35,10 +35,10 @@ namespace Oblazo
 
         /// <summary>
         /// Colours, in order: the window, the title band, the text box, the title text, the version
-        /// and text box text, the progress bar, the web address. showtext shows the text box.
+        /// and text box text, the progress bar's background, the web address. showtext shows the text box.
         /// </summary>
         public void SetupBox(string title, string version, string url, Color back, Color titleBack, Color textBack,
-            Color titleFore, Color textFore, Color progressFore, Color urlFore, bool showtext)
+            Color titleFore, Color textFore, Color progressBack, Color urlFore, bool showtext)
         {
             Text = title;
             labelTitle.Text = title;
@@ -51,7 +51,7 @@ namespace Oblazo
             textInfo.BackColor = textBack;
             labelTitle.ForeColor = titleFore;
             labelVersion.ForeColor = textInfo.ForeColor = textFore;
-            loadprogress.ForeColor = progressFore;
+            loadprogress.BackColor = progressBack;
             labelUrl.ForeColor = urlFore;
         }
 

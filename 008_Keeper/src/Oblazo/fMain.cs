@@ -238,8 +238,9 @@ namespace Oblazo {
         }
 
         public void newMessage() {
-            if (yougotmail.InvokeRequired) {
-                yougotmail.Invoke(new ThreadSafeLabelUpdate(this.newMessage));
+            // Asked of the form: under Mono a control with no handle yet (the hidden label) says no Invoke is required.
+            if (InvokeRequired) {
+                Invoke(new ThreadSafeLabelUpdate(this.newMessage));
             } else {
                 yougotmail.Visible = true;
             }
@@ -302,8 +303,9 @@ namespace Oblazo {
                 _CORE_bFormLoaded = true;
                 _CORE_FormLoad();
                 
-                about.Show();
+                about.Show(this);
                 about.Refresh();
+                Application.DoEvents();
                 data = new Data();
                
                 UserInfo uInfo = UserInfo.LoadUserInfo();
@@ -317,6 +319,7 @@ namespace Oblazo {
 
                 about.loadprogress.Value = 50;
                 about.Refresh();
+                Application.DoEvents();
 
                 this.Visible = true;
 
@@ -329,6 +332,7 @@ namespace Oblazo {
                 // Display of Today Screen deferred until after data has been loaded.
                 about.loadprogress.Value = 100;
                 about.Refresh();
+                Application.DoEvents();
 
                 if (File.Exists(Program.AppMainForm.paths.DataPath + "\\" + "nocrashdetected.txt")) {
                     File.Delete(Program.AppMainForm.paths.DataPath + "\\" + "nocrashdetected.txt");
@@ -3419,6 +3423,7 @@ namespace Oblazo {
             this.yougotmail.Name = "yougotmail";
             this.yougotmail.Size = new System.Drawing.Size(35, 19);
             this.yougotmail.TabIndex = 3;
+            this.yougotmail.Text = "Mail";
             this.toolTip1.SetToolTip(this.yougotmail, "Click here to view Keeper messages");
             this.yougotmail.Visible = false;
             this.yougotmail.Click += new System.EventHandler(this.yougotmail_Click);
