@@ -83,13 +83,15 @@ namespace Oblazo.Tests
         }
 
         /// <summary>Adds a page by Notebook > Add Page (in a new notebook window if none is active), types the text and saves.</summary>
-        protected static MdiMainForm Page(fMain main, string name, string text)
+        protected static MdiMainForm Page(fMain main, string name, string text, string type = null)
         {
             if (!(main.ActiveMdiChild is MdiMainForm))
                 Click(main, "menuOpenNew");
             WhenShown<fAddPage>(dialog =>
             {
                 dialog.textPageName.Text = name;
+                if (type != null)
+                    dialog.SetSelectedButton(type);
                 ((Button)dialog.AcceptButton).PerformClick();
             });
             Click(main, "addPageToolStripMenuItem");
@@ -120,13 +122,15 @@ namespace Oblazo.Tests
             return text;
         }
 
-        /// <summary>Opens a report from the menu and previews it; gives the text printed.</summary>
-        protected string Report(fMain main, string item)
+        /// <summary>Opens a report from the menu (picks its letter) and previews it; gives the text printed, after the text shown.</summary>
+        protected string[] Report(fMain main, string item, string letter = null)
         {
-            string text = null;
+            string[] text = null;
             WhenShown<fLinkPopup>(popup =>
             {
-                text = Previewed(() => popup.toolStripAutoletter.Items[1].PerformClick());
+                if (letter != null)
+                    ((ToolStripComboBox)popup.toolStripAutoletter.Items[0]).SelectedItem = letter;
+                text = new[] { ((RichTextBox)Field(popup, "richText")).Text, Previewed(() => popup.toolStripAutoletter.Items[1].PerformClick()) };
                 popup.Close();
             });
             Click(main, item);
@@ -318,22 +322,51 @@ namespace Oblazo.Tests
         }
 
         [Fact]
-        public void G10_Reports_PrintTheirLetter_OrThePagesInTheIndexView()
+        public void G10_Reports_ShowAndPrintTheirLetter_ThenTheSubmissionsOrThePagesInTheIndexView()
         {
-            string finance = null, status = null, custom = null;
+            string[] finance = null, current = null, status = null, custom = null;
+            string sent = DateTime.Today.ToShortDateString();
             Keeper(main =>
             {
                 Click(main, "currentSubmissionsToolStripMenuItem");
                 Page(main, "Finance Report", "Sold two stories.");
-                Page(main, "Chapter", "It was a dark night.");
+                Page(main, "Query", "Dear editor,", "LETTER");
+                MdiMainForm notebook = Page(main, "Chapter", "It was a dark night.");
+                ((classPageMiddle)notebook.Page).StatusType = "Rewrite";
+                ((classPageMiddle)notebook.Page).Status = "Cut the ending";
+                notebook.richText.Text += " The end.";
+                Key(main, Keys.Control | Keys.S);
+                // Two submissions made on the page's Submissions tab; the second sold.
+                TabControl tabs = (TabControl)Field(notebook, "tabControl1");
+                tabs.SelectedTab = (TabPage)Field(notebook, "tabNewSubmission");
+                SubmissionMainControl tab = (SubmissionMainControl)Field(notebook, "submissionMainControl1");
+                Button add = tab.Controls.OfType<Button>().Single();
+                ListBox list = tab.Controls.OfType<ListBox>().Single();
+                add.PerformClick();
+                add.PerformClick();
+                Assert.NotEqual(tab.BackColor, add.BackColor);
+                Assert.Equal(sent + " Chapter", list.GetItemText(list.Items[0]));
+                classSubmission sold = (classSubmission)list.Items[1];
+                sold.ReplyType = classSubmission.DEFAULT_ACCEPTANCE;
+                sold.DateReplied = DateTime.Today;
+                sold.AmountOfSale = 150;
+                sold.Expenses = 2.5;
+                tabs.SelectedIndex = 0;
                 finance = Report(main, "financesToolStripMenuItem");
+                current = Report(main, "currentSubmissionsToolStripMenuItem");
                 status = Report(main, "statusToolStripMenuItem");
-                custom = Report(main, "customReportsToolStripMenuItem");
+                custom = Report(main, "customReportsToolStripMenuItem", "Query");
             });
             Assert.Equal("Please open your notebook before creating this type of report.", ui.Shown[0]);
-            Assert.Equal("Sold two stories.", finance.Trim());
-            Assert.Equal(new[] { "Chapter", "Finance Report" }, status.Split('\n').OrderBy(n => n));
-            Assert.Equal(status, custom);
+            Func<string[], string[]> lines = report => report[1].Split('\n').Where(l => l != "").ToArray();
+            string unsold = "Chapter / : sent " + sent + ", no reply yet, sale 0.00, expenses 0.00";
+            Assert.Equal(new[] { "Sold two stories.", unsold, "Chapter / : sent " + sent + ", Accepted " + sent + ", sale 150.00, expenses 2.50",
+                "Total: sales 150.00, expenses 2.50, net 147.50" }, lines(finance));
+            Assert.Equal(new[] { unsold }, lines(current));
+            Assert.Equal(new[] { "Chapter: Rewrite, Cut the ending", "Finance Report: Writing, ", "Query: Writing, " }, lines(status).OrderBy(l => l));
+            Assert.Equal(new[] { "Dear editor,", "Finance Report", "Query", "Chapter" }, lines(custom));
+            foreach (string[] report in new[] { finance, current, status, custom })
+                Assert.Equal(report[1], report[0]);
         }
     }
 }

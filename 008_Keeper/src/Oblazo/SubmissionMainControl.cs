@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using CoreUtilities;
@@ -25,10 +26,19 @@ namespace Oblazo
             Button add = new Button();
             add.Text = "New Submission";
             add.Dock = DockStyle.Top;
+            // Their own colours: the notebook window makes this control's background black.
+            add.BackColor = SystemColors.Control;
+            listSubmissions.BackColor = SystemColors.Window;
+            listSubmissions.IntegralHeight = false;
             add.Click += delegate { AddSubmission(); };
             listSubmissions.Dock = DockStyle.Left;
             listSubmissions.Width = 200;
-            listSubmissions.DisplayMember = "MarketName";
+            listSubmissions.FormattingEnabled = true;
+            listSubmissions.Format += delegate(object sender, ListControlConvertEventArgs e)
+            {
+                classSubmission sub = (classSubmission)e.ListItem;
+                e.Value = sub.DateSent.ToShortDateString() + " " + (sub.MarketName ?? sub.ProjectKey);
+            };
             listSubmissions.SelectedIndexChanged += delegate
             {
                 classSubmission sub = (classSubmission)listSubmissions.SelectedItem;

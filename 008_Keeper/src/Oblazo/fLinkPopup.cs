@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
@@ -8,8 +9,9 @@ namespace Oblazo
 {
     /// <summary>
     /// Shows a page in a window of its own and prints reports: the text given in
-    /// sOverridePrintText, else the page's fields and text, then the list in customReport, under the header.
+    /// sOverridePrintText, else the page's fields and text, then the report's lines, under the header.
     /// The autoletter picked in the combo is a page of that name, printed first when it exists.
+    /// A report (no page) shows in the window what it prints.
     /// </summary>
     public class fLinkPopup : Form
     {
@@ -24,6 +26,7 @@ namespace Oblazo
         PrintDocument document = new PrintDocument();
         string printText;
         int printed;
+        string report;
 
         public fLinkPopup()
         {
@@ -39,6 +42,8 @@ namespace Oblazo
             };
             ToolStripButton preview = new ToolStripButton("Print Preview");
             preview.Click += buttonPreview_Click;
+            comboAutoletter.SelectedIndexChanged += delegate { ShowReport(); };
+            Shown += delegate { ShowReport(); };
             toolStripAutoletter.Items.Add(comboAutoletter);
             toolStripAutoletter.Items.Add(preview);
             Controls.Add(richText);
@@ -57,12 +62,65 @@ namespace Oblazo
             richText.ScrollToCaret();
         }
 
+        /// <summary>
+        /// sAutoletter names the report; with none, a report of the pages in customReport
+        /// offers the letter pages to head it.
+        /// </summary>
         public void FillAutoletterCombo(string sAutoletter)
         {
+            report = sAutoletter;
             comboAutoletter.Items.Clear();
             if (sAutoletter != null && sAutoletter != "")
                 comboAutoletter.Items.Add(sAutoletter);
+            else if (customReport != null)
+                foreach (DataRowView row in Program.AppMainForm.data.GetDataViewOfPageType(_Header.pagetype.LETTER))
+                    comboAutoletter.Items.Add(row[Data.PageIndexFields.NAME].ToString());
             comboAutoletter.Text = sAutoletter;
+        }
+
+        void ShowReport()
+        {
+            if (myPage == null)
+                richText.Text = ReportText();
+        }
+
+        /// <summary>
+        /// The report's lines. Finance Report: every submission and the totals; Current Report: the
+        /// submissions with no reply yet; Story Status: each page in customReport with its status
+        /// type and status; any other: the pages in customReport.
+        /// </summary>
+        string ReportLines()
+        {
+            string lines = "";
+            if (customReport != null)
+            {
+                foreach (string name in customReport)
+                {
+                    classPageMiddle page = report == English.StoryStatus ? Data.GoToPage(name) : null;
+                    lines += page == null ? name + "\n" : string.Format("{0}: {1}, {2}\n", name, page.StatusType, page.Status);
+                }
+                return lines;
+            }
+            if (report != "Finance Report" && report != "Current Report")
+                return lines;
+            double sales = 0, expenses = 0;
+            foreach (DataRow row in Program.AppMainForm.data.SubmissionIndex.Rows)
+            {
+                string reply = row[Data.SubmissionIndexFields.REPLYTYPE].ToString();
+                if (report == "Current Report" && reply != classSubmission.DEFAULT_REPLYTYPE)
+                    continue;
+                reply = reply == classSubmission.DEFAULT_REPLYTYPE ? "no reply yet"
+                    : reply + " " + ((DateTime)row[Data.SubmissionIndexFields.REPLYDATE]).ToShortDateString();
+                sales += (float)row[Data.SubmissionIndexFields.AMOUNTOFSALE];
+                expenses += (float)row[Data.SubmissionIndexFields.EXPENSES];
+                lines += string.Format("{0} / {1}: sent {2}, {3}, sale {4:0.00}, expenses {5:0.00}\n",
+                    row[Data.SubmissionIndexFields.PROJECT_NAME], row[Data.SubmissionIndexFields.MARKET_NAME],
+                    ((DateTime)row[Data.SubmissionIndexFields.SUBMISSIONDATE]).ToShortDateString(), reply,
+                    row[Data.SubmissionIndexFields.AMOUNTOFSALE], row[Data.SubmissionIndexFields.EXPENSES]);
+            }
+            if (report == "Finance Report")
+                lines += string.Format("Total: sales {0:0.00}, expenses {1:0.00}, net {2:0.00}\n", sales, expenses, sales - expenses);
+            return lines;
         }
 
         public void resetPrintDocument(PrintDocument pd)
@@ -81,30 +139,34 @@ namespace Oblazo
 
         public void buttonPreview_Click(object sender, EventArgs e)
         {
-            RichTextBox convert = new RichTextBox();
-            printText = header == null || header == "" ? "" : header + "\n\n";
-            classPageMiddle letter = comboAutoletter.Text == "" ? null : Data.GoToPage(comboAutoletter.Text);
-            if (letter != null)
-            {
-                convert.Rtf = letter.RichText;
-                printText += convert.Text + "\n\n";
-            }
-            if (sOverridePrintText != null && sOverridePrintText != "")
-            {
-                convert.Rtf = sOverridePrintText;
-                printText += convert.Text;
-            }
-            else if (myPage != null)
-            {
-                convert.Rtf = myPage.RichText;
-                printText += Details(myPage) + "\n" + convert.Text;
-            }
-            if (customReport != null)
-                printText += string.Join("\n", customReport);
+            printText = ReportText();
             printed = 0;
             PrintPreviewDialog dialog = new PrintPreviewDialog();
             dialog.Document = document;
             dialog.ShowDialog();
+        }
+
+        string ReportText()
+        {
+            RichTextBox convert = new RichTextBox();
+            string text = header == null || header == "" ? "" : header + "\n\n";
+            classPageMiddle letter = comboAutoletter.Text == "" ? null : Data.GoToPage(comboAutoletter.Text);
+            if (letter != null)
+            {
+                convert.Rtf = letter.RichText;
+                text += convert.Text + "\n\n";
+            }
+            if (sOverridePrintText != null && sOverridePrintText != "")
+            {
+                convert.Rtf = sOverridePrintText;
+                text += convert.Text;
+            }
+            else if (myPage != null)
+            {
+                convert.Rtf = myPage.RichText;
+                text += Details(myPage) + "\n" + convert.Text;
+            }
+            return text + ReportLines();
         }
 
         /// <summary>The page's fields as its details grid shows them, one "name: value" a line.</summary>
