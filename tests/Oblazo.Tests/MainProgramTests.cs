@@ -18,6 +18,7 @@ namespace Oblazo.Tests
     {
         readonly string data = Path.Combine(Path.GetTempPath(), "keeper-" + Guid.NewGuid().ToString("N"));
         Ui ui;
+        Action starting; // run on the UI thread before fMain starts
 
         public MainProgramTests()
         {
@@ -44,6 +45,8 @@ namespace Oblazo.Tests
             {
                 Program.AppMainForm = null;
                 fMain main = new fMain();
+                if (starting != null)
+                    starting();
                 main.Show();
                 Application.DoEvents();
                 job(main);
@@ -90,6 +93,17 @@ namespace Oblazo.Tests
         [Fact]
         public void A1_StartsWithTheDashboard_AndMakesTheDataFolders()
         {
+            // The splash can paint while fMain loads (a timer ticks only when messages are handled), its bar seen on it.
+            bool splash = false;
+            starting = () =>
+            {
+                Timer watch = new Timer { Interval = 1 };
+                watch.Tick += delegate
+                {
+                    splash |= Application.OpenForms.OfType<fFancyAboutBox>().Any(f => f.Visible && f.loadprogress.ForeColor != f.BackColor);
+                };
+                watch.Start();
+            };
             Keeper(main =>
             {
                 Assert.True(main.Visible);
@@ -98,6 +112,7 @@ namespace Oblazo.Tests
                 Assert.IsType<fToday>(main.ActiveMdiChild);
                 Assert.Equal(FormWindowState.Maximized, main.formToday.WindowState);
             }, "No");
+            Assert.True(splash);
             Assert.True(Directory.Exists(Path.Combine(data, "MessageCenter", "Messages")));
             Assert.True(File.Exists(Path.Combine(data, "templates", "stickycharacter.rtf")));
             Assert.True(File.Exists(Path.Combine(data, "templates", "stickyplot.rtf")));
