@@ -416,6 +416,8 @@ namespace Oblazo.Tests
 
                 Item(note.contextMenu1, "Delete Note").PerformClick();
                 Assert.True(note.IsDisposed);
+                // Mono delivers the right button's up to the caption after the menu has run
+                desk.note_MouseUp(note.captionLabel, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
             }, "Yes");
         }
 

@@ -358,6 +358,8 @@ namespace DrawingTest
 
         public void note_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
         {
+            // Mono sends the right button's up after the caption menu's Delete Note disposed the note.
+            if (((Control)sender).IsDisposed) { return; }
             NotePanel dp = getObjectsNotePanel(sender);
             if (dp == null) { return; }
 
