@@ -45,6 +45,10 @@ namespace capturer
         {
             // Hidden first so the translucent form is not copied into its own capture.
             Visible = false;
+            // Lets X take the window away and what lies under it repaint before the copy.
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(200);
+            Application.DoEvents();
             string sPath = CaptureToFile();
             FileInfo fi = new FileInfo(sPath);
             labelCapture.Text = String.Format("Image {0} captured here:", fi.Name);

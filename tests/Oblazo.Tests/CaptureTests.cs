@@ -19,6 +19,8 @@ namespace Oblazo.Tests
             var shots = new string[2];
             new Ui().Run(() =>
             {
+                var under = new Form { BackColor = Color.Red, FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(0, 0, 400, 300) };
+                under.Show();
                 for (int i = 0; i < 2; i++)
                     using (var form = new fCapture(folder, "shot", true))
                     {
@@ -29,6 +31,7 @@ namespace Oblazo.Tests
                         form.Controls.OfType<Button>().Single(b => b.Text == "Capture to File").PerformClick();
                         shots[i] = form.sLastImage;
                     }
+                under.Close();
             });
 
             Assert.NotEqual(shots[0], shots[1]);
@@ -40,6 +43,8 @@ namespace Oblazo.Tests
                 {
                     Assert.Equal(System.Drawing.Imaging.ImageFormat.Jpeg.Guid, image.RawFormat.Guid);
                     Assert.Equal(new Size(300, 200), image.Size);
+                    Color under = ((Bitmap)image).GetPixel(150, 100); // the red form, not the capture window
+                    Assert.True(under.R > 200 && under.G < 60 && under.B < 60, under.ToString());
                 }
             }
         }
