@@ -206,6 +206,15 @@ namespace Oblazo.Tests
                 WhenShown<fIdeaRiver>(flow =>
                 {
                     Assert.Equal(10, flow.images.Count);
+                    // A card above the help panel shows in the canvas's image.
+                    Control canvas = Get<Control>(flow, "canvas");
+                    Bitmap card = flow.images.Cast<Bitmap>().First(c => ((General.smartpoint)c.Tag).y + c.Height < canvas.Height - 30);
+                    General.smartpoint at = (General.smartpoint)card.Tag;
+                    using (Bitmap shot = new Bitmap(canvas.Width, canvas.Height))
+                    {
+                        canvas.DrawToBitmap(shot, canvas.ClientRectangle);
+                        Assert.Equal(card.GetPixel(card.Width / 2, card.Height / 2), shot.GetPixel(at.x + card.Width / 2, at.y + card.Height / 2));
+                    }
                     MouseDown(flow, (Image)flow.images[0], 2);
                     Assert.Equal(9, flow.images.Count);
                     locked = (Image)flow.images[0];

@@ -410,8 +410,9 @@ namespace Oblazo
 
         private void canvas_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
-            // this section uses system graphics object to draw
-            Graphics g = canvas.CreateGraphics();
+            // Draws into the paint's Graphics: the canvas is double-buffered, so its buffer
+            // would cover anything drawn on the screen directly.
+            Graphics g = e.Graphics;
 
             bPaintPeriods++;
             if (bPaintPeriods >= 2)
@@ -444,8 +445,6 @@ namespace Oblazo
                     }
                 }
             }
-            // Stop using canvas
-            g.Dispose();
         }
 
 
