@@ -414,8 +414,10 @@ namespace Oblazo.Tests
                 Assert.Equal("Master plan", copy.appearance.Caption);
                 Assert.NotEqual(note.appearance.GUID, copy.appearance.GUID);
 
+                bool unsaved = false;
+                desk.PageNeedsSave += s => { unsaved = true; return ""; };
                 Item(note.contextMenu1, "Delete Note").PerformClick();
-                Assert.True(note.IsDisposed);
+                Assert.True(note.IsDisposed && unsaved);
                 // Mono delivers the right button's up to the caption after the menu has run
                 desk.note_MouseUp(note.captionLabel, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
             }, "Yes");

@@ -498,6 +498,7 @@ namespace DrawingTest
                 {
                     AddEditTimelineNote(true);
                 }
+                VirtualDeskParent.NeedsSave = true; // the desk tells the page (NotePanelNeedsSave skips an already set flag)
 				this.Dispose();
             }
 		}
