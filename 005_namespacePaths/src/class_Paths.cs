@@ -31,10 +31,10 @@ namespace namespacePaths
 			string strApplicationName;		// need to store the name here temporarily
 			Process MyProcess = Process.GetCurrentProcess ();
 						
-			// ProcessName already omits the folder and the .exe extension, so no stripping is
-			// needed here; it reflects the running process, which under a host may differ from
-			// this library's name.
-			strApplicationName = MyProcess.ProcessName;
+			// ProcessName omits the .exe extension; it reflects the running process, which under a
+			// host may differ from this library's name. Mono at times gives its runtime's path
+			// (/usr/bin/mono-sgen), so the folder is stripped.
+			strApplicationName = System.IO.Path.GetFileName(MyProcess.ProcessName);
 			MyProcess = null;
 
 			return strApplicationName;

@@ -533,7 +533,7 @@ namespace Oblazo
                     editPage.label3.Visible = false;
                     classPageMiddle editSelected = (classPageMiddle)propertyGrid1.SelectedObject;
                     editPage.stars1.Visible = false;
-                    editPage.textPageName.Text = ((classPageNote)editSelected).Page;
+                    editPage.textPageName.Text = editPage.CurrentName = ((classPageNote)editSelected).Page;
                     editPage.PageType = ((classPageNote)editSelected).PageType;
                     editPage.PopulateGroupBox();
                     string pagetypedux = EnumDescConverter.GetEnumDescription(((classPageNote)editSelected).PageType);

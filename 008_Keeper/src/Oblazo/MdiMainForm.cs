@@ -404,6 +404,7 @@ namespace Oblazo
             // This view is private to the form, so its filter does not affect other windows bound
             // to the same pageIndex table.
             thisFormsView = new DataView(Main.data.pageIndex);
+            thisFormsView.ListChanged += delegate { update_RefreshPageCount(); };
 
             listTOC.BeginUpdate();
             listTOC.DisplayMember = "Name";
@@ -581,6 +582,11 @@ namespace Oblazo
             // Pending changes are saved before the text-filter history is persisted. An empty
             // filter list leaves the previous file untouched.
             TestSaves();
+            // The notebook and section shown are kept here, as fMain has no child left at its close.
+            UserInfo info = UserInfo.LoadUserInfo();
+            info.LastNotebook = Notebook;
+            info.LastSection = Section;
+            UserInfo.SaveUserInfo(info);
 
             if (comboTextFilter.Items.Count > 0)
                 CoreUtilities.General.Serialize(CoreUtilities.General.SerializeConverter(comboTextFilter.Items), Main.paths.TextFilter);

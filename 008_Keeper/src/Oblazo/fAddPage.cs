@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Windows.Forms;
 using CoreUtilities;
 
@@ -16,6 +17,8 @@ namespace Oblazo
         public LinkLabel keyLink = new LinkLabel();
         GroupBox groupType = new GroupBox();
         _Header.pagetype pageType;
+        /// <summary>The name the page has now, which an edit may keep; null for a new page.</summary>
+        public string CurrentName;
 
         public fAddPage()
         {
@@ -45,6 +48,20 @@ namespace Oblazo
             Controls.Add(fields);
             Controls.Add(helpPanel1);
             DialogButtons.Add(this);
+            // The name is the index's key: OK takes no empty name and no other page's name.
+            FormClosing += delegate(object sender, FormClosingEventArgs e)
+            {
+                if (DialogResult != DialogResult.OK)
+                    return;
+                DataRow other = Program.AppMainForm.data.pageIndex.Rows.Find(textPageName.Text);
+                if (textPageName.Text == "")
+                    NewMessage.Show("A page needs a name.");
+                else if (other != null && other["Name"].ToString() != CurrentName)
+                    NewMessage.Show("Another page is already named \"" + other["Name"] + "\".");
+                else
+                    return;
+                e.Cancel = true;
+            };
         }
 
         public _Header.pagetype PageType

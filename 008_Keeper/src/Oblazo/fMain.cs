@@ -498,7 +498,7 @@ namespace Oblazo {
             }
             #endregion
 
-			if (_CORE_GetActiveChild() != null) {
+			if (_CORE_GetActiveChild() != null && notebook != null && notebook != "") {
 				_CORE_GetActiveChild().Notebook = notebook;
 				_CORE_GetActiveChild().Section = section;
 			}
@@ -743,10 +743,6 @@ namespace Oblazo {
                 data.SavePageIndex();
                 General.Serialize(Program.AppMainForm.data.Bookmarks, Program.AppMainForm.data.BookmarkFileName);
                 UserInfo uInfo = UserInfo.LoadUserInfo();
-                if (_CORE_GetActiveChild() != null) {
-                    uInfo.LastNotebook = _CORE_GetActiveChild().Notebook;
-                    uInfo.LastSection = _CORE_GetActiveChild().Section;
-                }
                 if (!uInfo.ShowFeedbackForm) {
                     uInfo.ShowFeedbackForm = true;
                     if (NewMessage.Show("Feedback?", "Your feedback is important! Press Yes to go to our online feedback form to help improve this software.",

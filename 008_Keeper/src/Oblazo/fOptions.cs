@@ -9,7 +9,7 @@ namespace Oblazo
 {
     /// <summary>
     /// The user's settings, a tab per subject; OK keeps them. The Queries tab (2) edits the saved
-    /// index queries; the Blog tab is 5.
+    /// index queries; the Blog tab is 5; after it the notebooks and the user's lists.
     /// </summary>
     public class fOptions : Form
     {
@@ -22,25 +22,59 @@ namespace Oblazo
             Text = "Options";
             Size = new System.Drawing.Size(520, 420);
             tabProperties.Dock = DockStyle.Fill;
-            AddTab("General", "userMode", "UserName", "Logging", "ShowHelpPanel", "HomePage", "DateFormat");
+            AddTab("General", "userMode", "UserName", "Logging", "ShowHelpPanel", "HomePage", "DateFormat", "RandomTableToUse");
             AddTab("Fonts", "DefaultFontText", "Heading1Text", "Heading2Text", "Heading3Text", "Heading4Text");
             tabProperties.TabPages.Add(QueriesTab());
             AddTab("Templates", "PageTemplates");
             AddTab("Printing", "PagePrintPageNums", "PageNumOnFirstPage");
             AddTab("Blog", "BlogEmailAddress");
+            // The notebooks and their sections (layout.xml), and the user's lists, one entry a line.
+            Layout layout = Oblazo.Layout.LoadLayout();
+            PropertyGrid grid = new PropertyGrid();
+            grid.SelectedObject = layout;
+            AddTab("Notebooks", grid);
+            apply.Add(() => General.Serialize(layout, Oblazo.Layout.LayoutFileName));
+            foreach (string name in new string[] { "Keywords", "Subtypes", "Archetypes" })
+            {
+                ClassSubtypes list = ClassSubtypes.LoadUserInfo(name.ToLower());
+                TextBox lines = new TextBox();
+                lines.Multiline = lines.AcceptsReturn = true;
+                lines.Lines = list.Subtypes;
+                AddTab(name, lines);
+                apply.Add(() =>
+                {
+                    list.Subtypes = Array.FindAll(lines.Lines, line => line != "");
+                    General.Serialize(list, Path.Combine(ClassSubtypes.BasePath, name.ToLower() + ".xml"));
+                });
+            }
             Controls.Add(tabProperties);
             DialogButtons.Add(this).Click += delegate
             {
                 foreach (Action set in apply)
                     set();
                 UserInfo.SaveUserInfo(info);
+                // The windows' lists are filled again from what was saved; each keeps its filter and page.
+                foreach (fMdiBase child in Program.AppMainForm.MdiChildren)
+                {
+                    string notebook = child.Notebook, section = child.Section;
+                    child.update_RefreshTableOfContentsComboBoxes();
+                    child.Notebook = notebook;
+                    child.Section = section;
+                    child.RefreshIfAlreadyOpen(child);
+                }
             };
         }
 
         void AddTab(string sTitle, params string[] fields)
         {
+            AddTab(sTitle, Editors(info, fields, apply));
+        }
+
+        void AddTab(string sTitle, Control content)
+        {
             TabPage tab = new TabPage(sTitle);
-            tab.Controls.Add(Editors(info, fields, apply));
+            content.Dock = DockStyle.Fill;
+            tab.Controls.Add(content);
             tabProperties.TabPages.Add(tab);
         }
 
