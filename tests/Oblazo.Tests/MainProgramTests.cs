@@ -147,6 +147,28 @@ namespace Oblazo.Tests
         }
 
         [Fact]
+        public void C1_TheDialogRefusesAnEmptyName_AndAnotherPagesName()
+        {
+            Keeper(main =>
+            {
+                MdiMainForm notebook = Notebook(main);
+                Key(main, Keys.Control | Keys.N);
+                WhenShown<fAddPage>(dialog =>
+                {
+                    dialog.textPageName.Text = English.Untitled;
+                    ((Button)dialog.AcceptButton).PerformClick();
+                    dialog.textPageName.Text = "";
+                    ((Button)dialog.AcceptButton).PerformClick();
+                    Assert.True(dialog.Visible);
+                    ((Button)dialog.CancelButton).PerformClick();
+                });
+                Click(main, "addPageToolStripMenuItem");
+                Assert.Equal(new[] { English.Untitled }, Index(notebook));
+            }, "OK", "OK", "OK", "No");
+            Assert.Equal(new[] { "Another page is already named \"" + English.Untitled + "\".", "A page needs a name." }, ui.Shown.Skip(1).Take(2));
+        }
+
+        [Fact]
         public void C2_CtrlN_AddsUntitledPages_WithUniqueNames()
         {
             Keeper(main =>

@@ -344,25 +344,47 @@ namespace Oblazo.Tests
         }
 
         [Fact]
-        public void C3_RenamesAPage_AndChangesItsType_FromTheHeader()
+        public void C3_RenamesAPage_AndChangesItsType_FromTheHeader_ButNotToAnotherPagesName()
         {
             Seed("Chapter 2");
+            Seed("Other");
             Notebook((main, notebook) =>
             {
                 WhenShown<fAddPage>(dialog =>
                 {
+                    dialog.textPageName.Text = "other";
+                    ((Button)dialog.AcceptButton).PerformClick();
+                    Assert.True(dialog.Visible);
                     dialog.textPageName.Text = "Chapter Two";
                     dialog.SetSelectedButton("TABLE");
                     ((Button)dialog.AcceptButton).PerformClick();
                 });
                 Click(main, "linkEditName");
-                Assert.Equal(new[] { "Chapter Two" }, Index(notebook));
+                Assert.Equal(new[] { "Chapter Two", "Other" }, Index(notebook));
                 Assert.IsType<classPageTable>(notebook.Page);
                 Assert.StartsWith("Chapter Two", notebook.Text);
                 Assert.Equal("Chapter Two", ((ToolStripItem)Field(main, "pageNameLabel")).Text);
+                // The page keeps its own name.
+                WhenShown<fAddPage>(dialog => ((Button)dialog.AcceptButton).PerformClick());
+                Click(main, "linkEditName");
                 Click(notebook, "buttonNext");
-            });
+            }, "OK");
             Assert.IsType<classPageTable>(General.DeSerialize(new Paths().PagePathComplete(_Header.devicetype.DEVICEA) + "File1.xml", typeof(classPageTable)));
+            Assert.Equal("Another page is already named \"Other\".", ui.Shown[0]);
+        }
+
+        [Fact]
+        public void B1_TheNotebookAndSectionPickedAreThereAfterARestart()
+        {
+            Seed("Alpha");
+            Seed("Beta", section: "Part 2");
+            Seed("Zeta", "Notes", "Ideas");
+            Notebook((main, notebook) =>
+            {
+                Pick(notebook, "comboNotebook", "Novel");
+                Pick(notebook, "comboSection", "Part 2");
+            });
+            Notebook((main, notebook) => Assert.Equal(new[] { "Beta" }, Index(notebook)));
         }
 
         [Fact]
@@ -378,6 +400,10 @@ namespace Oblazo.Tests
                 Assert.Equal(new[] { "Alpha" }, Index(notebook));
                 Assert.Equal("Alpha", Shown(notebook));
                 Assert.False(File.Exists(file));
+                Label count = (Label)Field(notebook, "labelCount");
+                Assert.Equal("Index (1 Pages)", count.Text);
+                main.fMain_KeyDown(main, new KeyEventArgs(Keys.Control | Keys.N));
+                Assert.Equal("Index (2 Pages)", count.Text);
             }, "Yes");
             Assert.Equal(English.AreYouSure + " (Beta)", ui.Shown[0]);
         }

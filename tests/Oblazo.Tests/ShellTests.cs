@@ -263,5 +263,34 @@ namespace Oblazo.Tests
                 Assert.Equal(ToolStripItemDisplayStyle.ImageAndText, Get<ToolStripItem>(Notebook(main), "buttonHome").DisplayStyle);
             });
         }
+
+        [Fact]
+        public void A12_OptionsSetTheNotebooks_TheUsersLists_AndTheRandomTable_WhichTheWindowsOffer()
+        {
+            Keeper(main =>
+            {
+                MdiMainForm notebook = Notebook(main);
+                AddPage(main, "Intro");
+                notebook.Notebook = "Notebook";
+                WhenShown<fOptions>(dialog =>
+                {
+                    Func<string, Control> tab = title => dialog.tabProperties.TabPages.Cast<TabPage>().Single(t => t.Text == title).Controls[0];
+                    ((Layout)((PropertyGrid)tab("Notebooks")).SelectedObject).AddNotebookAndSection("Novel", "Part 1");
+                    ((TextBox)tab("Keywords")).Lines = new[] { "draft", "", "final" };
+                    tab("General").Controls.OfType<TextBox>().Last().Text = "Personality";
+                    ((Button)dialog.AcceptButton).PerformClick();
+                });
+                Click(main, "oPTIONSToolStripMenuItem");
+                ToolStripComboBox notebooks = Get<ToolStripComboBox>(notebook, "comboNotebookEdit");
+                Assert.Equal(new[] { "Notebook", "Novel" }, notebooks.Items.Cast<string>());
+                // The window keeps its filter and page as they were.
+                Assert.Equal(new[] { "Notebook", "Notebook" }, new[] { notebook.Notebook, notebooks.Text });
+                Assert.DoesNotContain("*", notebook.Text);
+                notebooks.SelectedIndex = 1;
+                Assert.Equal(new[] { "Part 1" }, Get<ToolStripComboBox>(notebook, "comboSectionEdit").Items.Cast<string>());
+                Assert.Equal(new[] { "draft", "final" }, new FormKey().tree_StringControl1.Items.Cast<string>());
+                Assert.Equal("Personality", UserInfo.LoadUserInfo().RandomTableToUse);
+            });
+        }
     }
 }

@@ -513,6 +513,7 @@ namespace Oblazo
         public override void update_RefreshTableOfContentsComboBoxes()
         {
             base.update_RefreshTableOfContentsComboBoxes();
+            string notebook = Notebook, section = Section, notebookEdit = comboNotebookEdit.Text, subtypeEdit = comboSubtypeEdit.Text, device = comboDevice.Text;
 
             Oblazo.Layout l = new Oblazo.Layout();
             l = Oblazo.Layout.LoadLayout();
@@ -555,6 +556,15 @@ namespace Oblazo
             }
 
             comboAdvanced.Text = "Simple Queries Only";
+
+            // Refilled after Options, the window shows what it showed, and the page is not changed.
+            GLOBAL_UpdateAfterGoingToAPage = true;
+            comboNotebookEdit.Text = notebookEdit;
+            comboSubtypeEdit.Text = subtypeEdit;
+            comboDevice.Text = device;
+            GLOBAL_UpdateAfterGoingToAPage = false;
+            Notebook = notebook;
+            Section = section;
         }
         
         public string DataViewCount

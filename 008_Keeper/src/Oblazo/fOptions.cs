@@ -53,15 +53,9 @@ namespace Oblazo
                 foreach (Action set in apply)
                     set();
                 UserInfo.SaveUserInfo(info);
-                // The windows' lists are filled again from what was saved; each keeps its filter and page.
+                // The windows' lists are filled again from what was saved.
                 foreach (fMdiBase child in Program.AppMainForm.MdiChildren)
-                {
-                    string notebook = child.Notebook, section = child.Section;
                     child.update_RefreshTableOfContentsComboBoxes();
-                    child.Notebook = notebook;
-                    child.Section = section;
-                    child.RefreshIfAlreadyOpen(child);
-                }
             };
         }
 
