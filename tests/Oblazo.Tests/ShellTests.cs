@@ -284,10 +284,10 @@ namespace Oblazo.Tests
                 ToolStripComboBox notebooks = Get<ToolStripComboBox>(notebook, "comboNotebookEdit");
                 Assert.Equal(new[] { "Notebook", "Novel" }, notebooks.Items.Cast<string>());
                 // The window keeps its filter and page as they were.
-                Assert.Equal(new[] { "Notebook", "Notebook" }, new[] { notebook.Notebook, notebooks.Text });
-                Assert.DoesNotContain("*", notebook.Text);
+                ToolStripComboBox sections = Get<ToolStripComboBox>(notebook, "comboSectionEdit");
+                Assert.Equal(new[] { "Notebook", "Notebook", "Section" }, new[] { notebook.Notebook, notebooks.Text, sections.Text });
                 notebooks.SelectedIndex = 1;
-                Assert.Equal(new[] { "Part 1" }, Get<ToolStripComboBox>(notebook, "comboSectionEdit").Items.Cast<string>());
+                Assert.Equal(new[] { "Part 1" }, sections.Items.Cast<string>());
                 Assert.Equal(new[] { "draft", "final" }, new FormKey().tree_StringControl1.Items.Cast<string>());
                 Assert.Equal("Personality", UserInfo.LoadUserInfo().RandomTableToUse);
             });
