@@ -404,6 +404,7 @@ namespace Oblazo
             // This view is private to the form, so its filter does not affect other windows bound
             // to the same pageIndex table.
             thisFormsView = new DataView(Main.data.pageIndex);
+            thisFormsView.ListChanged += delegate { update_RefreshPageCount(); };
 
             listTOC.BeginUpdate();
             listTOC.DisplayMember = "Name";
@@ -512,6 +513,7 @@ namespace Oblazo
         public override void update_RefreshTableOfContentsComboBoxes()
         {
             base.update_RefreshTableOfContentsComboBoxes();
+            string notebook = Notebook, section = Section, notebookEdit = comboNotebookEdit.Text, subtypeEdit = comboSubtypeEdit.Text, device = comboDevice.Text;
 
             Oblazo.Layout l = new Oblazo.Layout();
             l = Oblazo.Layout.LoadLayout();
@@ -554,6 +556,15 @@ namespace Oblazo
             }
 
             comboAdvanced.Text = "Simple Queries Only";
+
+            // Refilled after Options, the window shows what it showed, and the page is not changed.
+            GLOBAL_UpdateAfterGoingToAPage = true;
+            comboNotebookEdit.Text = notebookEdit;
+            comboSubtypeEdit.Text = subtypeEdit;
+            comboDevice.Text = device;
+            GLOBAL_UpdateAfterGoingToAPage = false;
+            Notebook = notebook;
+            Section = section;
         }
         
         public string DataViewCount
@@ -581,6 +592,11 @@ namespace Oblazo
             // Pending changes are saved before the text-filter history is persisted. An empty
             // filter list leaves the previous file untouched.
             TestSaves();
+            // The notebook and section shown are kept here, as fMain has no child left at its close.
+            UserInfo info = UserInfo.LoadUserInfo();
+            info.LastNotebook = Notebook;
+            info.LastSection = Section;
+            UserInfo.SaveUserInfo(info);
 
             if (comboTextFilter.Items.Count > 0)
                 CoreUtilities.General.Serialize(CoreUtilities.General.SerializeConverter(comboTextFilter.Items), Main.paths.TextFilter);
