@@ -90,20 +90,25 @@ namespace Oblazo.Tests
             timer.Start();
         }
 
+        class SplashWatch : IMessageFilter
+        {
+            public bool Painted;
+
+            public bool PreFilterMessage(ref Message m)
+            {
+                Control control = Control.FromHandle(m.HWnd);
+                fFancyAboutBox about = control == null ? null : control.FindForm() as fFancyAboutBox;
+                Painted |= m.Msg == 0x000F && about != null && about.loadprogress.ForeColor != about.BackColor;
+                return false;
+            }
+        }
+
         [Fact]
         public void A1_StartsWithTheDashboard_AndMakesTheDataFolders()
         {
-            // The splash can paint while fMain loads (a timer ticks only when messages are handled), its bar seen on it.
-            bool splash = false;
-            starting = () =>
-            {
-                Timer watch = new Timer { Interval = 1 };
-                watch.Tick += delegate
-                {
-                    splash |= Application.OpenForms.OfType<fFancyAboutBox>().Any(f => f.Visible && f.loadprogress.ForeColor != f.BackColor);
-                };
-                watch.Start();
-            };
+            // The splash is painted by the message loop while fMain loads, its bar seen on it.
+            SplashWatch splash = new SplashWatch();
+            starting = () => Application.AddMessageFilter(splash);
             Keeper(main =>
             {
                 Assert.True(main.Visible);
@@ -112,7 +117,7 @@ namespace Oblazo.Tests
                 Assert.IsType<fToday>(main.ActiveMdiChild);
                 Assert.Equal(FormWindowState.Maximized, main.formToday.WindowState);
             }, "No");
-            Assert.True(splash);
+            Assert.True(splash.Painted);
             Assert.True(Directory.Exists(Path.Combine(data, "MessageCenter", "Messages")));
             Assert.True(File.Exists(Path.Combine(data, "templates", "stickycharacter.rtf")));
             Assert.True(File.Exists(Path.Combine(data, "templates", "stickyplot.rtf")));
