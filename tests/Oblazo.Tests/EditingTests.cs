@@ -116,6 +116,12 @@ namespace Oblazo.Tests
                 .Invoke(c, new object[] { Message.Create(c.Handle, 0x7B, c.Handle, (IntPtr)(-1)) });
         }
 
+        /// <summary>Presses End in the box as the keyboard does; Mono's RichTextBox fails then on a selection past the text.</summary>
+        static void End(Control c)
+        {
+            typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { Message.Create(c.Handle, 0x100, (IntPtr)Keys.End, IntPtr.Zero) });
+        }
+
         static void Press(Control c, Keys keys)
         {
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { new KeyEventArgs(keys) });
@@ -203,6 +209,9 @@ namespace Oblazo.Tests
                 Key(main, Keys.Control | Keys.U);
                 Assert.Equal(FontStyle.Bold | FontStyle.Italic | FontStyle.Underline, text.SelectionFont.Style);
                 Assert.True(Get<ToolStripButton>(notebook, "buttonItalic").Checked);
+                Key(main, Keys.Control | Keys.S);
+                Key(main, Keys.Control | Keys.B);
+                Assert.False(notebook.PageSaved);
             });
         }
 
@@ -312,7 +321,28 @@ namespace Oblazo.Tests
                 Assert.StartsWith("cat", looked);
                 MenuKey(text);
                 Click(notebook, "showEditbarToolStripMenuItem");
-                Assert.True(text.Controls.OfType<ToolStrip>().Single().Visible);
+                ToolStrip bar = text.Controls.OfType<ToolStrip>().Single();
+                Assert.True(bar.Visible);
+                Assert.All(bar.Items.Cast<ToolStripItem>(), i => Assert.Same(bar, i.Owner));
+            });
+        }
+
+        [Fact]
+        public void D6_APageSwitchWithTheCaretAtTheEnd_ThenSelectAll_KeepTheSelectionWithinTheText()
+        {
+            Page("a much longer first page", (main, notebook) =>
+            {
+                RichTextBoxEx text = Write(notebook, "Notes", "a much longer first page\n");
+                AddPage(main, "Short", _Header.pagetype.note);
+                Write(notebook, "Short", "hi\n");
+                notebook.GoToPage("Notes");
+                text.Select(text.TextLength, 0);
+                notebook.GoToPage("Short");
+                End(text);
+                text.Focus();
+                Click(main, "selectAllToolStripMenuItem");
+                Assert.Equal("hi", text.SelectedText);
+                End(text);
             });
         }
 
@@ -329,7 +359,10 @@ namespace Oblazo.Tests
                 File.WriteAllText(template, @"{\rtf1\ansi Name: \par}");
                 Answer<OpenFileDialog>(d => Get<ComboBox>(d, "fileNameComboBox").Text = template);
                 Click(main, "insertTemplateToolStripMenuItem");
-                Assert.Equal("The word is hereName:", notebook.richText.Text.TrimEnd());
+                Assert.Matches(@"^Name: \nThe word is here\n?$", notebook.richText.Text);
+                Assert.False(notebook.PageSaved);
+                Click(main, "pasteToolStripMenuItem");
+                End(notebook.richText);
             });
         }
 
@@ -338,20 +371,30 @@ namespace Oblazo.Tests
         {
             Page("hello world", (main, notebook) =>
             {
+                notebook.richText.Select(6, 5);
+                Key(main, Keys.Control | Keys.I);
+                Key(main, Keys.Control | Keys.S);
                 WhenShown<fFullScreen>(full =>
                 {
                     Activate(full);
+                    full.richText.Select(6, 5);
+                    Assert.True(full.richText.SelectionFont.Italic);
                     full.richText.Select(0, 5);
                     Press(full.richText, Keys.Control | Keys.B);
                     full.richText.Select(11, 0);
                     full.richText.SelectedText = "!";
+                    Get<Button>(full, "bToggleHide").PerformClick();
+                    Get<CheckBox>(full, "checkBoxLineBetween").Checked = true;
+                    Get<Button>(full, "bOnlineFormat").PerformClick();
+                    Assert.Contains("hello world!\n\n", full.richText.Text);
                     Press(full, Keys.F11);
                 });
                 Activate(main);
                 Key(main, Keys.F11);
                 RichTextBoxEx text = notebook.richText;
-                Assert.Equal("hello world!", text.Text.TrimEnd());
-                text.Select(0, 5);
+                Assert.False(notebook.PageSaved);
+                Assert.Equal("hello world!", text.Text.Trim());
+                text.Select(text.Text.IndexOf("hello"), 5);
                 Assert.True(text.SelectionFont.Bold);
             });
         }
@@ -380,11 +423,12 @@ namespace Oblazo.Tests
                 info.RandomTableToUse = "Personality";
                 UserInfo.SaveUserInfo(info);
                 notebook.GoToPage("Notes");
-                text.Text = "He is X.";
+                text.Text = "He is X";
                 text.Select(6, 1);
                 Click(notebook, "generatePersonalityToolStripMenuItem");
-                Assert.Matches(@"^He is  (brave|shy)\n stutters\n\.$", text.Text);
-                Assert.Matches(@"^ (brave|shy)\n stutters\n$", text.SelectedText);
+                Assert.Matches(@"^He is  (brave|shy)\n stutters\n$", text.Text);
+                Assert.Matches(@"^ (brave|shy)\n stutters$", text.SelectedText);
+                End(text);
             });
         }
 

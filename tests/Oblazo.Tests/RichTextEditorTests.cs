@@ -197,6 +197,24 @@ namespace Oblazo.Tests
         }
 
         [Fact]
+        public void D6_AfterALoad_TheOldSelectionStaysWithinTheText_AndSelectAllAndCtrlASelectIt()
+        {
+            Edit("a much longer text than the next", box =>
+            {
+                box.Select(20, 5);
+                box.Rtf = @"{\rtf1\ansi short\par}";
+                box.ShowLinks();
+                Assert.NotNull(box.SelectionFont);
+                box.SelectAll();
+                Assert.Equal("short", box.SelectedText);
+                box.Select(0, 0);
+                Message m = new Message();
+                typeof(RichTextBoxEx).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { m, Keys.Control | Keys.A });
+                Assert.Equal("short", box.SelectedText);
+            });
+        }
+
+        [Fact]
         public void E1_LinkToAPageIsInsertedShownAfterReloadAndClicked()
         {
             Edit("see map here", box =>

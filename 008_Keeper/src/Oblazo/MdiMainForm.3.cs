@@ -392,7 +392,7 @@ namespace Oblazo
                     getRichText().SelectedText = English.BlankString;
                     break;
                 case MdiAction.SelectAll:
-                    getRichText().SelectAll();
+                    getRichTextEx(false).SelectAll();
                     break;
                 case MdiAction.Bookmark:
                     string selectedText = getRichText(true).SelectedText;
@@ -779,6 +779,9 @@ namespace Oblazo
                         }
                     } break;
             }
+            // Mono raises no TextChanged for a change of formatting alone, so these mark the page unsaved.
+            if (actionType >= MdiAction.BoldText && actionType <= MdiAction.Heading4 || actionType >= MdiAction.CenterAlignment && actionType <= MdiAction.StrikethroughText || actionType == MdiAction.SelectFont)
+                PageSaved = false;
         }
         /// <summary>
         /// This single-argument overload also calls the base single-argument handler, and then runs

@@ -458,7 +458,9 @@ namespace Oblazo
         private void update_RefreshFormatToolbars()
         {
             // SelectionFont is null when the selection mixes fonts, and the toolbar is then left
-            // as it is.
+            // as it is. Mono's throws instead where its own inserts left a line without a font.
+            try { if (richText.SelectionFont == null) return; }
+            catch (NullReferenceException) { return; }
             if (richText.SelectionFont != null)
             {
                 this.buttonBold.Checked = ((richText.SelectionFont.Style & FontStyle.Bold) == 0 ? false : true);
@@ -509,21 +511,23 @@ namespace Oblazo
 
         /// <summary>
         /// Loading a file replaces the box contents, so existing text is copied to the clipboard
-        /// first and pasted back after the load. Whatever was on the clipboard is overwritten when
-        /// the box is not empty.
+        /// first and pasted back after the load, at the caret after the file's text. Whatever was
+        /// on the clipboard is overwritten when the box is not empty.
         /// </summary>
         public override void LoadTextFile( string sFileName )
         {
             bool bKeepCopy = false;
             if( getRichText().Text != "" )
             {
-                getRichText().SelectAll();
+                getRichTextEx(false).SelectAll();
                 getRichText().Copy();
                 bKeepCopy = true;
             }
 
             getRichText().LoadFile( sFileName );
+            getRichText().Select( getRichText().TextLength, 0 );
             if( bKeepCopy ) { getRichText().Paste(); }
+            PageSaved = false;
         }
 
         private void mdi_KeyUp( object sender, System.Windows.Forms.KeyEventArgs e )
@@ -658,7 +662,7 @@ namespace Oblazo
 
         private void selectAllToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            getRichText().SelectAll();
+            getRichTextEx(false).SelectAll();
         }
 
         private void comboTextSearchType_SelectedIndexChanged(object sender, EventArgs e)
@@ -707,6 +711,7 @@ namespace Oblazo
             if( getRichText() != null )
             {
                 getRichText().SelectionFont = UserInfo.LoadUserInfo().DefaultFont;
+                PageSaved = false;
             }
         }
 
@@ -855,12 +860,14 @@ namespace Oblazo
             if( ( cDlg.ShowDialog() == DialogResult.OK ) && ( getRichText() != null ) )
             {
                 getRichText().SelectionBackColor = cDlg.Color;
+                PageSaved = false;
             }
         }
 
         private void sectionTitleToolStripMenuItem_Click( object sender, EventArgs e )
         {
             this.getRichTextEx(false).DrawBlueLine();
+            this.PageSaved = false;
         }
 
         private void comboSize_Click_1( object sender, EventArgs e )
@@ -870,11 +877,13 @@ namespace Oblazo
         private void exampleToolStripMenuItem_Click( object sender, EventArgs e )
         {
             this.getRichTextEx(false).DrawExampleLine();
+            this.PageSaved = false;
         }
 
         private void linkToolStripMenuItem_Click( object sender, EventArgs e )
         {
             this.getRichTextEx(false).DrawLinkLine();
+            this.PageSaved = false;
         }
 
         private void blackLineToolStripMenuItem_Click( object sender, EventArgs e )
@@ -905,6 +914,7 @@ namespace Oblazo
             try
             {
                 ( ( RichTextBoxLinks.RichTextBoxEx ) this.getRichText() ).HighlightToggle();
+                this.PageSaved = false;
             }
             catch( Exception err )
             {
@@ -987,15 +997,15 @@ namespace Oblazo
                     // Generate the result
                     string sResult = page.GenerateAllResults();
 
-                    // The start is read before the insert so the whole inserted result can be
-                    // selected afterwards.
+                    // The start is read before the insert so the inserted result can be selected
+                    // afterwards, without its last line break: Mono puts a selection ending after
+                    // it past the text.
                     int nStart = richText.SelectionStart;
 
                     if (getRichText() != null)
                     {
                         getRichText().SelectedText = sResult;
-                        getRichText().SelectionStart = nStart;
-                        getRichText().SelectionLength = sResult.Length;
+                        getRichText().Select(nStart, sResult.TrimEnd('\n').Length);
                     }
                 }
             }
@@ -1065,6 +1075,7 @@ namespace Oblazo
         private void blackSectionTitleToolStripMenuItem_Click( object sender, EventArgs e )
         {
             this.getRichTextEx(false).DrawBlackHeading();
+            this.PageSaved = false;
         }
 
         private void richText_VisibleChanged( object sender, EventArgs e )
@@ -1251,6 +1262,8 @@ namespace Oblazo
 
             // setup the other windows copy of the current page
             FullScreen.Setup( new TextBoxBase[] { sender } );
+            // Mono raises no TextChanged when the edits are copied back as Rtf.
+            this.PageSaved = false;
         }
 
         private void fullScreenEditorToolStripMenuItem_Click( object sender, EventArgs e )

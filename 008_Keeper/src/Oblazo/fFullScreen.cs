@@ -31,6 +31,9 @@ namespace Oblazo
             // dialog and changes nothing.
             if (rich.Length > 0)
             {
+                // Mono's RichTextBox gives all its text its own font when its handle is made, so
+                // the handle is made before the text is set.
+                IntPtr handle = richText.Handle;
                 richText.Rtf = ((RichTextBox)rich[0]).Rtf;
                 myTextParent = (RichTextBox)rich[0];
 
@@ -322,35 +325,12 @@ namespace Oblazo
 
         }
         /// <summary>
-        /// Each "\par" gets a second "\par" inserted before it, and i then skips 8 characters to
-        /// pass both. Without the skip the same mark would be found again and the loop would never
-        /// end. "A\par B\par" becomes "A\par\par B\par\par".
+        /// Each "\par" gets a second "\par", in one pass over the Rtf: Mono rewrites the Rtf on each
+        /// change, so a mark-by-mark loop never ended. "A\par B\par" becomes "A\par\par B\par\par".
         /// </summary>
         private void Format_BlankLineBetweenParagraphs(RichTextBox box)
         {
-
-            int i = 0;
-            while (i > -1)
-            {
-                // The Rtf is read again on every pass because each insert makes it longer.
-                if (i > box.Rtf.Length-1)
-                {
-                    i = -1;
-                    return;
-                }
-                i = box.Rtf.IndexOf("\\par", i);
-                if (i > -1)
-                {
-                    box.Rtf = box.Rtf.Insert(i, "\\par");
-                    i = i + 8;
-                }
-            }
-
-
-
-           
-                    
-            
+            box.Rtf = box.Rtf.Replace("\\par", "\\par\\par");
         }
         private void Format_RemoveTabs(RichTextBox box)
         {

@@ -1097,8 +1097,9 @@ namespace Oblazo {
         }
         #endregion
         public void ScrollToPosition(RichTextBox rich, classPageMiddle Page, int nCharacterPosition) {
+            // Positions are kept within the text: Mono's RichTextBox fails on a caret past it.
             if (nCharacterPosition != -1) {
-                rich.SelectionStart = nCharacterPosition;
+                rich.Select(Math.Min(nCharacterPosition, rich.TextLength), 0);
             } else {
                 if (nCharacterPosition == (-1)) {
                     DataRow row = Program.AppMainForm.data.Bookmarks.Rows.Find(((classPageNote) Page).PositionKey);
@@ -1107,7 +1108,7 @@ namespace Oblazo {
                         position = (int) row[Data.BookmarkFields.POSITION];
                     }
                     if (position > 0) {
-                        rich.SelectionStart = position;
+                        rich.Select(Math.Min(position, rich.TextLength), 0);
                     }
                 }
             }

@@ -187,6 +187,19 @@ namespace RichTextBoxLinks
                 SelectedText = Clipboard.GetText();
         }
 
+        /// <summary>
+        /// Selects the text by its length: Mono's SelectAll selects nothing once Rtf is set. A last line
+        /// break stays out, since Mono puts a selection ending after it past the text.
+        /// </summary>
+        public new void SelectAll() { Select(0, Text.TrimEnd('\n').Length); }
+
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData != (Keys.Control | Keys.A)) return base.ProcessCmdKey(ref msg, keyData);
+            SelectAll();
+            return true;
+        }
+
         public static int WordCount(string s)
         {
             if (s == null) return 0;
@@ -223,8 +236,9 @@ namespace RichTextBoxLinks
         /// <summary>Colours every link in the text; returns "0001" when a link has no end, else "".</summary>
         public string ShowLinks()
         {
-            int oldStart = SelectionStart, oldLength = SelectionLength;
             string t = Text, result = "";
+            // After new text is loaded the old selection may lie past it, which Mono's RichTextBox fails on.
+            int oldStart = Math.Min(SelectionStart, t.Length), oldLength = Math.Min(SelectionLength, t.Length - oldStart);
             for (int i = t.IndexOf(LinkStart); i > -1; i = t.IndexOf(LinkStart, i + 1))
             {
                 int e = t.IndexOf(LinkEnd, i);
@@ -265,15 +279,17 @@ namespace RichTextBoxLinks
         {
             if (findBar == null)
             {
-                findText = new ToolStripTextBox();
+                findText = new ToolStripTextBox { Width = 120 };
                 findText.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) FindNext(); };
                 ToolStripDropDownButton characters = new ToolStripDropDownButton("Characters");
                 characters.DropDownOpening += (s, e) => FillCharacters(characters);
-                findBar = new ToolStrip(findText,
+                findBar = new ToolStrip { Dock = DockStyle.Bottom };
+                // Mono draws no item given to ToolStrip's constructor, and a text box of no width.
+                findBar.Items.AddRange(new ToolStripItem[] { findText,
                     new ToolStripButton("Find", null, (s, e) => FindNext()),
                     characters,
                     new ToolStripButton("Versions", null, (s, e) => ShowVersions()),
-                    new ToolStripButton("X", null, (s, e) => CleanupFindBar())) { Dock = DockStyle.Bottom };
+                    new ToolStripButton("X", null, (s, e) => CleanupFindBar()) });
                 Controls.Add(findBar);
             }
             findBar.Visible = b;
