@@ -323,7 +323,9 @@ namespace Oblazo.Tests
                 Click(notebook, "showEditbarToolStripMenuItem");
                 ToolStrip bar = text.Controls.OfType<ToolStrip>().Single();
                 Assert.True(bar.Visible);
-                Assert.All(bar.Items.Cast<ToolStripItem>(), i => Assert.Same(bar, i.Owner));
+                ToolStripItem[] items = bar.Items.Cast<ToolStripItem>().ToArray();
+                Assert.All(items, i => Assert.True(i.Owner == bar && i.Width > 0));
+                Assert.All(items.Skip(1), i => Assert.True(i.Bounds.Left >= items[Array.IndexOf(items, i) - 1].Bounds.Right));
             });
         }
 

@@ -279,17 +279,18 @@ namespace RichTextBoxLinks
         {
             if (findBar == null)
             {
-                findText = new ToolStripTextBox { Width = 120 };
+                findText = new ToolStripTextBox { AutoSize = false, Width = 120 };
                 findText.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) FindNext(); };
                 ToolStripDropDownButton characters = new ToolStripDropDownButton("Characters");
                 characters.DropDownOpening += (s, e) => FillCharacters(characters);
                 findBar = new ToolStrip { Dock = DockStyle.Bottom };
-                // Mono draws no item given to ToolStrip's constructor, and a text box of no width.
-                findBar.Items.AddRange(new ToolStripItem[] { findText,
+                // Mono draws no item given to ToolStrip's constructor, sizes an auto-sized text box to
+                // nothing and lays the items after a text box over it, so the find box comes last.
+                findBar.Items.AddRange(new ToolStripItem[] {
                     new ToolStripButton("Find", null, (s, e) => FindNext()),
                     characters,
                     new ToolStripButton("Versions", null, (s, e) => ShowVersions()),
-                    new ToolStripButton("X", null, (s, e) => CleanupFindBar()) });
+                    new ToolStripButton("X", null, (s, e) => CleanupFindBar()), findText });
                 Controls.Add(findBar);
             }
             findBar.Visible = b;
