@@ -326,6 +326,7 @@ namespace Oblazo.Tests
                 ToolStripItem[] items = bar.Items.Cast<ToolStripItem>().ToArray();
                 Assert.All(items, i => Assert.True(i.Owner == bar && i.Width > 0));
                 Assert.All(items.Skip(1), i => Assert.True(i.Bounds.Left >= items[Array.IndexOf(items, i) - 1].Bounds.Right));
+                Assert.False(items.OfType<ToolStripTextBox>().Single().Focused);
             });
         }
 

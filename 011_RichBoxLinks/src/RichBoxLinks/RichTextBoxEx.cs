@@ -293,8 +293,8 @@ namespace RichTextBoxLinks
                     new ToolStripButton("X", null, (s, e) => CleanupFindBar()), findText });
                 Controls.Add(findBar);
             }
+            // The focus stays in the text: Mono gives the find box no keys, so typing was lost.
             findBar.Visible = b;
-            if (b) findText.Focus();
         }
 
         public void ShowFindWindow(string s)
