@@ -187,6 +187,19 @@ namespace RichTextBoxLinks
                 SelectedText = Clipboard.GetText();
         }
 
+        /// <summary>
+        /// Selects the text by its length: Mono's SelectAll selects nothing once Rtf is set. A last line
+        /// break stays out, since Mono puts a selection ending after it past the text.
+        /// </summary>
+        public new void SelectAll() { Select(0, Text.TrimEnd('\n').Length); }
+
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData != (Keys.Control | Keys.A)) return base.ProcessCmdKey(ref msg, keyData);
+            SelectAll();
+            return true;
+        }
+
         public static int WordCount(string s)
         {
             if (s == null) return 0;
@@ -223,8 +236,9 @@ namespace RichTextBoxLinks
         /// <summary>Colours every link in the text; returns "0001" when a link has no end, else "".</summary>
         public string ShowLinks()
         {
-            int oldStart = SelectionStart, oldLength = SelectionLength;
             string t = Text, result = "";
+            // After new text is loaded the old selection may lie past it, which Mono's RichTextBox fails on.
+            int oldStart = Math.Min(SelectionStart, t.Length), oldLength = Math.Min(SelectionLength, t.Length - oldStart);
             for (int i = t.IndexOf(LinkStart); i > -1; i = t.IndexOf(LinkStart, i + 1))
             {
                 int e = t.IndexOf(LinkEnd, i);
@@ -265,19 +279,22 @@ namespace RichTextBoxLinks
         {
             if (findBar == null)
             {
-                findText = new ToolStripTextBox();
+                findText = new ToolStripTextBox { AutoSize = false, Width = 120 };
                 findText.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) FindNext(); };
                 ToolStripDropDownButton characters = new ToolStripDropDownButton("Characters");
                 characters.DropDownOpening += (s, e) => FillCharacters(characters);
-                findBar = new ToolStrip(findText,
+                findBar = new ToolStrip { Dock = DockStyle.Bottom };
+                // Mono draws no item given to ToolStrip's constructor, sizes an auto-sized text box to
+                // nothing and lays the items after a text box over it, so the find box comes last.
+                findBar.Items.AddRange(new ToolStripItem[] {
                     new ToolStripButton("Find", null, (s, e) => FindNext()),
                     characters,
                     new ToolStripButton("Versions", null, (s, e) => ShowVersions()),
-                    new ToolStripButton("X", null, (s, e) => CleanupFindBar())) { Dock = DockStyle.Bottom };
+                    new ToolStripButton("X", null, (s, e) => CleanupFindBar()), findText });
                 Controls.Add(findBar);
             }
+            // The focus stays in the text: Mono gives the find box no keys, so typing was lost.
             findBar.Visible = b;
-            if (b) findText.Focus();
         }
 
         public void ShowFindWindow(string s)
