@@ -94,21 +94,6 @@ namespace Oblazo.Tests
             timer.Start();
         }
 
-        /// <summary>Acts once on the next window of type T (and title) as soon as it shows.</summary>
-        static void WhenShown<T>(Action<T> act, string title = "") where T : Form
-        {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Text.StartsWith(title));
-                if (form == null)
-                    return;
-                timer.Stop();
-                act(form);
-            };
-            timer.Start();
-        }
-
         /// <summary>Opens c's context menu as the keyboard's menu key does.</summary>
         static void MenuKey(Control c)
         {
@@ -142,7 +127,7 @@ namespace Oblazo.Tests
         /// <summary>Adds a page of that type through Notebook > Add Page and its dialog.</summary>
         static void AddPage(fMain main, string name, _Header.pagetype type)
         {
-            WhenShown<fAddPage>(dialog =>
+            Ui.WhenShown<fAddPage>(dialog =>
             {
                 dialog.textPageName.Text = name;
                 dialog.SetSelectedButton(EnumDescConverter.GetEnumDescription(type));
@@ -314,7 +299,7 @@ namespace Oblazo.Tests
 
                 text.Text = "the cat sat.";
                 string looked = null;
-                WhenShown<RichBoxLinks.FormAddNewWord>(f => { looked = f.Text; f.Close(); });
+                Ui.WhenShown<RichBoxLinks.FormAddNewWord>(f => { looked = f.Text; f.Close(); });
                 text.Select(5, 0);
                 MenuKey(text);
                 Click(notebook, "lookupWordToolStripMenuItem");
@@ -354,7 +339,7 @@ namespace Oblazo.Tests
         {
             Page("The wrod is here", (main, notebook) =>
             {
-                WhenShown<Form>(f => f.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().First(b => b.Text == "Change").PerformClick(), "Spell Check");
+                Ui.WhenShown<Form>(f => f.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().First(b => b.Text == "Change").PerformClick(), f => f.Text.StartsWith("Spell Check"));
                 Click(main, "spellcheckToolStripMenuItem");
                 Assert.Equal("The word is here", notebook.richText.Text);
 
@@ -377,7 +362,7 @@ namespace Oblazo.Tests
                 notebook.richText.Select(6, 5);
                 Key(main, Keys.Control | Keys.I);
                 Key(main, Keys.Control | Keys.S);
-                WhenShown<fFullScreen>(full =>
+                Ui.WhenShown<fFullScreen>(full =>
                 {
                     Activate(full);
                     full.richText.Select(6, 5);
@@ -498,7 +483,7 @@ namespace Oblazo.Tests
                 Assert.Equal(new[] { plan, "http://example.com/" }, opened);
 
                 File.Move(plan, moved);
-                WhenShown<fLinkSearchPopup>(f =>
+                Ui.WhenShown<fLinkSearchPopup>(f =>
                 {
                     Answer<OpenFileDialog>(d => Get<ComboBox>(d, "fileNameComboBox").Text = moved);
                     ((Button)f.AcceptButton).PerformClick();
@@ -554,7 +539,7 @@ namespace Oblazo.Tests
         /// <summary>Fills the next Advanced Linking dialog with a link of that type to the page, then OK.</summary>
         static void LinkDialog(string type, string page, string bookmark = null, string label = null, string mouseOver = null)
         {
-            WhenShown<fAdvancedLinking>(f =>
+            Ui.WhenShown<fAdvancedLinking>(f =>
             {
                 Get<RadioButton>(f, type).Checked = true;
                 f.comboPages.SelectedIndex = f.comboPages.FindStringExact(page);
@@ -665,7 +650,7 @@ namespace Oblazo.Tests
                 desk = notebook.page_Visual;
                 Tool(desk, "addPicPanel").PerformClick();
                 GroupEm.groupEms board = desk.Canvas.Controls.OfType<NotePanelStoryboard>().Single().groupEms1;
-                WhenShown<VisualDeskLibrary.fLinkPicker>(f => f.bExternalLink.PerformClick());
+                Ui.WhenShown<VisualDeskLibrary.fLinkPicker>(f => f.bExternalLink.PerformClick());
                 LinkDialog("radioPage", "Villain");
                 board.listView.ContextMenuStrip.Items[0].PerformClick();
                 Assert.Equal("Villain", board.listView.Items.Cast<ListViewItem>().Single().Text);

@@ -75,21 +75,6 @@ namespace Oblazo.Tests
             return notebook.TableOfContents.Items.Cast<DataRowView>().Select(r => r["Name"].ToString()).ToArray();
         }
 
-        /// <summary>Handles the next dialog of type T as soon as it shows.</summary>
-        static void WhenShown<T>(Action<T> act) where T : Form
-        {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form == null)
-                    return;
-                timer.Stop();
-                act(form);
-            };
-            timer.Start();
-        }
-
         class SplashWatch : IMessageFilter
         {
             public bool Painted;
@@ -145,7 +130,7 @@ namespace Oblazo.Tests
             Keeper(main =>
             {
                 MdiMainForm notebook = Notebook(main);
-                WhenShown<fAddPage>(dialog =>
+                Ui.WhenShown<fAddPage>(dialog =>
                 {
                     dialog.textPageName.Text = "Chapter 2";
                     dialog.keyWords.Text = "draft";
@@ -173,7 +158,7 @@ namespace Oblazo.Tests
             {
                 MdiMainForm notebook = Notebook(main);
                 Key(main, Keys.Control | Keys.N);
-                WhenShown<fAddPage>(dialog =>
+                Ui.WhenShown<fAddPage>(dialog =>
                 {
                     dialog.textPageName.Text = English.Untitled;
                     ((Button)dialog.AcceptButton).PerformClick();

@@ -118,21 +118,6 @@ namespace Oblazo.Tests
             return ((classPageNote)notebook.Page).Page;
         }
 
-        /// <summary>Handles the next dialog of type T as soon as it shows.</summary>
-        static void WhenShown<T>(Action<T> act) where T : Form
-        {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form == null)
-                    return;
-                timer.Stop();
-                act(form);
-            };
-            timer.Start();
-        }
-
         static void Raise(object control, string handler, EventArgs e = null)
         {
             control.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e ?? EventArgs.Empty });
@@ -350,7 +335,7 @@ namespace Oblazo.Tests
             Seed("Other");
             Notebook((main, notebook) =>
             {
-                WhenShown<fAddPage>(dialog =>
+                Ui.WhenShown<fAddPage>(dialog =>
                 {
                     dialog.textPageName.Text = "other";
                     ((Button)dialog.AcceptButton).PerformClick();
@@ -365,7 +350,7 @@ namespace Oblazo.Tests
                 Assert.StartsWith("Chapter Two", notebook.Text);
                 Assert.Equal("Chapter Two", ((ToolStripItem)Field(main, "pageNameLabel")).Text);
                 // The page keeps its own name.
-                WhenShown<fAddPage>(dialog => ((Button)dialog.AcceptButton).PerformClick());
+                Ui.WhenShown<fAddPage>(dialog => ((Button)dialog.AcceptButton).PerformClick());
                 Click(main, "linkEditName");
                 Click(notebook, "buttonNext");
             }, "OK");
@@ -471,7 +456,7 @@ namespace Oblazo.Tests
             Seed("Full", set: p => { for (int i = 0; i < 8; i++) p.Keywords[i] = "k" + i; });
             Notebook((main, notebook) =>
             {
-                WhenShown<FormKey>(dialog =>
+                Ui.WhenShown<FormKey>(dialog =>
                 {
                     dialog.tree_StringControl1.SetItemChecked(1, true);
                     ((Button)dialog.AcceptButton).PerformClick();
@@ -489,7 +474,7 @@ namespace Oblazo.Tests
                 Click(notebook, "linkReset");
                 Click(notebook, "buttonNext");
                 Keywords(main).First(k => k.Text == "k1").PerformClick();
-                WhenShown<FormKey>(dialog =>
+                Ui.WhenShown<FormKey>(dialog =>
                 {
                     dialog.tree_StringControl1.SetItemChecked(1, true);
                     dialog.tree_StringControl1.SetItemChecked(2, true);

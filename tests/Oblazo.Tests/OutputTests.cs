@@ -167,16 +167,8 @@ namespace Oblazo.Tests
         /// <summary>Handles the next form of type T (that is which) as soon as it shows and no message box is up.</summary>
         protected static void WhenShown<T>(Action<T> act, Func<T, bool> which = null) where T : Form
         {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which == null || which(f)));
-                if (form == null || Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.GetType().Name == "MessageBoxForm"))
-                    return;
-                timer.Stop();
-                act(form);
-            };
-            timer.Start();
+            Ui.WhenShown(act, f => (which == null || which(f))
+                && !Application.OpenForms.Cast<Form>().Any(m => m.Visible && m.GetType().Name == "MessageBoxForm"));
         }
 
         /// <summary>

@@ -41,6 +41,21 @@ namespace Tests
                 throw new Exception("UI code failed", error);
         }
 
+        /// <summary>Acts once on the next visible form of type T (that is which) as soon as it shows.</summary>
+        public static void WhenShown<T>(Action<T> act, Func<T, bool> which = null) where T : Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which == null || which(f)));
+                if (form == null)
+                    return;
+                timer.Stop();
+                act(form);
+            };
+            timer.Start();
+        }
+
         void AnswerOpenBoxes()
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
