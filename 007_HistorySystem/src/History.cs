@@ -81,11 +81,10 @@ namespace HistorySystem
 				int nPageNames = 0;
 				for (int i = 0; i < historyPages.Length; ++i)
 				{
-					// Stops at nothing: a blank slot is skipped but later names are still copied
-					// at their own index, so the count can fall short of the highest filled index.
+					// A blank slot is skipped: the name goes into the next free slot.
 					if (historyPages[i].sPageName != "")
 					{
-						arrPageNames[i] = historyPages[i].sPageName;
+						arrPageNames[nPageNames] = historyPages[i].sPageName;
 						++nPageNames;
 					}
 				}
@@ -94,8 +93,6 @@ namespace HistorySystem
 				string [] t = new string[nPageNames];
 				Logs.LineF("History.GetPageNamesForComboList Creating second array with {0} positions",
 					nPageNames);
-				// Copies only the first nPageNames slots, so a name stored after a blank slot is
-				// dropped from the list.
 				for (int i = 0; i < nPageNames; ++i)
 				{
 					t[i] = arrPageNames[i];

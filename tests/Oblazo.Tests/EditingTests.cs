@@ -408,11 +408,15 @@ namespace Oblazo.Tests
                 Assert.True(text.Visible && pieces.Visible && text.Dock == DockStyle.Bottom);
 
                 UserInfo info = UserInfo.LoadUserInfo();
-                info.RandomTableToUse = "Personality";
+                info.RandomTableToUse = "Notes";
                 UserInfo.SaveUserInfo(info);
                 notebook.GoToPage("Notes");
                 text.Text = "He is X";
                 text.Select(6, 1);
+                Click(notebook, "generatePersonalityToolStripMenuItem");
+                Assert.Equal("He is X", text.Text);
+                info.RandomTableToUse = "Personality";
+                UserInfo.SaveUserInfo(info);
                 Click(notebook, "generatePersonalityToolStripMenuItem");
                 Assert.Matches(@"^He is  (brave|shy)\n stutters\n$", text.Text);
                 Assert.Matches(@"^ (brave|shy)\n stutters$", text.SelectedText);

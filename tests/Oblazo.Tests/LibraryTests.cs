@@ -27,6 +27,16 @@ namespace Oblazo.Tests
         }
 
         [Fact]
+        public void History_ListsEveryNameAfterABlankOne()
+        {
+            var history = new History(Path.Combine(folder, "blank.xml"));
+            history.AddItem("File1.xml", "Page 1");
+            history.AddItem("File2.xml", "");
+            history.AddItem("File3.xml", "Page 3");
+            Assert.Equal(new[] { "Page 1", "Page 3" }, history.GetPageNamesForComboList());
+        }
+
+        [Fact]
         public void LinkTable_AddsGetsDeletes_AndReloads()
         {
             string file = Path.Combine(folder, "links.xml");

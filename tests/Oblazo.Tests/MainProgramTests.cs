@@ -162,7 +162,7 @@ namespace Oblazo.Tests
                 {
                     dialog.textPageName.Text = English.Untitled;
                     ((Button)dialog.AcceptButton).PerformClick();
-                    dialog.textPageName.Text = "";
+                    dialog.textPageName.Text = "   ";
                     ((Button)dialog.AcceptButton).PerformClick();
                     Assert.True(dialog.Visible);
                     ((Button)dialog.CancelButton).PerformClick();

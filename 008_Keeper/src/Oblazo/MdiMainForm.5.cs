@@ -987,7 +987,7 @@ namespace Oblazo
             {
                 // The table page named in the user settings produces the text, which replaces the
                 // current selection and is then selected.
-                classPageTable page = ( classPageTable )Data.GoToPage( sTableName );
+                classPageTable page = Data.GoToPage( sTableName ) as classPageTable;
 
                 if( page != null )
                 {

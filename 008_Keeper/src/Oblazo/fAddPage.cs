@@ -54,7 +54,7 @@ namespace Oblazo
                 if (DialogResult != DialogResult.OK)
                     return;
                 DataRow other = Program.AppMainForm.data.pageIndex.Rows.Find(textPageName.Text);
-                if (textPageName.Text == "")
+                if (textPageName.Text.Trim() == "")
                     NewMessage.Show("A page needs a name.");
                 else if (other != null && other["Name"].ToString() != CurrentName)
                     NewMessage.Show("Another page is already named \"" + other["Name"] + "\".");
