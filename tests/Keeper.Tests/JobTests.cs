@@ -127,6 +127,7 @@ public class JobTests
             await p.Tap("SortFileBy");
             await p.Lists(vm, names.Split(' '));
         }
+        Assert.Equal(ImageGalleryViewModel.FileSortMode.DateNO, new ImageGalleryViewModel().SortMode);
     });
 
     [Fact] // job 8

@@ -41,6 +41,7 @@ public partial class ImageGalleryView : ContentPage
         // The option's position in sortby is cast straight to FileSortMode. The array order must
         // match the enum order.
         mViewModel.SortMode = (ImageGalleryViewModel.FileSortMode)sortby.ToList().IndexOf(result);
+        Preferences.Default.Set("Sort_by", (int)mViewModel.SortMode);
         await mViewModel.UpateImageListAsync();
     }
 
