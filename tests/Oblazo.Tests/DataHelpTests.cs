@@ -171,7 +171,7 @@ namespace Oblazo.Tests
             string keeperVersion = typeof(fMain).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion;
             string mail = "mailto:support@writer-tools.example?subject=Bug Report for " + English.Title + " version: " + keeperVersion + "&body=";
             Assert.StartsWith(mail + "ENTER YOUR BUG/CONTACT DETAILS HERE %0A %0A EVENT%0A 8 ", opened[4]);
-            Assert.Equal(mail.Length + 1900 + 1, opened[4].Length);
+            Assert.Equal(mail.Length + 1900, opened[4].Length);
             Assert.Equal("Version " + keeperVersion + " Copyright 1999-2009 Pat Example", version);
         }
 

@@ -151,6 +151,19 @@ namespace Oblazo.Tests
             typeof(RichTextBox).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(notebook.richText, new object[] { new LinkClickedEventArgs(link) });
         }
 
+        /// <summary>Clicks the box on that character as the mouse does, Shift held or not.</summary>
+        static void ClickAt(RichTextBoxEx box, int index, bool shift = false)
+        {
+            Type x11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+            object keyboard = x11.GetField("Keyboard", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            byte[] keys = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(keyboard);
+            keys[0x10] = (byte)(shift ? 0x80 : 0);
+            Point p = box.GetPositionFromCharIndex(index);
+            foreach (string m in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(m, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X + 1, p.Y + 2, 0) });
+            keys[0x10] = 0;
+        }
+
         /// <summary>Goes to a page and gives it this text.</summary>
         static RichTextBoxEx Write(MdiMainForm notebook, string page, string text)
         {
@@ -439,7 +452,7 @@ namespace Oblazo.Tests
                 Assert.Equal("Villain", notebook.Page.Page);
                 notebook.GoToPage("Notes");
                 Press(text, Keys.Shift | Keys.ShiftKey);
-                Follow(notebook, "Villain#0");
+                ClickAt(text, 6, true);
                 Assert.Equal(2, main.MdiChildren.OfType<MdiMainForm>().Count());
                 Assert.Equal("Villain", ((MdiMainForm)main.ActiveMdiChild).Page.Page);
                 Assert.Equal("Notes", notebook.Page.Page);
@@ -479,7 +492,7 @@ namespace Oblazo.Tests
                 Assert.EndsWith("\u00ABhttp://example.com/#1\u00BB", text.Text);
 
                 Follow(notebook, "plan#0");
-                Follow(notebook, "http://example.com/#1");
+                ClickAt(text, text.Text.IndexOf("example"));
                 Assert.Equal(new[] { plan, "http://example.com/" }, opened);
 
                 File.Move(plan, moved);

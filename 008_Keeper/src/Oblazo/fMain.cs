@@ -1888,7 +1888,7 @@ namespace Oblazo {
                 if (i > 1900) {
                     sRequest = sRequest.Substring(0, 1900);
                 }
-                string uri = "mailto:{0}?subject={1}&body={2})";
+                string uri = "mailto:{0}?subject={1}&body={2}";
                 General.OpenDocument(String.Format(uri, "support@writer-tools.example", subject, sRequest), "");
             }
         }

@@ -55,6 +55,9 @@ namespace RichTextBoxLinks
         ToolStripTextBox findText;
         int lastCursor = -1;
 
+        /// <summary>Only links raise LinkClicked: Mono's own address detection raised it with the bare address.</summary>
+        public RichTextBoxEx() { DetectUrls = false; }
+
         #region formatting
         public void BeginUpdate() { SuspendLayout(); }
         public void EndUpdate() { ResumeLayout(); Invalidate(); }
@@ -265,7 +268,7 @@ namespace RichTextBoxLinks
         {
             base.OnMouseUp(e);
             string t = Text;
-            if (e.Button != MouseButtons.Left || SelectionLength > 0 || t.Length == 0) return;
+            if (e.Button != MouseButtons.Left || (SelectionLength > 0 && ModifierKeys != Keys.Shift) || t.Length == 0) return;
             int pos = Math.Max(0, Math.Min(GetCharIndexFromPosition(e.Location), t.Length - 1));
             int start = t.LastIndexOf(LinkStart, pos), end = start == -1 ? -1 : t.IndexOf(LinkEnd, start);
             if (end >= pos && t.IndexOf('#', start, end - start) > -1)
