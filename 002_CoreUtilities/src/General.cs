@@ -231,8 +231,21 @@ namespace CoreUtilities
         /// </summary>
         public static void FormatRichText(RichTextBox box, FontStyle style)
         {
-            Font font = box.SelectionFont ?? box.Font;
+            Font font = SelectedFont(box);
             box.SelectionFont = new Font(font, font.Style ^ style);
+        }
+
+        /// <summary>
+        /// The font of the selection's first character: Mono's SelectionFont is the font of the character
+        /// before the selection, the one a caret after that first character reports.
+        /// </summary>
+        public static Font SelectedFont(RichTextBox box)
+        {
+            int start = box.SelectionStart, length = box.SelectionLength;
+            if (length > 0) box.Select(start + 1, 0);
+            Font font = box.SelectionFont ?? box.Font;
+            if (length > 0) box.Select(start, length);
+            return font;
         }
 
         public static bool IsGraphicFile(string s)

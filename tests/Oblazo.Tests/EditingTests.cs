@@ -107,6 +107,14 @@ namespace Oblazo.Tests
             typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { Message.Create(c.Handle, 0x100, (IntPtr)Keys.End, IntPtr.Zero) });
         }
 
+        /// <summary>Double-clicks the word at index as the mouse does (Mono selects the space after it too).</summary>
+        static void DoubleClick(RichTextBox box, int index)
+        {
+            Point p = box.GetPositionFromCharIndex(index);
+            foreach (string e in new[] { "OnMouseDown", "OnMouseUp", "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(e, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X + 1, p.Y + 2, 0) });
+        }
+
         static void Press(Control c, Keys keys)
         {
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { new KeyEventArgs(keys) });
@@ -180,14 +188,14 @@ namespace Oblazo.Tests
             Page("hello world", (main, notebook) =>
             {
                 RichTextBoxEx text = notebook.richText;
-                text.Select(0, 5);
+                DoubleClick(text, 1);
                 Click(notebook, "buttonBold");
                 Click(notebook, "buttonItalic");
                 Click(notebook, "buttonUnderline");
                 Click(notebook, "buttonStrikeout");
                 Assert.Equal(FontStyle.Bold | FontStyle.Italic | FontStyle.Underline | FontStyle.Strikeout, text.SelectionFont.Style);
                 Assert.True(Get<ToolStripButton>(notebook, "buttonBold").Checked);
-                text.Select(6, 5);
+                DoubleClick(text, 7);
                 Assert.False(Get<ToolStripButton>(notebook, "buttonBold").Checked);
                 Key(main, Keys.Control | Keys.B);
                 Key(main, Keys.Control | Keys.I);

@@ -494,7 +494,7 @@ namespace Oblazo
                         FontDialog fontDialogMain = new FontDialog();
                         fontDialogMain.ShowColor = true;
                         fontDialogMain.ShowEffects = true;
-                        fontDialogMain.Font = getRichText().SelectionFont;
+                        fontDialogMain.Font = CoreUtilities.General.SelectedFont(getRichText());
                         if (fontDialogMain.ShowDialog(  ) == DialogResult.OK)
                         {
                             getRichText().SelectionFont = fontDialogMain.Font;

@@ -83,7 +83,7 @@ namespace RichTextBoxLinks
         {
             using (FontDialog dlg = new FontDialog())
             {
-                dlg.Font = SelectionFont ?? Font;
+                dlg.Font = General.SelectedFont(this);
                 if (dlg.ShowDialog() == DialogResult.OK)
                     SelectionFont = dlg.Font;
             }
