@@ -319,7 +319,9 @@ namespace Oblazo.Tests
                 ToolStripItem[] items = bar.Items.Cast<ToolStripItem>().ToArray();
                 Assert.All(items, i => Assert.True(i.Owner == bar && i.Width > 0));
                 Assert.All(items.Skip(1), i => Assert.True(i.Bounds.Left >= items[Array.IndexOf(items, i) - 1].Bounds.Right));
-                Assert.False(items.OfType<ToolStripTextBox>().Single().Focused);
+                ToolStripTextBox find = items.OfType<ToolStripTextBox>().Single();
+                Assert.True(find.Focused);
+                Assert.Same(find.TextBox, bar.GetChildAtPoint(new Point(find.Bounds.Left + 60, find.Bounds.Top + 5)));
             });
         }
 

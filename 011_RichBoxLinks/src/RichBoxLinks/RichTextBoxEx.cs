@@ -279,13 +279,15 @@ namespace RichTextBoxLinks
         {
             if (findBar == null)
             {
-                findText = new ToolStripTextBox { AutoSize = false, Width = 120 };
+                // Mono lays the hosted text box out at no width whatever the item's size (its clicks then go
+                // to the bar and the focus stays in the text), so the text box has a minimum width.
+                findText = new ToolStripTextBox { AutoSize = false, Width = 120, TextBox = { MinimumSize = new Size(120, 0) } };
                 findText.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) FindNext(); };
                 ToolStripDropDownButton characters = new ToolStripDropDownButton("Characters");
                 characters.DropDownOpening += (s, e) => FillCharacters(characters);
                 findBar = new ToolStrip { Dock = DockStyle.Bottom };
-                // Mono draws no item given to ToolStrip's constructor, sizes an auto-sized text box to
-                // nothing and lays the items after a text box over it, so the find box comes last.
+                // Mono draws no item given to ToolStrip's constructor and lays the items after a text box
+                // over it, so the find box comes last.
                 findBar.Items.AddRange(new ToolStripItem[] {
                     new ToolStripButton("Find", null, (s, e) => FindNext()),
                     characters,
@@ -293,8 +295,8 @@ namespace RichTextBoxLinks
                     new ToolStripButton("X", null, (s, e) => CleanupFindBar()), findText });
                 Controls.Add(findBar);
             }
-            // The focus stays in the text: Mono gives the find box no keys, so typing was lost.
             findBar.Visible = b;
+            if (b) findText.Focus();
         }
 
         public void ShowFindWindow(string s)
