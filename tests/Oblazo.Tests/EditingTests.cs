@@ -107,6 +107,14 @@ namespace Oblazo.Tests
             typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { Message.Create(c.Handle, 0x100, (IntPtr)Keys.End, IntPtr.Zero) });
         }
 
+        /// <summary>Double-clicks the word at index as the mouse does (Mono selects the space after it too).</summary>
+        static void DoubleClick(RichTextBox box, int index)
+        {
+            Point p = box.GetPositionFromCharIndex(index);
+            foreach (string e in new[] { "OnMouseDown", "OnMouseUp", "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(e, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X + 1, p.Y + 2, 0) });
+        }
+
         static void Press(Control c, Keys keys)
         {
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { new KeyEventArgs(keys) });
@@ -193,14 +201,14 @@ namespace Oblazo.Tests
             Page("hello world", (main, notebook) =>
             {
                 RichTextBoxEx text = notebook.richText;
-                text.Select(0, 5);
+                DoubleClick(text, 1);
                 Click(notebook, "buttonBold");
                 Click(notebook, "buttonItalic");
                 Click(notebook, "buttonUnderline");
                 Click(notebook, "buttonStrikeout");
                 Assert.Equal(FontStyle.Bold | FontStyle.Italic | FontStyle.Underline | FontStyle.Strikeout, text.SelectionFont.Style);
                 Assert.True(Get<ToolStripButton>(notebook, "buttonBold").Checked);
-                text.Select(6, 5);
+                DoubleClick(text, 7);
                 Assert.False(Get<ToolStripButton>(notebook, "buttonBold").Checked);
                 Key(main, Keys.Control | Keys.B);
                 Key(main, Keys.Control | Keys.I);
@@ -324,7 +332,9 @@ namespace Oblazo.Tests
                 ToolStripItem[] items = bar.Items.Cast<ToolStripItem>().ToArray();
                 Assert.All(items, i => Assert.True(i.Owner == bar && i.Width > 0));
                 Assert.All(items.Skip(1), i => Assert.True(i.Bounds.Left >= items[Array.IndexOf(items, i) - 1].Bounds.Right));
-                Assert.False(items.OfType<ToolStripTextBox>().Single().Focused);
+                ToolStripTextBox find = items.OfType<ToolStripTextBox>().Single();
+                Assert.True(find.Focused);
+                Assert.Same(find.TextBox, bar.GetChildAtPoint(new Point(find.Bounds.Left + 60, find.Bounds.Top + 5)));
             });
         }
 
