@@ -316,6 +316,29 @@ namespace Oblazo.Tests
         }
 
         [Fact]
+        public void B10_PageSwitchesKeepTheTextAsTyped_AndSelectAllDeleteSavesABackupFirst()
+        {
+            Page("one\ntwo", (main, notebook) =>
+            {
+                string file = fMain.FixPageFileName(notebook.Page.FileName, notebook.Page.DeviceType);
+                AddPage(main, "Other", _Header.pagetype.note);
+                for (int i = 0; i < 2; i++)
+                {
+                    notebook.GoToPage("Notes");
+                    Assert.Equal("one\ntwo" + new string('x', i), notebook.richText.Text);
+                    notebook.richText.AppendText("x");
+                    notebook.GoToPage("Other");
+                }
+                notebook.GoToPage("Notes");
+                notebook.richText.Focus();
+                Click(main, "selectAllToolStripMenuItem");
+                notebook.richText.SelectedText = "";
+                notebook.GoToPage("Other");
+                Assert.Contains("twoxx", File.ReadAllText(file + ".backup"));
+            });
+        }
+
+        [Fact]
         public void D6_APageSwitchWithTheCaretAtTheEnd_ThenSelectAll_KeepTheSelectionWithinTheText()
         {
             Page("a much longer first page", (main, notebook) =>

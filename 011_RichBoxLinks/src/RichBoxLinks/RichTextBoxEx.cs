@@ -193,6 +193,12 @@ namespace RichTextBoxLinks
         /// </summary>
         public new void SelectAll() { Select(0, Text.TrimEnd('\n').Length); }
 
+        /// <summary>
+        /// Sets the text without its closing \par: Mono reads that as one more empty line and writes it back,
+        /// so the text grew a line on each load and save.
+        /// </summary>
+        public new string Rtf { get { return base.Rtf; } set { base.Rtf = Regex.Replace(value, @"\\par\s*}[\s\0]*$", "}"); } }
+
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             if (keyData != (Keys.Control | Keys.A)) return base.ProcessCmdKey(ref msg, keyData);
