@@ -316,7 +316,7 @@ namespace Oblazo.Tests
         }
 
         [Fact]
-        public void B10_PageSwitchesKeepTheTextAsTyped_AndSelectAllDeleteSavesABackupFirst()
+        public void B10_PageSwitchesAndTheFullScreenEditorKeepTheTextAsTyped_AndSelectAllDeleteSavesABackupFirst()
         {
             Page("one\ntwo", (main, notebook) =>
             {
@@ -330,6 +330,10 @@ namespace Oblazo.Tests
                     notebook.GoToPage("Other");
                 }
                 notebook.GoToPage("Notes");
+                Ui.WhenShown<fFullScreen>(full => Press(full, Keys.F11));
+                Activate(main);
+                Key(main, Keys.F11);
+                Assert.Equal("one\ntwoxx", notebook.richText.Text);
                 notebook.richText.Focus();
                 Click(main, "selectAllToolStripMenuItem");
                 notebook.richText.SelectedText = "";

@@ -87,7 +87,9 @@ namespace Oblazo.Tests
                     Bar(box, b);
                 Assert.Equal(FontStyle.Bold | FontStyle.Italic | FontStyle.Underline | FontStyle.Strikeout, box.SelectionFont.Style);
                 Bar(box, "toolStripButtonItalics");
-                var copy = new RichTextBoxEx { Rtf = box.Rtf };
+                var copy = new RichTextBoxEx();
+                box.Parent.Controls.Add(copy);
+                copy.Rtf = box.Rtf;
                 copy.Select(0, 5);
                 Assert.True(copy.SelectionFont.Bold && !copy.SelectionFont.Italic);
                 copy.Select(6, 5);

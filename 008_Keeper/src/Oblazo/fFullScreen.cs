@@ -12,7 +12,7 @@ namespace Oblazo
         public enum FullScreenMode { Invalid, Editing, Exporting};
        
 
-        RichTextBox myTextParent;
+        RichTextBoxEx myTextParent;
         public string page = "";
 
         FullScreenMode iMode;
@@ -35,7 +35,7 @@ namespace Oblazo
                 // the handle is made before the text is set.
                 IntPtr handle = richText.Handle;
                 richText.Rtf = ((RichTextBox)rich[0]).Rtf;
-                myTextParent = (RichTextBox)rich[0];
+                myTextParent = (RichTextBoxEx)rich[0];
 
                 // No radio is checked for any other spacing type, and bChange then falls back to
                 // SingleLine.
@@ -61,7 +61,7 @@ namespace Oblazo
                 // close box and every other exit write the text back.
                 DialogResult res = this.ShowDialog();
                 if (res !=DialogResult.No)
-                    ((RichTextBox)rich[0]).Rtf = richText.Rtf;
+                    ((RichTextBoxEx)rich[0]).Rtf = richText.Rtf;
             }
             }
 
