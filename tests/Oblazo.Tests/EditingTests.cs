@@ -339,6 +339,33 @@ namespace Oblazo.Tests
         }
 
         [Fact]
+        public void B10_PageSwitchesAndTheFullScreenEditorKeepTheTextAsTyped_AndSelectAllDeleteSavesABackupFirst()
+        {
+            Page("one\ntwo", (main, notebook) =>
+            {
+                string file = fMain.FixPageFileName(notebook.Page.FileName, notebook.Page.DeviceType);
+                AddPage(main, "Other", _Header.pagetype.note);
+                for (int i = 0; i < 2; i++)
+                {
+                    notebook.GoToPage("Notes");
+                    Assert.Equal("one\ntwo" + new string('x', i), notebook.richText.Text);
+                    notebook.richText.AppendText("x");
+                    notebook.GoToPage("Other");
+                }
+                notebook.GoToPage("Notes");
+                Ui.WhenShown<fFullScreen>(full => Press(full, Keys.F11));
+                Activate(main);
+                Key(main, Keys.F11);
+                Assert.Equal("one\ntwoxx", notebook.richText.Text);
+                notebook.richText.Focus();
+                Click(main, "selectAllToolStripMenuItem");
+                notebook.richText.SelectedText = "";
+                notebook.GoToPage("Other");
+                Assert.Contains("twoxx", File.ReadAllText(file + ".backup"));
+            });
+        }
+
+        [Fact]
         public void D6_APageSwitchWithTheCaretAtTheEnd_ThenSelectAll_KeepTheSelectionWithinTheText()
         {
             Page("a much longer first page", (main, notebook) =>
