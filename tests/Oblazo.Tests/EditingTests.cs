@@ -421,6 +421,21 @@ namespace Oblazo.Tests
         }
 
         [Fact]
+        public void D9_ANewTable_KeepsTheFirstValueTypedInItsGrid()
+        {
+            Page("", (main, notebook) =>
+            {
+                AddPage(main, "Personality", _Header.pagetype.TABLE);
+                DataGrid grid = Get<tablePanel>(notebook, "table").dataGrid1;
+                typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { EventArgs.Empty });
+                Control box = ((DataGridTextBoxColumn)grid.TableStyles[0].GridColumnStyles[0]).TextBox;
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { Message.Create(box.Handle, 0x102, (IntPtr)'1', IntPtr.Zero) });
+                grid.CurrentCell = new DataGridCell(1, 0);
+                Assert.Equal("1", ((classPageTable)notebook.Page).dataSource.Tables[0].Select().Select(r => r["Roll"]).FirstOrDefault());
+            });
+        }
+
+        [Fact]
         public void E1_E4_CreateLinkToAPage_AClickGoesThere_AndShiftClickOpensANewWindow()
         {
             Page("", (main, notebook) =>

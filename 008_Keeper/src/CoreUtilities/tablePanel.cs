@@ -19,6 +19,13 @@ namespace CoreUtilities
                 if (e.Action == System.ComponentModel.CollectionChangeAction.Add && table != null)
                     ((DataGridTableStyle)e.Element).MappingName = table.dataSource.Tables[0].TableName;
             };
+            // Mono's DataGrid edits its current cell on Enter without adding the new row of an empty
+            // table, which lost the first value typed; setting the cell adds the row first.
+            dataGrid1.Enter += delegate
+            {
+                if (table != null && table.dataSource.Tables[0].Rows.Count == 0)
+                    dataGrid1.CurrentCell = dataGrid1.CurrentCell;
+            };
             ToolStripButton roll = new ToolStripButton("Roll");
             roll.Click += delegate
             {
