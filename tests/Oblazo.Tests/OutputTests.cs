@@ -228,7 +228,7 @@ namespace Oblazo.Tests
         }
 
         [Fact]
-        public void G3_PrintScreen_PreviewsThePagePanel_OnceEachTime()
+        public void G3_PrintScreen_PreviewsThePagePanel_WithoutTheMenu_OnceEachTime()
         {
             Keeper(main =>
             {
@@ -237,8 +237,18 @@ namespace Oblazo.Tests
                 main.WindowState = FormWindowState.Normal;
                 main.SetBounds(0, 0, 1280, 900);
                 Application.DoEvents();
+                // The first from the open Page menu, which the picture must leave out.
+                ((ToolStripMenuItem)Field(main, "fToolStripMenuItem")).ShowDropDown();
+                Application.DoEvents();
                 Previewed(() => Click(main, "printScreenToolStripMenuItem"));
+                Bitmap fromMenu = (Bitmap)Field(main, "memoryImage");
                 Previewed(() => Click(main, "printScreenToolStripMenuItem"));
+                Bitmap shown = (Bitmap)Field(main, "memoryImage");
+                int changed = 0;
+                for (int x = 0; x < shown.Width; x++)
+                    for (int y = 0; y < shown.Height; y++)
+                        changed += fromMenu.GetPixel(x, y) == shown.GetPixel(x, y) ? 0 : 1;
+                Assert.InRange(changed, 0, 100); // the caret may blink
             });
             Assert.Single(Printers(document));
             Assert.True(Inked(page));

@@ -1752,6 +1752,10 @@ namespace Oblazo {
 
         private void CapturePanel(Panel thisPanel) {
 
+            // Lets the menu that asked for the print close and the page repaint before the copy.
+            Application.DoEvents();
+            Thread.Sleep(200);
+            Application.DoEvents();
             Graphics mygraphics = this.CreateGraphics();
             Rectangle s = thisPanel.RectangleToScreen(thisPanel.Bounds);
             memoryImage = new Bitmap(s.Width, s.Height, mygraphics);
