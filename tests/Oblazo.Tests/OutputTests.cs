@@ -237,13 +237,20 @@ namespace Oblazo.Tests
                 main.WindowState = FormWindowState.Normal;
                 main.SetBounds(0, 0, 1280, 900);
                 Application.DoEvents();
-                // The first from the open Page menu, which the picture must leave out.
+                // The first from the open Page menu: the picture is the page as shown, without the menu.
                 ((ToolStripMenuItem)Field(main, "fToolStripMenuItem")).ShowDropDown();
                 Application.DoEvents();
                 Previewed(() => Click(main, "printScreenToolStripMenuItem"));
                 Bitmap fromMenu = (Bitmap)Field(main, "memoryImage");
                 Previewed(() => Click(main, "printScreenToolStripMenuItem"));
-                Bitmap shown = (Bitmap)Field(main, "memoryImage");
+                Application.DoEvents(); // the closed preview's place repaints
+                Thread.Sleep(200);
+                Application.DoEvents();
+                Panel panel = ((MdiMainForm)main.ActiveMdiChild).panelPageTextOrOther;
+                Rectangle r = panel.RectangleToScreen(panel.ClientRectangle);
+                Bitmap shown = new Bitmap(r.Width, r.Height);
+                Graphics.FromImage(shown).CopyFromScreen(r.Location, Point.Empty, r.Size);
+                Assert.Equal(shown.Size, fromMenu.Size);
                 int changed = 0;
                 for (int x = 0; x < shown.Width; x++)
                     for (int y = 0; y < shown.Height; y++)

@@ -1757,14 +1757,10 @@ namespace Oblazo {
             Thread.Sleep(200);
             Application.DoEvents();
             Graphics mygraphics = this.CreateGraphics();
-            Rectangle s = thisPanel.RectangleToScreen(thisPanel.Bounds);
+            Rectangle s = thisPanel.RectangleToScreen(thisPanel.ClientRectangle);
             memoryImage = new Bitmap(s.Width, s.Height, mygraphics);
             Graphics memoryGraphics = Graphics.FromImage(memoryImage);
-            Size s1 = thisPanel.Size;
-            Size s2 = new Size(1, 1);
-            s2 = new Size(s1.Width, thisPanel.Size.Height);
-            s2.Height = s2.Height - 20;
-            memoryGraphics.CopyFromScreen(s.Location.X, s.Y - 20, 0, 0, s2);
+            memoryGraphics.CopyFromScreen(s.Location.X, s.Y, 0, 0, s.Size);
         }
 
         //Provides a delegate for the PrintPage event.
