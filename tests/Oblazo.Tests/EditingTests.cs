@@ -626,6 +626,26 @@ namespace Oblazo.Tests
         }
 
         [Fact]
+        public void S1_S18_AddingANote_LeavesTheOtherNotesTheirFormattingAndTheFocus()
+        {
+            Page("", (main, notebook) =>
+            {
+                AddPage(main, "Board", _Header.pagetype.visual);
+                VirtualDesktop desk = notebook.page_Visual;
+                Tool(desk, "buttonAddNote").PerformClick();
+                RichTextBox first = NoteText(Notes(desk).Single());
+                first.Text = "a dragon";
+                first.Focus();
+                first.Select(2, 6);
+                Click(notebook, "buttonBold");
+                Tool(desk, "buttonAddNote").PerformClick();
+                Assert.True(first.Focused);
+                first.Select(2, 6);
+                Assert.True(first.SelectionFont.Bold);
+            });
+        }
+
+        [Fact]
         public void S7_S4_ALinkNoteAndAStoryboardItem_OpenAPageOfTheNotebook()
         {
             Page("", (main, notebook) =>

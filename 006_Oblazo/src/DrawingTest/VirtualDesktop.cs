@@ -383,19 +383,15 @@ namespace DrawingTest
         }
         #endregion
         /// <summary>
-        /// Makes the appearance the property grid's selection and moves the selection border from
-        /// the previously selected note to this one. Calling it again with the same appearance does
-        /// nothing.
+        /// Makes the appearance the property grid's selection and brings its note to the front.
+        /// Calling it again with the same appearance does nothing. The note gets no selection
+        /// border: a new BorderStyle makes Mono recreate the note's windows, and its text then
+        /// loses the focus and its formatting.
         /// </summary>
         public void SetTooltip(Appearance appearance)
         {
             if (appearance != Global_TooltipPanel.grid.SelectedObject)
             {
-                if (Global_TooltipPanel.grid.SelectedObject != null) // turn off the frame around other note
-                {
-                    ((Appearance)Global_TooltipPanel.grid.SelectedObject).parent.BorderStyle = BorderStyle.None;
-                }
-
                 Global_TooltipPanel.grid.SelectedObject = appearance;
 
                 // 5/9/2007, part one - sometimes label is out of synch with selected object, this will take care of that
@@ -405,12 +401,11 @@ namespace DrawingTest
                     Global_TooltipPanel.captionLabel.Text = string.Format("'{0}' Properties", s);
                 }
 
-                // Background panels are never given a border or brought to the front, so they stay
-                // behind the other notes.
+                // Background panels are never brought to the front, so they stay behind the other
+                // notes.
                 if (appearance.IsBackground == false)
                 {
 
-                    appearance.parent.BorderStyle = BorderStyle.FixedSingle;
                     appearance.parent.BringToFront(); // << didn't I do this above?
                     if (appearance.ShapeType == Appearance.shapetype.Picture)
                     {
