@@ -646,6 +646,24 @@ namespace Oblazo.Tests
         }
 
         [Fact]
+        public void S18_TheFormatBarStylesANoteEveryTime()
+        {
+            Page("", (main, notebook) =>
+            {
+                AddPage(main, "Board", _Header.pagetype.visual);
+                Tool(notebook.page_Visual, "buttonAddNote").PerformClick();
+                RichTextBox text = NoteText(Notes(notebook.page_Visual).Single());
+                text.Text = "a dragon";
+                text.Focus();
+                text.Select(2, 6);
+                Click(notebook, "buttonBold");
+                text.Select(0, 1);
+                Click(notebook, "buttonItalic");
+                Assert.True(text.SelectionFont.Italic);
+            });
+        }
+
+        [Fact]
         public void S7_S4_ALinkNoteAndAStoryboardItem_OpenAPageOfTheNotebook()
         {
             Page("", (main, notebook) =>

@@ -419,7 +419,6 @@ namespace Oblazo
                     RichTextBox note = page_Visual.getRichText(bIgnoreFocus);
                     if (note != null)
                     {
-                        page_Visual.Focus();
                         return note;
                     }
                 }
