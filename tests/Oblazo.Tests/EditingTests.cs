@@ -107,12 +107,18 @@ namespace Oblazo.Tests
             typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { Message.Create(c.Handle, 0x100, (IntPtr)Keys.End, IntPtr.Zero) });
         }
 
+        /// <summary>Sends these mouse events of the left button to the box, on the character at index.</summary>
+        static void Mouse(RichTextBox box, int index, params string[] events)
+        {
+            Point p = box.GetPositionFromCharIndex(index);
+            foreach (string e in events)
+                typeof(Control).GetMethod(e, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X + 1, p.Y + 2, 0) });
+        }
+
         /// <summary>Double-clicks the word at index as the mouse does (Mono selects the space after it too).</summary>
         static void DoubleClick(RichTextBox box, int index)
         {
-            Point p = box.GetPositionFromCharIndex(index);
-            foreach (string e in new[] { "OnMouseDown", "OnMouseUp", "OnMouseDown", "OnMouseUp" })
-                typeof(Control).GetMethod(e, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X + 1, p.Y + 2, 0) });
+            Mouse(box, index, "OnMouseDown", "OnMouseUp", "OnMouseDown", "OnMouseUp");
         }
 
         static void Press(Control c, Keys keys)
@@ -166,9 +172,7 @@ namespace Oblazo.Tests
             object keyboard = x11.GetField("Keyboard", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             byte[] keys = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(keyboard);
             keys[0x10] = (byte)(shift ? 0x80 : 0);
-            Point p = box.GetPositionFromCharIndex(index);
-            foreach (string m in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
-                typeof(Control).GetMethod(m, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X + 1, p.Y + 2, 0) });
+            Mouse(box, index, "OnMouseMove", "OnMouseDown", "OnMouseUp");
             keys[0x10] = 0;
         }
 
