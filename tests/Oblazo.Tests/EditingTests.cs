@@ -401,7 +401,7 @@ namespace Oblazo.Tests
                 File.WriteAllText(template, @"{\rtf1\ansi Name: \par}");
                 Answer<OpenFileDialog>(d => Get<ComboBox>(d, "fileNameComboBox").Text = template);
                 Click(main, "insertTemplateToolStripMenuItem");
-                Assert.Matches(@"^Name: \nThe word is here\n?$", notebook.richText.Text);
+                Assert.Matches(@"^Name: The word is here\n?$", notebook.richText.Text);
                 Assert.False(notebook.PageSaved);
                 Click(main, "pasteToolStripMenuItem");
                 End(notebook.richText);
@@ -428,7 +428,7 @@ namespace Oblazo.Tests
                     Get<Button>(full, "bToggleHide").PerformClick();
                     Get<CheckBox>(full, "checkBoxLineBetween").Checked = true;
                     Get<Button>(full, "bOnlineFormat").PerformClick();
-                    Assert.Contains("hello world!\n\n", full.richText.Text);
+                    Assert.Equal("hello world!", full.richText.Text);
                     Press(full, Keys.F11);
                 });
                 Activate(main);

@@ -75,13 +75,14 @@ namespace Oblazo.Tests
             {
                 Notebook(main);
                 MdiMainForm notebook = AddPage(main, "Intro");
-                notebook.richText.Text = "One.  Two\tthree";
+                notebook.richText.Text = "One.  Two\tthree\nEnd.";
                 fFullScreen shown = null;
                 WhenShown<fFullScreen>(full =>
                 {
                     shown = full;
                     Assert.Equal("'Intro', " + UserInfo.LoadUserInfo().UserName, Get<ToolStripTextBox>(full, "toolStripTextBoxHeader").Text);
                     Get<Button>(full, "bToggleHide").PerformClick();
+                    Get<CheckBox>(full, "checkBoxLineBetween").Checked = true;
                     Get<CheckBox>(full, "checkBoxRemoveTabs").Checked = true;
                     Get<CheckBox>(full, "checkBoxSingleSpace").Checked = true;
                     Get<Button>(full, "bOnlineFormat").PerformClick();
@@ -96,7 +97,7 @@ namespace Oblazo.Tests
                 });
                 FullScreen(notebook);
                 Assert.NotNull(shown);
-                Assert.Equal("One. Twothree", notebook.richText.Text.TrimEnd());
+                Assert.Equal("One. Twothree\n\nEnd.", notebook.richText.Text);
                 Assert.Equal(Color.White, shown.richText.BackColor);
                 Assert.Equal(RichTextBoxLinks.RichTextBoxEx.PageNumPrintPosition.TopLeft, UserInfo.LoadUserInfo().PageNumPrintPosition);
                 Assert.Contains("Twothree", File.ReadAllText(Path.Combine(data, "templates", "mine.rtf")));
@@ -109,7 +110,7 @@ namespace Oblazo.Tests
                     Get<Button>(full, "buttonCancel").PerformClick();
                 });
                 FullScreen(notebook);
-                Assert.Equal("One. Twothree", notebook.richText.Text.TrimEnd());
+                Assert.Equal("One. Twothree\n\nEnd.", notebook.richText.Text);
             });
         }
 

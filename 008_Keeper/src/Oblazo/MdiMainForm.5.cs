@@ -524,7 +524,7 @@ namespace Oblazo
                 bKeepCopy = true;
             }
 
-            getRichText().LoadFile( sFileName );
+            getRichTextEx(false).Rtf = File.ReadAllText( sFileName );
             getRichText().Select( getRichText().TextLength, 0 );
             if( bKeepCopy ) { getRichText().Paste(); }
             PageSaved = false;

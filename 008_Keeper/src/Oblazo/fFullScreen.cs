@@ -194,7 +194,7 @@ namespace Oblazo
             box.EndUpdate();
         }
 
-        private void Format_SingleSpacePeriods(RichTextBox box)
+        private void Format_SingleSpacePeriods(RichTextBoxEx box)
         {
 
             // Replace works on non-overlapping matches, so each run removes one space per match.
@@ -238,7 +238,7 @@ namespace Oblazo
             pf.Dispose();
         }
 
-        private void Format_UnderscoreToUnderline(RichTextBox box)
+        private void Format_UnderscoreToUnderline(RichTextBoxEx box)
         {
             // Underscores toggle the underline on and off. The opening underscore itself is
             // formatted, and the closing one is not. An unpaired underscore leaves underlining on
@@ -325,14 +325,14 @@ namespace Oblazo
 
         }
         /// <summary>
-        /// Each "\par" gets a second "\par", in one pass over the Rtf: Mono rewrites the Rtf on each
-        /// change, so a mark-by-mark loop never ended. "A\par B\par" becomes "A\par\par B\par\par".
+        /// Each "\par" but the closing one (not "\pard") gets a second "\par", in one pass over the Rtf: Mono
+        /// rewrites the Rtf on each change, so a mark-by-mark loop never ended. "A\par B\par}" becomes "A\par\par B\par}".
         /// </summary>
-        private void Format_BlankLineBetweenParagraphs(RichTextBox box)
+        private void Format_BlankLineBetweenParagraphs(RichTextBoxEx box)
         {
-            box.Rtf = box.Rtf.Replace("\\par", "\\par\\par");
+            box.Rtf = System.Text.RegularExpressions.Regex.Replace(box.Rtf, @"\\par(?![a-z])(?!\s*}[\s\0]*$)", "\\par\\par");
         }
-        private void Format_RemoveTabs(RichTextBox box)
+        private void Format_RemoveTabs(RichTextBoxEx box)
         {
           
             // Mono writes a tab as itself rather than as \tab.
