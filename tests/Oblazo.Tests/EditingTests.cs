@@ -370,6 +370,24 @@ namespace Oblazo.Tests
         }
 
         [Fact]
+        public void D_EditUndoAfterAPageSwitch_TakesBackTheTypingOnThePageShown()
+        {
+            Page("first page\nof two lines", (main, notebook) =>
+            {
+                AddPage(main, "Other", _Header.pagetype.note);
+                Write(notebook, "Other", "kept");
+                foreach (string page in new[] { "Notes", "Other" })
+                {
+                    notebook.GoToPage(page);
+                    foreach (char c in "typed")
+                        typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(notebook.richText, new object[] { Message.Create(notebook.richText.Handle, 0x102, (IntPtr)c, IntPtr.Zero) });
+                }
+                Click(main, "undoToolStripMenuItem");
+                Assert.Equal("kept", notebook.richText.Text);
+            });
+        }
+
+        [Fact]
         public void D6_APageSwitchWithTheCaretAtTheEnd_ThenSelectAll_KeepTheSelectionWithinTheText()
         {
             Page("a much longer first page", (main, notebook) =>

@@ -188,7 +188,7 @@ namespace Oblazo.Tests
         }
 
         [Fact]
-        public void B10_B2_SavedTextIsThereWhenThePageIsOpenedAgainFromTheIndex()
+        public void B10_B2_D1_SavedTextIsThereWhenThePageIsOpenedAgainFromTheIndex_AndAnEmptyPageTypesInThePageFont()
         {
             Keeper(main =>
             {
@@ -206,6 +206,8 @@ namespace Oblazo.Tests
                 Assert.Equal(English.Untitled, ((classPageNote)again.Page).Page);
                 OpenFromIndex(again, 1);
                 Assert.Equal("", again.richText.Text.Trim());
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(again.richText, new object[] { Message.Create(again.richText.Handle, 0x102, (IntPtr)'K', IntPtr.Zero) });
+                Assert.Contains(@"\fs24 K", again.richText.Rtf);
                 OpenFromIndex(again, 0);
                 Assert.Equal("It was a dark night.", again.richText.Text.TrimEnd());
             }, "OK", "No");

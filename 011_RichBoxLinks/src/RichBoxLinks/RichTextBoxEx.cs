@@ -198,9 +198,23 @@ namespace RichTextBoxLinks
 
         /// <summary>
         /// Sets the text without its closing \par: Mono reads that as one more empty line and writes it back,
-        /// so the text grew a line on each load and save.
+        /// so the text grew a line on each load and save. An empty text keeps no paragraph then (nor does an
+        /// emptied one) to carry its font: the box takes the font its end names. As on Windows, the undo history
+        /// goes: Mono kept the actions of the text before, and Undo on the new text ended the program.
         /// </summary>
-        public new string Rtf { get { return base.Rtf; } set { base.Rtf = Regex.Replace(value, @"\\par\s*}[\s\0]*$", "}"); } }
+        public new string Rtf
+        {
+            get { return base.Rtf; }
+            set
+            {
+                string rtf = Regex.Replace(value, @"\\par\s*}[\s\0]*$", "}");
+                base.Rtf = rtf;
+                if (TextLength == 0)
+                    using (RichTextBox r = new RichTextBox { Rtf = Regex.Replace(rtf, @"}[\s\0]*$", @"\par }") })
+                        if (r.TextLength > 0) { r.Select(0, 1); Font = r.SelectionFont; }
+                ClearUndo();
+            }
+        }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
