@@ -237,14 +237,16 @@ namespace CoreUtilities
 
         /// <summary>
         /// The font of the selection's first character: Mono's SelectionFont is the font of the character
-        /// before the selection, the one a caret after that first character reports.
+        /// before the selection, the one a caret after that first character reports. A selection that ends at
+        /// a line's end is put back one character shorter: Mono's Select ends it at the next line's start, and
+        /// its style setter then styles that line's first character too.
         /// </summary>
         public static Font SelectedFont(RichTextBox box)
         {
             int start = box.SelectionStart, length = box.SelectionLength;
             if (length > 0) box.Select(start + 1, 0);
             Font font = box.SelectionFont ?? box.Font;
-            if (length > 0) box.Select(start, length);
+            if (length > 0) box.Select(start, box.GetLineFromCharIndex(start + length) > box.GetLineFromCharIndex(start + length - 1) ? length - 1 : length);
             return font;
         }
 

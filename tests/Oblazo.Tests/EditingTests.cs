@@ -222,6 +222,13 @@ namespace Oblazo.Tests
                 Key(main, Keys.Control | Keys.S);
                 Key(main, Keys.Control | Keys.B);
                 Assert.False(notebook.PageSaved);
+                text.Text = "red fox\nBlue sky";
+                DoubleClick(text, 5);
+                Key(main, Keys.Control | Keys.I);
+                text.Select(4, 3);
+                Assert.True(text.SelectionFont.Italic);
+                text.Select(8, 1);
+                Assert.False(text.SelectionFont.Italic);
             });
         }
 
