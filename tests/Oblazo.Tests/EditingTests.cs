@@ -368,6 +368,7 @@ namespace Oblazo.Tests
                 Activate(main);
                 Key(main, Keys.F11);
                 Assert.Equal("one\ntwoxx", notebook.richText.Text);
+                notebook.richText.AppendText("\n");
                 notebook.richText.Focus();
                 Click(main, "selectAllToolStripMenuItem");
                 notebook.richText.SelectedText = "";
@@ -390,7 +391,7 @@ namespace Oblazo.Tests
                 End(text);
                 text.Focus();
                 Click(main, "selectAllToolStripMenuItem");
-                Assert.Equal("hi", text.SelectedText);
+                Assert.Equal("hi\n", text.SelectedText);
                 End(text);
             });
         }

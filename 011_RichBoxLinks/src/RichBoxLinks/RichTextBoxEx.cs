@@ -191,10 +191,9 @@ namespace RichTextBoxLinks
         }
 
         /// <summary>
-        /// Selects the text by its length: Mono's SelectAll selects nothing once Rtf is set. A last line
-        /// break stays out, since Mono puts a selection ending after it past the text.
+        /// Selects the text by its length: Mono's SelectAll selects nothing once Rtf is set.
         /// </summary>
-        public new void SelectAll() { Select(0, Text.TrimEnd('\n').Length); }
+        public new void SelectAll() { Select(0, TextLength); }
 
         /// <summary>
         /// Sets the text without its closing \par: Mono reads that as one more empty line and writes it back,
