@@ -222,6 +222,13 @@ namespace Oblazo.Tests
                 Key(main, Keys.Control | Keys.S);
                 Key(main, Keys.Control | Keys.B);
                 Assert.False(notebook.PageSaved);
+                text.Text = "red fox\nBlue sky";
+                DoubleClick(text, 5);
+                Key(main, Keys.Control | Keys.I);
+                text.Select(4, 3);
+                Assert.True(text.SelectionFont.Italic);
+                text.Select(8, 1);
+                Assert.False(text.SelectionFont.Italic);
             });
         }
 
@@ -361,6 +368,7 @@ namespace Oblazo.Tests
                 Activate(main);
                 Key(main, Keys.F11);
                 Assert.Equal("one\ntwoxx", notebook.richText.Text);
+                notebook.richText.AppendText("\n");
                 notebook.richText.Focus();
                 Click(main, "selectAllToolStripMenuItem");
                 notebook.richText.SelectedText = "";
@@ -401,7 +409,7 @@ namespace Oblazo.Tests
                 End(text);
                 text.Focus();
                 Click(main, "selectAllToolStripMenuItem");
-                Assert.Equal("hi", text.SelectedText);
+                Assert.Equal("hi\n", text.SelectedText);
                 End(text);
             });
         }
