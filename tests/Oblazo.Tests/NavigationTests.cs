@@ -259,6 +259,7 @@ namespace Oblazo.Tests
                 search.Text = "Drag*";
                 Raise(search, "OnKeyUp", new KeyEventArgs(Keys.Return));
                 Assert.Equal(new[] { "Dragons", "Dragonfly" }, Index(notebook));
+                Click(notebook, "linkReset");
                 Pick(notebook, "comboTextSearchType", English.BySource);
                 search.Text = "Alice*";
                 Click(notebook, "bTriggerTextSearch");
@@ -276,6 +277,8 @@ namespace Oblazo.Tests
                 Click(notebook, "bTriggerTextSearch");
                 OpenFromIndex(notebook, "Knights");
                 Assert.Equal("Dragon", notebook.richText.SelectedText);
+                Click(notebook, "linkReset");
+                Assert.Equal(new[] { "Dragons", "Knights", "Dragonfly" }, Index(notebook));
                 notebook.Close();
             });
             Assert.Equal(new[] { "Drag*", "Alice*", "dragon", "par" }, (object[])General.DeSerialize(new Paths().TextFilter, typeof(object[])));

@@ -238,10 +238,19 @@ namespace Oblazo.Tests
                 reloaded.LinkClicked += (s, e) => clicked = e.LinkText;
                 reloaded.Select(0, 0);
                 Point p = reloaded.GetPositionFromCharIndex(6);
-                typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(reloaded, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X + 1, p.Y + 2, 0) });
+                Action<int, int> up = (x, y) => typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(reloaded, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+                up(p.X + 1, p.Y + 2);
                 Assert.Equal("map#5", clicked);
                 Assert.Equal("5", reloaded.Parse(clicked));
+
+                // With the link last in the text, a click right of it or below the text follows nothing.
+                clicked = null;
+                reloaded.Select(11, 5);
+                reloaded.SelectedText = "";
+                up(p.X + 200, p.Y + 2);
+                up(p.X + 1, p.Y + 100);
+                Assert.Null(clicked);
             });
         }
 

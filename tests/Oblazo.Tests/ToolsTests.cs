@@ -142,7 +142,7 @@ namespace Oblazo.Tests
         }
 
         [Fact]
-        public void F3_StoryfleshFetchesTheTraitsPageWhenMissing_AndPastesTheChosenTraits()
+        public void F3_StoryfleshFetchesTheTraitsPageWhenMissingOrANote_AndPastesTheChosenTraits()
         {
             using (LocalServer server = new LocalServer())
             {
@@ -150,9 +150,12 @@ namespace Oblazo.Tests
                 Keeper(main =>
                 {
                     Notebook(main);
-                    MdiMainForm notebook = AddPage(main, "Hero");
+                    MdiMainForm notebook = AddPage(main, "Traits Revised");
                     Click(main, "traitBuilderToolStripMenuItem");
                     Assert.Equal("Downloading Revised Trait File did not work.", ui.Shown.Last());
+                    // A note page of that name is no table: the same offer, then the page is renamed.
+                    WhenShown<fAddPage>(d => { d.textPageName.Text = "Hero"; ((Button)d.AcceptButton).PerformClick(); });
+                    Click(main, "linkEditName");
 
                     classPageTable traits = new classPageTable { Page = "Traits Revised", RichText = @"{\rtf1 Traits\par}" };
                     traits.Columns = new[] { "Result", "Category", "Description" };

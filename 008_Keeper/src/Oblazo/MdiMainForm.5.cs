@@ -1037,6 +1037,8 @@ namespace Oblazo
             this.comboSubtype.Text = English.All2;
             this.comboPageType.Text = _Header.pagetype.All.ToString();
             this.comboKeyword.Text = English.BlankString;
+            // A combo whose item is already selected raises no SelectedIndexChanged, so the filter is run here.
+            this._CORE_HandleUserInterfaceAction( _Header.MdiAction.iATmdi_FILTER );
         }
 
         /// <summary>

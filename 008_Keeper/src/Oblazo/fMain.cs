@@ -2206,7 +2206,7 @@ namespace Oblazo {
         private void LoadTraitInterface() {
             fTraitBuilder traitForm = new fTraitBuilder();
 
-            classPageTable pt = (classPageTable)Data.GoToPage("Traits Revised");
+            classPageTable pt = Data.GoToPage("Traits Revised") as classPageTable;
             if (pt != null)
             {
                 traitForm.Setup(pt.getDataSet());

@@ -275,7 +275,13 @@ namespace RichTextBoxLinks
             base.OnMouseUp(e);
             string t = Text;
             if (e.Button != MouseButtons.Left || (SelectionLength > 0 && ModifierKeys != Keys.Shift) || t.Length == 0) return;
-            int pos = Math.Max(0, Math.Min(GetCharIndexFromPosition(e.Location), t.Length - 1));
+            // Right of the last line or below it, Mono gives the last line's nearest character; such a
+            // click lies past the text and follows no link (the text may end with one). The line is as
+            // high as the font at the caret the click set (Mono's SelectionFont may throw there).
+            int pos = GetCharIndexFromPosition(e.Location);
+            Font f;
+            try { f = SelectionFont ?? Font; } catch (NullReferenceException) { f = Font; }
+            if (pos >= t.Length || e.Y >= GetPositionFromCharIndex(t.Length).Y + f.Height) return;
             int start = t.LastIndexOf(LinkStart, pos), end = start == -1 ? -1 : t.IndexOf(LinkEnd, start);
             if (end >= pos && t.IndexOf('#', start, end - start) > -1)
                 OnLinkClicked(new LinkClickedEventArgs(t.Substring(start + 1, end - start - 1)));
