@@ -127,7 +127,13 @@ namespace Oblazo.Tests
                 preview.Close();
             });
             start();
-            Assert.IsType<StandardPrintController>(printing);
+            Assert.IsAssignableFrom<StandardPrintController>(printing);
+            // What the Print button prints is the page previewed, in points: Mono's printing Graphics takes a
+            // unit as a point (as the bitmap takes it as a pixel), and the page's bounds are in hundredths of an
+            // inch. So the page prints at 72/100 of the preview (within the fonts' rounding).
+            Rectangle shown = Ink(page), printed = Ink(Render(document, printing));
+            Assert.InRange(printed.Right / (double)shown.Right, 0.68, 0.78);
+            Assert.InRange(printed.Bottom / (double)shown.Bottom, 0.68, 0.78);
             return text;
         }
 
@@ -172,15 +178,17 @@ namespace Oblazo.Tests
         }
 
         /// <summary>
-        /// The first page a print document draws on letter paper. Mono's PrintDocument.Print refuses
-        /// without a printer, so PrintPage is raised as Print raises it.
+        /// The first page a print document draws on letter paper, through the print controller if one is
+        /// given. Mono's PrintDocument.Print refuses without a printer, so PrintPage is raised as Print raises it.
         /// </summary>
-        protected static Bitmap Render(PrintDocument document)
+        protected static Bitmap Render(PrintDocument document, PrintController printer = null)
         {
             Bitmap page = new Bitmap(850, 1100);
             Graphics g = Graphics.FromImage(page);
             g.Clear(Color.White);
             PrintPageEventArgs e = new PrintPageEventArgs(g, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), null);
+            if (printer != null)
+                printer.OnStartPage(document, e);
             typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(document, new object[] { e });
             return page;
         }
@@ -192,6 +200,20 @@ namespace Oblazo.Tests
                     if (page.GetPixel(x, y).R < 128)
                         return true;
             return false;
+        }
+
+        /// <summary>The bounds of the page's dark pixels.</summary>
+        protected static Rectangle Ink(Bitmap page)
+        {
+            int left = page.Width, top = page.Height, right = 0, bottom = 0;
+            for (int x = 0; x < page.Width; x++)
+                for (int y = 0; y < page.Height; y++)
+                    if (page.GetPixel(x, y).R < 128)
+                    {
+                        left = Math.Min(left, x); right = Math.Max(right, x + 1);
+                        top = Math.Min(top, y); bottom = Math.Max(bottom, y + 1);
+                    }
+            return Rectangle.FromLTRB(left, top, right, bottom);
         }
 
         /// <summary>The handlers that draw the pages of a print document.</summary>
@@ -256,6 +278,11 @@ namespace Oblazo.Tests
                     for (int y = 0; y < shown.Height; y++)
                         changed += fromMenu.GetPixel(x, y) == shown.GetPixel(x, y) ? 0 : 1;
                 Assert.InRange(changed, 0, 100); // the caret may blink
+                // A panel smaller than the margins and wider than they are in proportion fills their width, no more.
+                Bitmap wide = new Bitmap(600, 400);
+                Graphics.FromImage(wide).Clear(Color.Black);
+                typeof(fMain).GetField("memoryImage", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, wide);
+                Assert.True(new Rectangle(100, 100, 650, 900).Contains(Ink(Render(document))));
             });
             Assert.Single(Printers(document));
             Assert.True(Inked(page));

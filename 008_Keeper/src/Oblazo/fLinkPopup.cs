@@ -149,11 +149,26 @@ namespace Oblazo
                     {
                         if (e.Button.Tag is int && (int)e.Button.Tag == 0)
                         {
-                            dialog.Document.PrintController = new StandardPrintController();
+                            dialog.Document.PrintController = new PrinterController();
                             dialog.Document.Print();
                         }
                     };
             dialog.ShowDialog();
+        }
+
+        /// <summary>
+        /// Prints on the printer. Mono's printing Graphics takes the default unit (hundredths of an inch, as
+        /// the preview and the page's bounds have it) as points, so each page is drawn at 72/100.
+        /// </summary>
+        class PrinterController : StandardPrintController
+        {
+            public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                Graphics g = base.OnStartPage(document, e);
+                g.ResetTransform(); // every page is drawn on the same Graphics
+                g.ScaleTransform(0.72f, 0.72f);
+                return g;
+            }
         }
 
         public void buttonPreview_Click(object sender, EventArgs e)

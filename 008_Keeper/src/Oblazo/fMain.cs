@@ -1771,7 +1771,7 @@ namespace Oblazo {
             width = memoryImage.Width;
             height = memoryImage.Height;
             
-            if ((width / e.MarginBounds.Width) > (height / e.MarginBounds.Height)) {
+            if (((float)width / e.MarginBounds.Width) > ((float)height / e.MarginBounds.Height)) {
                 width = e.MarginBounds.Width;
 
                 height = (memoryImage.Height * e.MarginBounds.Width) / memoryImage.Width;
