@@ -378,7 +378,7 @@ namespace Oblazo.Tests
         }
 
         [Fact]
-        public void D_EditUndoAfterAPageSwitch_TakesBackTheTypingOnThePageShown()
+        public void D_EditUndoAfterAPageSwitch_TakesBackTheTypingOnThePageShown_OffTheScreenToo()
         {
             Page("first page\nof two lines", (main, notebook) =>
             {
@@ -392,6 +392,30 @@ namespace Oblazo.Tests
                 }
                 Click(main, "undoToolStripMenuItem");
                 Assert.Equal("kept", notebook.richText.Text);
+                // Typing after a line break, undone by Edit > Undo and by Ctrl+Z, leaves the screen too.
+                RichTextBox text = notebook.richText;
+                MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+                MethodInfo cmdKey = typeof(RichTextBoxEx).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic);
+                foreach (Action undo in new Action[] { () => Click(main, "undoToolStripMenuItem"), () => cmdKey.Invoke(text, new object[] { new Message(), Keys.Control | Keys.Z }) })
+                {
+                    text.Select(text.TextLength, 0);
+                    foreach (char c in "\rzzz")
+                        wndProc.Invoke(text, new object[] { Message.Create(text.Handle, 0x102, (IntPtr)c, IntPtr.Zero) });
+                    Point z = text.GetPositionFromCharIndex(text.TextLength - 3);
+                    Application.DoEvents();
+                    undo();
+                    Application.DoEvents();
+                    Assert.DoesNotContain("z", text.Text);
+                    Rectangle r = text.RectangleToScreen(new Rectangle(z.X + 4, z.Y, 40, text.Font.Height));
+                    Bitmap shown = new Bitmap(r.Width, r.Height);
+                    Graphics.FromImage(shown).CopyFromScreen(r.Location, Point.Empty, r.Size);
+                    int ink = 0;
+                    for (int x = 0; x < shown.Width; x++)
+                        for (int y = 0; y < shown.Height; y++)
+                            ink += shown.GetPixel(x, y).GetBrightness() < 0.5 ? 1 : 0;
+                    Assert.Equal(0, ink);
+                    text.Text = "kept";
+                }
             });
         }
 

@@ -355,6 +355,7 @@ namespace Oblazo
 
                 case MdiAction.Undo:
                     getRichText().Undo();
+                    getRichText().Invalidate(); // Mono leaves undone text typed after a line break on the screen
                     break;
                 case MdiAction.BoldText:
                     CoreUtilities.General.FormatRichText(getRichText(), FontStyle.Bold);

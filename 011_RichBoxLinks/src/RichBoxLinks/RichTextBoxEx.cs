@@ -217,6 +217,8 @@ namespace RichTextBoxLinks
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
+            // Mono's Undo leaves text typed after a line break on the screen, though it is gone.
+            if (keyData == (Keys.Control | Keys.Z)) { Undo(); Invalidate(); return true; }
             if (keyData != (Keys.Control | Keys.A)) return base.ProcessCmdKey(ref msg, keyData);
             SelectAll();
             return true;
