@@ -107,6 +107,13 @@ namespace Oblazo.Tests
             typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { Message.Create(c.Handle, 0x100, (IntPtr)Keys.End, IntPtr.Zero) });
         }
 
+        /// <summary>Types text into c as the keyboard does, a character at a time.</summary>
+        static void Type(Control c, string text)
+        {
+            foreach (char ch in text)
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { Message.Create(c.Handle, 0x102, (IntPtr)ch, IntPtr.Zero) });
+        }
+
         /// <summary>Sends these mouse events of the left button to the box, on the character at index.</summary>
         static void Mouse(RichTextBox box, int index, params string[] events)
         {
@@ -387,20 +394,17 @@ namespace Oblazo.Tests
                 foreach (string page in new[] { "Notes", "Other" })
                 {
                     notebook.GoToPage(page);
-                    foreach (char c in "typed")
-                        typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(notebook.richText, new object[] { Message.Create(notebook.richText.Handle, 0x102, (IntPtr)c, IntPtr.Zero) });
+                    Type(notebook.richText, "typed");
                 }
                 Click(main, "undoToolStripMenuItem");
                 Assert.Equal("kept", notebook.richText.Text);
                 // Typing after a line break, undone by Edit > Undo and by Ctrl+Z, leaves the screen too.
                 RichTextBox text = notebook.richText;
-                MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
                 MethodInfo cmdKey = typeof(RichTextBoxEx).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic);
                 foreach (Action undo in new Action[] { () => Click(main, "undoToolStripMenuItem"), () => cmdKey.Invoke(text, new object[] { new Message(), Keys.Control | Keys.Z }) })
                 {
                     text.Select(text.TextLength, 0);
-                    foreach (char c in "\rzzz")
-                        wndProc.Invoke(text, new object[] { Message.Create(text.Handle, 0x102, (IntPtr)c, IntPtr.Zero) });
+                    Type(text, "\rzzz");
                     Point z = text.GetPositionFromCharIndex(text.TextLength - 3);
                     Application.DoEvents();
                     undo();
@@ -409,11 +413,7 @@ namespace Oblazo.Tests
                     Rectangle r = text.RectangleToScreen(new Rectangle(z.X + 4, z.Y, 40, text.Font.Height));
                     Bitmap shown = new Bitmap(r.Width, r.Height);
                     Graphics.FromImage(shown).CopyFromScreen(r.Location, Point.Empty, r.Size);
-                    int ink = 0;
-                    for (int x = 0; x < shown.Width; x++)
-                        for (int y = 0; y < shown.Height; y++)
-                            ink += shown.GetPixel(x, y).GetBrightness() < 0.5 ? 1 : 0;
-                    Assert.Equal(0, ink);
+                    Assert.False(KeeperHarness.Inked(shown));
                     text.Text = "kept";
                 }
             });
@@ -537,7 +537,7 @@ namespace Oblazo.Tests
                 DataGrid grid = Get<tablePanel>(notebook, "table").dataGrid1;
                 typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { EventArgs.Empty });
                 Control box = ((DataGridTextBoxColumn)grid.TableStyles[0].GridColumnStyles[0]).TextBox;
-                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { Message.Create(box.Handle, 0x102, (IntPtr)'1', IntPtr.Zero) });
+                Type(box, "1");
                 grid.CurrentCell = new DataGridCell(1, 0);
                 Assert.Equal("1", ((classPageTable)notebook.Page).dataSource.Tables[0].Select().Select(r => r["Roll"]).FirstOrDefault());
             });

@@ -193,7 +193,7 @@ namespace Oblazo.Tests
             return page;
         }
 
-        protected static bool Inked(Bitmap page)
+        protected internal static bool Inked(Bitmap page)
         {
             for (int x = 0; x < page.Width; x += 2)
                 for (int y = 0; y < page.Height; y += 2)
