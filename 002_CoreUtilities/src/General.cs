@@ -237,16 +237,18 @@ namespace CoreUtilities
 
         /// <summary>
         /// The font of the selection's first character: Mono's SelectionFont is the font of the character
-        /// before the selection, the one a caret after that first character reports. A selection that ends at
-        /// a line's end is put back one character shorter: Mono's Select ends it at the next line's start, and
-        /// its style setter then styles that line's first character too.
+        /// before the selection, the one a caret after that first character reports. A selection that ends on
+        /// a later line than it starts is put back one character shorter: Mono's style setter styles one
+        /// character past the end of a selection over a line break. The length is SelectedText's: Mono's
+        /// SelectionLength after a selection by keys or mouse counts each line break twice. On an empty last
+        /// line Mono's SelectionFont throws, and the box's font stands in.
         /// </summary>
         public static Font SelectedFont(RichTextBox box)
         {
-            int start = box.SelectionStart, length = box.SelectionLength;
+            int start = box.SelectionStart, length = box.SelectedText.Length;
             if (length > 0) box.Select(start + 1, 0);
-            Font font = box.SelectionFont ?? box.Font;
-            if (length > 0) box.Select(start, box.GetLineFromCharIndex(start + length) > box.GetLineFromCharIndex(start + length - 1) ? length - 1 : length);
+            Font font; try { font = box.SelectionFont ?? box.Font; } catch (NullReferenceException) { font = box.Font; }
+            if (length > 0) box.Select(start, box.GetLineFromCharIndex(start + length) > box.GetLineFromCharIndex(start) ? length - 1 : length);
             return font;
         }
 

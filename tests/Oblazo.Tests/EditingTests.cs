@@ -240,6 +240,40 @@ namespace Oblazo.Tests
         }
 
         [Fact]
+        public void D1_ItalicOnAnEmptyLastLineAfterABoldWord_StylesWhatIsTypedNext()
+        {
+            Page("red fox", (main, notebook) =>
+            {
+                RichTextBoxEx text = notebook.richText;
+                DoubleClick(text, 5);
+                Key(main, Keys.Control | Keys.B);
+                End(text);
+                Type(text, "\r");
+                Key(main, Keys.Control | Keys.I);
+                Type(text, "cat");
+                text.Select(9, 1);
+                Assert.True(text.SelectionFont.Italic);
+            });
+        }
+
+        [Fact]
+        public void D1_BoldOnASelectionOverALineBreak_StylesNoMoreThanTheSelection()
+        {
+            Page("aa one\nbb two", (main, notebook) =>
+            {
+                RichTextBoxEx text = notebook.richText;
+                Mouse(text, 3, "OnMouseDown");
+                text.Capture = true; // as a press does: Mono drags a selection only then
+                Mouse(text, 11, "OnMouseMove", "OnMouseUp");
+                Key(main, Keys.Control | Keys.B);
+                text.Select(10, 1);
+                Assert.True(text.SelectionFont.Bold);
+                text.Select(11, 1);
+                Assert.False(text.SelectionFont.Bold);
+            });
+        }
+
+        [Fact]
         public void D2_HeadingsDefaultFontFontDialogAndBackgroundColour()
         {
             Page("Title body", (main, notebook) =>
