@@ -288,9 +288,11 @@ namespace Oblazo.Tests
                 Click(notebook, "bNoFormatting");
                 Assert.Equal(12, text.SelectionFont.Size);
                 Assert.False(text.SelectionFont.Bold);
+                Key(main, Keys.Control | Keys.S);
                 Answer<FontDialog>(d => { ListBox sizes = Get<ListBox>(d, "fontsizeListBox"); sizes.SelectedIndex = sizes.FindStringExact("36"); });
                 Click(notebook, "toolStripButtonFont");
                 Assert.Equal(36, text.SelectionFont.Size);
+                Assert.False(notebook.PageSaved);
                 Answer<ColorDialog>(d => Get<Panel>(d, "selectedColorPanel").BackColor = Color.Red);
                 Click(notebook, "backgroundColorToolStripMenuItem");
                 Assert.Equal(Color.Red.ToArgb(), text.SelectionBackColor.ToArgb());

@@ -157,6 +157,7 @@ namespace Oblazo
         private void toolStripButtonFont_Click(object sender, EventArgs e)
         {
             getRichTextEx(false).ChangeFont();
+            PageSaved = false; // Mono raises no TextChanged for a change of formatting alone
         }
 
         /// <summary>
