@@ -240,6 +240,40 @@ namespace Oblazo.Tests
         }
 
         [Fact]
+        public void D1_ItalicOnAnEmptyLastLineAfterABoldWord_StylesWhatIsTypedNext()
+        {
+            Page("red fox", (main, notebook) =>
+            {
+                RichTextBoxEx text = notebook.richText;
+                DoubleClick(text, 5);
+                Key(main, Keys.Control | Keys.B);
+                End(text);
+                Type(text, "\r");
+                Key(main, Keys.Control | Keys.I);
+                Type(text, "cat");
+                text.Select(9, 1);
+                Assert.True(text.SelectionFont.Italic);
+            });
+        }
+
+        [Fact]
+        public void D1_BoldOnASelectionOverALineBreak_StylesNoMoreThanTheSelection()
+        {
+            Page("aa one\nbb two", (main, notebook) =>
+            {
+                RichTextBoxEx text = notebook.richText;
+                Mouse(text, 3, "OnMouseDown");
+                text.Capture = true; // as a press does: Mono drags a selection only then
+                Mouse(text, 11, "OnMouseMove", "OnMouseUp");
+                Key(main, Keys.Control | Keys.B);
+                text.Select(10, 1);
+                Assert.True(text.SelectionFont.Bold);
+                text.Select(11, 1);
+                Assert.False(text.SelectionFont.Bold);
+            });
+        }
+
+        [Fact]
         public void D2_HeadingsDefaultFontFontDialogAndBackgroundColour()
         {
             Page("Title body", (main, notebook) =>
@@ -254,9 +288,11 @@ namespace Oblazo.Tests
                 Click(notebook, "bNoFormatting");
                 Assert.Equal(12, text.SelectionFont.Size);
                 Assert.False(text.SelectionFont.Bold);
+                Key(main, Keys.Control | Keys.S);
                 Answer<FontDialog>(d => { ListBox sizes = Get<ListBox>(d, "fontsizeListBox"); sizes.SelectedIndex = sizes.FindStringExact("36"); });
                 Click(notebook, "toolStripButtonFont");
                 Assert.Equal(36, text.SelectionFont.Size);
+                Assert.False(notebook.PageSaved);
                 Answer<ColorDialog>(d => Get<Panel>(d, "selectedColorPanel").BackColor = Color.Red);
                 Click(notebook, "backgroundColorToolStripMenuItem");
                 Assert.Equal(Color.Red.ToArgb(), text.SelectionBackColor.ToArgb());
