@@ -250,6 +250,34 @@ namespace Oblazo.Tests
         }
 
         [Fact]
+        public void G1_FullScreenPrint_NumbersThePagesBottomRight_UnderTheHeader_ButTheFirst()
+        {
+            Bitmap first = null, second = null;
+            Keeper(main =>
+            {
+                MdiMainForm notebook = Page(main, "Chapter", string.Join("\n", Enumerable.Repeat("x", 200)));
+                WhenShown<fFullScreen>(full =>
+                {
+                    // Print Setup > Show Page Numbers (Bottom Right is ticked, the first page left out); a header wider than the text.
+                    Click(full, "showPageNumbersToolStripMenuItem1");
+                    ((ToolStripTextBox)Field(full, "toolStripTextBoxHeader")).Text = new string('M', 50);
+                    WhenShown<PrintPreviewDialog>(preview =>
+                    {
+                        first = Render(preview.Document);
+                        second = Render(preview.Document);
+                        preview.Close();
+                    });
+                    Click(full, "toolStripButtonPrint");
+                    full.Close();
+                });
+                notebook.ShowFullScreenEditorFromMain();
+            });
+            Assert.InRange(Ink(first).Right, 0, 300);
+            Assert.InRange(Ink(second.Clone(new Rectangle(300, 100, 450, 30), second.PixelFormat)).Width, 100, 450);
+            Assert.InRange(Ink(second.Clone(new Rectangle(0, 1000, 850, 100), second.PixelFormat)).Left, 700, 750);
+        }
+
+        [Fact]
         public void G3_PrintScreen_PreviewsThePagePanel_WithoutTheMenu_OnceEachTime()
         {
             Keeper(main =>

@@ -351,9 +351,9 @@ namespace Oblazo
             // 
             // showPageNumbersToolStripMenuItem1
             // 
-            this.showPageNumbersToolStripMenuItem1.Checked = true;
+            this.showPageNumbersToolStripMenuItem1.Checked = false;
             this.showPageNumbersToolStripMenuItem1.CheckOnClick = true;
-            this.showPageNumbersToolStripMenuItem1.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.showPageNumbersToolStripMenuItem1.CheckState = System.Windows.Forms.CheckState.Unchecked;
             this.showPageNumbersToolStripMenuItem1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.showPageNumbersToolStripMenuItem1.Name = "showPageNumbersToolStripMenuItem1";
             this.showPageNumbersToolStripMenuItem1.Size = new System.Drawing.Size(320, 22);

@@ -9,7 +9,8 @@ namespace Oblazo
 {
     /// <summary>
     /// Shows a page in a window of its own and prints reports: the text given in
-    /// sOverridePrintText, else the page's fields and text, then the report's lines, under the header.
+    /// sOverridePrintText, else the page's fields and text, then the report's lines, with the header and the
+    /// page numbers the Printing options ask for.
     /// The autoletter picked in the combo is a page of that name, printed first when it exists.
     /// A report (no page) shows in the window what it prints.
     /// </summary>
@@ -26,6 +27,7 @@ namespace Oblazo
         PrintDocument document = new PrintDocument();
         string printText;
         int printed;
+        int pageNumber;
         string report;
 
         public fLinkPopup()
@@ -169,6 +171,7 @@ namespace Oblazo
                 g.ScaleTransform(0.72f, 0.72f);
                 return g;
             }
+
         }
 
         public void buttonPreview_Click(object sender, EventArgs e)
@@ -183,7 +186,7 @@ namespace Oblazo
         string ReportText()
         {
             RichTextBox convert = new RichTextBox();
-            string text = header == null || header == "" ? "" : header + "\n\n";
+            string text = "";
             classPageMiddle letter = comboAutoletter.Text == "" ? null : Data.GoToPage(comboAutoletter.Text);
             if (letter != null)
             {
@@ -216,15 +219,35 @@ namespace Oblazo
             return details;
         }
 
+        /// <summary>
+        /// Prints a page of the text. As the Printing options (the full-screen editor's Print Setup) say, each page but
+        /// the first (and the first too when they allow it) carries the header and its number in the corner chosen.
+        /// </summary>
         void document_PrintPage(object sender, PrintPageEventArgs e)
         {
             int chars, lines;
-            e.Graphics.MeasureString(printText.Substring(printed), Font, e.MarginBounds.Size, StringFormat.GenericTypographic, out chars, out lines);
-            e.Graphics.DrawString(printText.Substring(printed, chars), Font, Brushes.Black, e.MarginBounds, StringFormat.GenericTypographic);
+            UserInfo info = UserInfo.LoadUserInfo();
+            Rectangle bounds = e.MarginBounds;
+            if (++pageNumber > 1 || info.PageNumOnFirstPage)
+            {
+                bool topLeft = info.PageNumPrintPosition == RichTextBoxLinks.RichTextBoxEx.PageNumPrintPosition.TopLeft;
+                if (info.PagePrintPageNums)
+                    e.Graphics.DrawString(pageNumber.ToString(), Font, Brushes.Black, new RectangleF(bounds.Left, topLeft ? 0 : bounds.Bottom, bounds.Width, bounds.Top),
+                        new StringFormat(StringFormat.GenericTypographic) { Alignment = topLeft ? StringAlignment.Near : StringAlignment.Far,
+                            LineAlignment = topLeft ? StringAlignment.Far : StringAlignment.Near });
+                if (header != null && header != "")
+                {
+                    e.Graphics.DrawString(header, Font, Brushes.Black, bounds, StringFormat.GenericTypographic);
+                    int height = (int)e.Graphics.MeasureString(header, Font, bounds.Width, StringFormat.GenericTypographic).Height + Font.Height;
+                    bounds = new Rectangle(bounds.Left, bounds.Top + height, bounds.Width, bounds.Height - height);
+                }
+            }
+            e.Graphics.MeasureString(printText.Substring(printed), Font, bounds.Size, StringFormat.GenericTypographic, out chars, out lines);
+            e.Graphics.DrawString(printText.Substring(printed, chars), Font, Brushes.Black, bounds, StringFormat.GenericTypographic);
             printed += chars;
             e.HasMorePages = chars > 0 && printed < printText.Length;
             if (!e.HasMorePages)
-                printed = 0;
+                printed = pageNumber = 0;
         }
     }
 }
