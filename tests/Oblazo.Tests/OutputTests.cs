@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
@@ -275,6 +276,50 @@ namespace Oblazo.Tests
             Assert.InRange(Ink(first).Right, 0, 300);
             Assert.InRange(Ink(second.Clone(new Rectangle(300, 100, 450, 30), second.PixelFormat)).Width, 100, 450);
             Assert.InRange(Ink(second.Clone(new Rectangle(0, 1000, 850, 100), second.PixelFormat)).Left, 700, 750);
+        }
+
+        /// <summary>Mono's documents in print: it reads one here as it ends it, then tells CUPS its page settings.</summary>
+        class PrintJobs : Hashtable
+        {
+            public bool landscape = true;
+            public override object this[object key]
+            {
+                get { object job = base[key]; landscape = ((PageSettings)job.GetType().GetField("default_page_settings").GetValue(job)).Landscape; return job; }
+                set { base[key] = value; }
+            }
+        }
+
+        [Fact]
+        public void G1_PrintInLandscape_TellsCupsPortrait_AsMonosPagesAreTurnedAlready()
+        {
+            // Mono takes a printer "PDF" for installed, and its documents in print are watched.
+            Type unix = typeof(PrintDocument).Assembly.GetType("System.Drawing.Printing.PrintingServicesUnix");
+            Hashtable printers = (Hashtable)unix.GetField("installed_printers", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            FieldInfo jobs = unix.GetField("doc_info", BindingFlags.Static | BindingFlags.NonPublic);
+            object kept = jobs.GetValue(null);
+            PrintJobs watched = new PrintJobs();
+            printers["PDF"] = "PDF";
+            jobs.SetValue(null, watched);
+            try
+            {
+                Keeper(main =>
+                {
+                    PrintDocument pd = (PrintDocument)Field(main, "pd");
+                    typeof(PrinterSettings).GetField("printer_name", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pd.PrinterSettings, "PDF");
+                    pd.DefaultPageSettings.PaperSize = new PaperSize("A4", 827, 1169);
+                    pd.DefaultPageSettings.Landscape = true;
+                    Page(main, "Chapter", "It was a dark night.");
+                    Previewed(() => Shortcut(main, Keys.Control | Keys.P));
+                    document.Print();
+                    Assert.True(pd.DefaultPageSettings.Landscape);
+                });
+            }
+            finally
+            {
+                printers.Remove("PDF");
+                jobs.SetValue(null, kept);
+            }
+            Assert.False(watched.landscape);
         }
 
         [Fact]

@@ -172,6 +172,15 @@ namespace Oblazo
                 return g;
             }
 
+            // Mono makes a landscape print's pages the paper turned already, yet tells CUPS landscape as well, and CUPS
+            // then turned the pages after the first once more and cut them. So CUPS is told portrait.
+            public override void OnEndPrint(PrintDocument document, PrintEventArgs e)
+            {
+                bool landscape = document.DefaultPageSettings.Landscape;
+                document.DefaultPageSettings.Landscape = false;
+                base.OnEndPrint(document, e);
+                document.DefaultPageSettings.Landscape = landscape;
+            }
         }
 
         public void buttonPreview_Click(object sender, EventArgs e)
