@@ -35,9 +35,9 @@ namespace Oblazo.Tests
         /// <summary>Clicks the item of the editor's format bar with that name.</summary>
         static void Bar(RichTextBoxEx box, string name)
         {
-            if (!box.Controls.OfType<controlRichTextFormatBar>().Any())
+            if (!box.Parent.Controls.OfType<controlRichTextFormatBar>().Any())
                 box.ToggleFormatBar();
-            ToolStrip strip = box.Controls.OfType<controlRichTextFormatBar>().Single().Controls.OfType<ToolStrip>().Single();
+            ToolStrip strip = box.Parent.Controls.OfType<controlRichTextFormatBar>().Single().Controls.OfType<ToolStrip>().Single();
             Item(strip.Items, name).PerformClick();
         }
 
@@ -94,6 +94,17 @@ namespace Oblazo.Tests
                 Assert.True(copy.SelectionFont.Bold && !copy.SelectionFont.Italic);
                 copy.Select(6, 5);
                 Assert.False(copy.SelectionFont.Bold);
+            });
+        }
+
+        [Fact]
+        public void D1_FormatBarLiesAboveTheFirstLine()
+        {
+            Edit("first line", box =>
+            {
+                box.ToggleFormatBar();
+                Control bar = box.FindForm().Controls.Find("controlRichTextFormatBar", true).Single();
+                Assert.True(bar.Visible && bar.PointToScreen(new Point(0, bar.Height)).Y <= box.PointToScreen(box.GetPositionFromCharIndex(0)).Y);
             });
         }
 

@@ -172,13 +172,14 @@ namespace RichTextBoxLinks
             return Enum.IsDefined(typeof(LineSpaceTypes), n) ? (LineSpaceTypes)n : LineSpaceTypes.SingleLine;
         }
 
-        /// <summary>Shows or hides the format bar along the top of the box.</summary>
+        /// <summary>Shows or hides the format bar above the box, in its parent, so it covers no text.</summary>
         public void ToggleFormatBar()
         {
             if (formatBar == null)
             {
-                formatBar = new controlRichTextFormatBar(this) { Dock = DockStyle.Top, Visible = false };
-                Controls.Add(formatBar);
+                formatBar = new controlRichTextFormatBar(this) { Dock = DockStyle.Top, Visible = false, Top = Top };
+                Parent.Controls.Add(formatBar);
+                Parent.Controls.SetChildIndex(formatBar, Parent.Controls.GetChildIndex(this) + 1);
             }
             formatBar.Visible = !formatBar.Visible;
         }
