@@ -115,6 +115,26 @@ namespace Oblazo.Tests
         }
 
         [Fact]
+        public void F1_LeavingTheFullScreenEditorDisposesIt_SoNoFinalizerOfItsPrintSetupEndsTheProgram()
+        {
+            Keeper(main =>
+            {
+                Notebook(main);
+                MdiMainForm notebook = AddPage(main, "Intro");
+                fFullScreen shown = null;
+                WhenShown<fFullScreen>(full =>
+                {
+                    shown = full;
+                    Get<ToolStripDropDownButton>(full, "toolStripDropDownButton1").ShowDropDown();
+                    Get<ToolStripDropDownButton>(full, "toolStripDropDownButton1").HideDropDown();
+                    Raise(full, "OnKeyDown", new KeyEventArgs(Keys.F11));
+                });
+                FullScreen(notebook);
+                Assert.True(Get<ToolStripTextBox>(shown, "toolStripTextBoxHeader").IsDisposed);
+            });
+        }
+
+        [Fact]
         public void F2_ExportSelectedShowsTheChosenStoryboardNotesTogether()
         {
             Keeper(main =>

@@ -368,6 +368,7 @@ namespace Oblazo
             frm.richText.ContextMenuStrip = contextRichText;
             frm.SetMode(fFullScreen.FullScreenMode.Exporting);
             frm.ShowDialog();
+            frm.Dispose();
             return "";
         }
         string desk_PrintSelected(object sender)

@@ -1264,6 +1264,8 @@ namespace Oblazo
 
             // setup the other windows copy of the current page
             FullScreen.Setup( new TextBoxBase[] { sender } );
+            // Disposed now: the finalizer of its Print Setup header box ended the program under Mono.
+            FullScreen.Dispose();
             // Mono raises no TextChanged when the edits are copied back as Rtf.
             this.PageSaved = false;
         }

@@ -9,6 +9,8 @@ namespace Oblazo
             if (disposing && (components != null))
             {
                 components.Dispose();
+                // Mono's drop-down button leaves its drop-down (and the header box in it) to the finalizer.
+                toolStripDropDownButton1.DropDown.Dispose();
             }
             base.Dispose(disposing);
         }
