@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using CoreUtilities;
@@ -199,7 +200,10 @@ namespace RichTextBoxLinks
         /// Sets the text without its closing \par: Mono reads that as one more empty line and writes it back,
         /// so the text grew a line on each load and save. An empty text keeps no paragraph then (nor does an
         /// emptied one) to carry its font: the box takes the font its end names. As on Windows, the undo history
-        /// goes: Mono kept the actions of the text before, and Undo on the new text ended the program.
+        /// goes: Mono kept the actions of the text before, and Undo on the new text ended the program. Mono's
+        /// reader gives a run of one character that more text follows on its line the style of the run before it,
+        /// so such a character is read with a ¤ after it, taken out again (unless the text has a ¤ of its own),
+        /// with Mono's layout held till the end: it laid out all the lines after each one taken out.
         /// </summary>
         public new string Rtf
         {
@@ -207,7 +211,18 @@ namespace RichTextBoxLinks
             set
             {
                 string rtf = Regex.Replace(value, @"\\par\s*}[\s\0]*$", "}");
-                base.Rtf = rtf;
+                bool marked = !Regex.IsMatch(rtf, @"\\'a4|\u00a4", RegexOptions.IgnoreCase);
+                base.Rtf = marked ? Regex.Replace(rtf, @"(?<=\\[a-z]+-?\d*(?: |(?=\\)))([^\\{};\r\n]|\\'[0-9a-fA-F]{2}|\\[\\{}])(?=\\[a-z]|})", @"$1\'a4") : rtf;
+                object layout = typeof(TextBoxBase).GetField("document", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(this);
+                Action<string, object[]> call = (name, args) => layout.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(layout, args);
+                call("SuspendRecalc", null);
+                for (int i = marked ? Text.IndexOf('\u00a4') : -1; i > -1; i = Text.IndexOf('\u00a4', i))
+                {
+                    Select(i, 1);
+                    call("ReplaceSelection", new object[] { "", false });
+                }
+                call("ResumeRecalc", new object[] { true });
+                Select(TextLength, 0);
                 if (TextLength == 0)
                     using (RichTextBox r = new RichTextBox { Rtf = Regex.Replace(rtf, @"}[\s\0]*$", @"\par }") })
                         if (r.TextLength > 0) { r.Select(0, 1); Font = r.SelectionFont; }
