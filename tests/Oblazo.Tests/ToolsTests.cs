@@ -143,6 +143,28 @@ namespace Oblazo.Tests
         }
 
         [Fact]
+        public void F1_AQuickFormatPassWithAProgressWindowLeavesTheKeysWithTheText()
+        {
+            Keeper(main =>
+            {
+                Notebook(main);
+                MdiMainForm notebook = AddPage(main, "Intro");
+                notebook.richText.Text = "a b c";
+                bool typeable = false;
+                WhenShown<fFullScreen>(full =>
+                {
+                    Get<Button>(full, "bToggleHide").PerformClick();
+                    Get<CheckBox>(full, "checkBoxItalicsToUnderline").Checked = true;
+                    Get<Button>(full, "bOnlineFormat").PerformClick();
+                    typeable = full.richText.Focused && full.richText.SelectionLength == 0;
+                    Raise(full, "OnKeyDown", new KeyEventArgs(Keys.F11));
+                });
+                FullScreen(notebook);
+                Assert.True(typeable);
+            });
+        }
+
+        [Fact]
         public void F2_ExportSelectedShowsTheChosenStoryboardNotesTogether()
         {
             Keeper(main =>

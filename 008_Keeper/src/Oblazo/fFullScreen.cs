@@ -192,6 +192,11 @@ namespace Oblazo
 
             this.Cursor = Cursors.Default;
             box.EndUpdate();
+            // Under Mono no control has the focus once a pass's progress window has closed, nor after a
+            // click into the text, so the text is given it for the keys, with the caret at its end (a
+            // pass leaves its last character selected, and typing replaced it).
+            box.Select(box.TextLength, 0);
+            box.Focus();
         }
 
         private void Format_SingleSpacePeriods(RichTextBoxEx box)
