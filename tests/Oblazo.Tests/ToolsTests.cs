@@ -135,7 +135,7 @@ namespace Oblazo.Tests
         }
 
         [Fact]
-        public void F1_QuickFormatUnderlinesKeepTheirStyleInThePageFile_ASingleCharacterToo()
+        public void F1_QuickFormatUnderlinesKeepTheirStyleInThePageFile_ASingleCharacterToo_AndTheTextHasTheKeysAfterThePass()
         {
             Keeper(main =>
             {
@@ -145,42 +145,23 @@ namespace Oblazo.Tests
                 notebook.richText.Text = "a _b_ c and _two words_ see this now";
                 notebook.richText.Select(28, 4);
                 notebook.richText.SelectionFont = new Font(notebook.richText.Font, FontStyle.Italic);
+                bool typeable = false;
                 WhenShown<fFullScreen>(full =>
                 {
                     Get<Button>(full, "bToggleHide").PerformClick();
                     Get<CheckBox>(full, "checkBoxItalicsToUnderline").Checked = true;
                     Get<CheckBox>(full, "checkBoxReverse_ToUnderline").Checked = true;
                     Get<Button>(full, "bOnlineFormat").PerformClick();
-                    Raise(full, "OnKeyDown", new KeyEventArgs(Keys.F11));
-                });
-                FullScreen(notebook);
-                AddPage(main, "Other");
-                string styled = @"a \\ul b\\ul0  c and \\ul two words\\ul0  see \\ul this\\ul0  now";
-                Assert.Matches(styled, File.ReadAllText(file));
-                notebook.GoToPage("Intro");
-                Assert.Matches(styled, notebook.richText.Rtf);
-            });
-        }
-
-        [Fact]
-        public void F1_AQuickFormatPassWithAProgressWindowLeavesTheKeysWithTheText()
-        {
-            Keeper(main =>
-            {
-                Notebook(main);
-                MdiMainForm notebook = AddPage(main, "Intro");
-                notebook.richText.Text = "a b c";
-                bool typeable = false;
-                WhenShown<fFullScreen>(full =>
-                {
-                    Get<Button>(full, "bToggleHide").PerformClick();
-                    Get<CheckBox>(full, "checkBoxItalicsToUnderline").Checked = true;
-                    Get<Button>(full, "bOnlineFormat").PerformClick();
                     typeable = full.richText.Focused && full.richText.SelectionLength == 0;
                     Raise(full, "OnKeyDown", new KeyEventArgs(Keys.F11));
                 });
                 FullScreen(notebook);
                 Assert.True(typeable);
+                AddPage(main, "Other");
+                string styled = @"a \\ul b\\ul0  c and \\ul two words\\ul0  see \\ul this\\ul0  now";
+                Assert.Matches(styled, File.ReadAllText(file));
+                notebook.GoToPage("Intro");
+                Assert.Matches(styled, notebook.richText.Rtf);
             });
         }
 
