@@ -28,6 +28,7 @@ namespace Oblazo
         string printText;
         int printed;
         int pageNumber;
+        UserInfo printing; // the Printing options, read as the preview opens
         string report;
 
         public fLinkPopup()
@@ -187,6 +188,7 @@ namespace Oblazo
         {
             printText = ReportText();
             printed = 0;
+            printing = UserInfo.LoadUserInfo();
             PrintPreviewDialog dialog = new PrintPreviewDialog();
             dialog.Document = document;
             ShowPreview(dialog);
@@ -235,12 +237,11 @@ namespace Oblazo
         void document_PrintPage(object sender, PrintPageEventArgs e)
         {
             int chars, lines;
-            UserInfo info = UserInfo.LoadUserInfo();
             Rectangle bounds = e.MarginBounds;
-            if (++pageNumber > 1 || info.PageNumOnFirstPage)
+            if (++pageNumber > 1 || printing.PageNumOnFirstPage)
             {
-                bool topLeft = info.PageNumPrintPosition == RichTextBoxLinks.RichTextBoxEx.PageNumPrintPosition.TopLeft;
-                if (info.PagePrintPageNums)
+                bool topLeft = printing.PageNumPrintPosition == RichTextBoxLinks.RichTextBoxEx.PageNumPrintPosition.TopLeft;
+                if (printing.PagePrintPageNums)
                     e.Graphics.DrawString(pageNumber.ToString(), Font, Brushes.Black, new RectangleF(bounds.Left, topLeft ? 0 : bounds.Bottom, bounds.Width, bounds.Top),
                         new StringFormat(StringFormat.GenericTypographic) { Alignment = topLeft ? StringAlignment.Near : StringAlignment.Far,
                             LineAlignment = topLeft ? StringAlignment.Far : StringAlignment.Near });

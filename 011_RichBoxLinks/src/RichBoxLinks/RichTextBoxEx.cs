@@ -197,6 +197,9 @@ namespace RichTextBoxLinks
         /// </summary>
         public new void SelectAll() { Select(0, TextLength); }
 
+        /// <summary>Mono's text layout behind the box (Windows has none).</summary>
+        static readonly FieldInfo MonoLayout = typeof(TextBoxBase).GetField("document", BindingFlags.Instance | BindingFlags.NonPublic);
+
         /// <summary>
         /// Sets the text without its closing \par: Mono reads that as one more empty line and writes it back,
         /// so the text grew a line on each load and save. An empty text keeps no paragraph then (nor does an
@@ -212,12 +215,11 @@ namespace RichTextBoxLinks
             set
             {
                 string rtf = Regex.Replace(value, @"\\par\s*}[\s\0]*$", "}");
-                FieldInfo document = typeof(TextBoxBase).GetField("document", BindingFlags.Instance | BindingFlags.NonPublic); // Mono's text layout; none on Windows
-                bool marked = document != null && !Regex.IsMatch(rtf, @"\\'a4|\u00a4", RegexOptions.IgnoreCase);
+                bool marked = MonoLayout != null && !Regex.IsMatch(rtf, @"\\'a4|\u00a4", RegexOptions.IgnoreCase);
                 base.Rtf = marked ? Regex.Replace(rtf, @"(?<=\\[a-z]+-?\d*(?: |(?=\\)))([^\\{};\r\n]|\\'[0-9a-fA-F]{2}|\\[\\{}])(?=\\[a-z]|})", @"$1\'a4") : rtf;
                 if (marked)
                 {
-                    object layout = document.GetValue(this);
+                    object layout = MonoLayout.GetValue(this);
                     Action<string, object[]> call = (name, args) => layout.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(layout, args);
                     call("SuspendRecalc", null);
                     for (int i = Text.IndexOf('\u00a4'); i > -1; i = Text.IndexOf('\u00a4', i))
