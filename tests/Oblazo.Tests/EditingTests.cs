@@ -207,7 +207,7 @@ namespace Oblazo.Tests
         }
 
         [Fact]
-        public void D1_ToolbarAndKeysStyleTheSelection_AndTheToolbarFollowsIt()
+        public void D1_ToolbarAndKeysStyleTheSelection_AndTheToolbarFollowsIt_NoStyleSpillsOverALineBreak()
         {
             Page("hello world", (main, notebook) =>
             {
@@ -236,6 +236,16 @@ namespace Oblazo.Tests
                 Assert.True(text.SelectionFont.Italic);
                 text.Select(8, 1);
                 Assert.False(text.SelectionFont.Italic);
+                // A selection dragged over a line break.
+                text.Text = "aa one\nbb two";
+                Mouse(text, 3, "OnMouseDown");
+                text.Capture = true; // as a press does: Mono drags a selection only then
+                Mouse(text, 11, "OnMouseMove", "OnMouseUp");
+                Key(main, Keys.Control | Keys.B);
+                text.Select(10, 1);
+                Assert.True(text.SelectionFont.Bold);
+                text.Select(11, 1);
+                Assert.False(text.SelectionFont.Bold);
             });
         }
 
@@ -253,23 +263,6 @@ namespace Oblazo.Tests
                 Type(text, "cat");
                 text.Select(9, 1);
                 Assert.True(text.SelectionFont.Italic);
-            });
-        }
-
-        [Fact]
-        public void D1_BoldOnASelectionOverALineBreak_StylesNoMoreThanTheSelection()
-        {
-            Page("aa one\nbb two", (main, notebook) =>
-            {
-                RichTextBoxEx text = notebook.richText;
-                Mouse(text, 3, "OnMouseDown");
-                text.Capture = true; // as a press does: Mono drags a selection only then
-                Mouse(text, 11, "OnMouseMove", "OnMouseUp");
-                Key(main, Keys.Control | Keys.B);
-                text.Select(10, 1);
-                Assert.True(text.SelectionFont.Bold);
-                text.Select(11, 1);
-                Assert.False(text.SelectionFont.Bold);
             });
         }
 
