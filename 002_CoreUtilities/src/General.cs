@@ -231,23 +231,27 @@ namespace CoreUtilities
         /// </summary>
         public static void FormatRichText(RichTextBox box, FontStyle style)
         {
+            int start = box.SelectionStart, length = box.SelectedText.Length;
             Font font = SelectedFont(box);
             box.SelectionFont = new Font(font, font.Style ^ style);
+            if (length > 0) box.Select(start, length);
         }
 
         /// <summary>
-        /// The font of the selection's first character: Mono's SelectionFont is the font of the character
-        /// before the selection, the one a caret after that first character reports. A selection that ends on
-        /// a later line than it starts is put back one character shorter: Mono's style setter styles one
-        /// character past the end of a selection over a line break. The length is SelectedText's: Mono's
-        /// SelectionLength after a selection by keys or mouse counts each line break twice. On an empty last
-        /// line Mono's SelectionFont throws, and the box's font stands in.
+        /// The font of the selection's first character, or with no selection the font the caret types in:
+        /// Mono's SelectionFont is the font of the character before the selection, the one a caret after that
+        /// first character reports. While the length of an earlier Select stands, Mono reads the character
+        /// after the caret and throws on an empty line; a Select of no length clears it. A selection that ends
+        /// on a later line than it starts is put back one character shorter: Mono's style setter styles one
+        /// character past the end of a selection over a line break. Who sets a style then selects it in full
+        /// again. The length is SelectedText's: Mono's SelectionLength after a selection by keys or mouse
+        /// counts each line break twice.
         /// </summary>
         public static Font SelectedFont(RichTextBox box)
         {
             int start = box.SelectionStart, length = box.SelectedText.Length;
-            if (length > 0) box.Select(start + 1, 0);
-            Font font; try { font = box.SelectionFont ?? box.Font; } catch (NullReferenceException) { font = box.Font; }
+            box.Select(length > 0 ? start + 1 : start, 0);
+            Font font = box.SelectionFont ?? box.Font;
             if (length > 0) box.Select(start, box.GetLineFromCharIndex(start + length) > box.GetLineFromCharIndex(start) ? length - 1 : length);
             return font;
         }

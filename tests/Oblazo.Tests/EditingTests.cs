@@ -242,8 +242,11 @@ namespace Oblazo.Tests
                 text.Capture = true; // as a press does: Mono drags a selection only then
                 Mouse(text, 11, "OnMouseMove", "OnMouseUp");
                 Key(main, Keys.Control | Keys.B);
+                Key(main, Keys.Control | Keys.I);
+                Key(main, Keys.Control | Keys.U);
+                Assert.Equal("one\nbb t", text.SelectedText);
                 text.Select(10, 1);
-                Assert.True(text.SelectionFont.Bold);
+                Assert.Equal(FontStyle.Bold | FontStyle.Italic | FontStyle.Underline, text.SelectionFont.Style);
                 text.Select(11, 1);
                 Assert.False(text.SelectionFont.Bold);
             });
@@ -257,12 +260,13 @@ namespace Oblazo.Tests
                 RichTextBoxEx text = notebook.richText;
                 DoubleClick(text, 5);
                 Key(main, Keys.Control | Keys.B);
-                End(text);
+                Mouse(text, 0, "OnMouseDown", "OnMouseUp");
+                End(text); // the caret types in bold after "fox", and on the new line
                 Type(text, "\r");
                 Key(main, Keys.Control | Keys.I);
                 Type(text, "cat");
                 text.Select(9, 1);
-                Assert.True(text.SelectionFont.Italic);
+                Assert.Equal(FontStyle.Bold | FontStyle.Italic, text.SelectionFont.Style);
             });
         }
 

@@ -115,21 +115,25 @@ namespace Oblazo.Tests
         }
 
         [Fact]
-        public void F1_LeavingTheFullScreenEditorDisposesIt_SoNoFinalizerOfItsPrintSetupEndsTheProgram()
+        public void F1_PrintSetupHandsTheKeysBackToTheTextAsItCloses_LeavingTheEditorDisposesIt_SoNoFinalizerOfItsPrintSetupEndsTheProgram()
         {
             Keeper(main =>
             {
                 Notebook(main);
                 MdiMainForm notebook = AddPage(main, "Intro");
                 fFullScreen shown = null;
+                bool typeable = false;
                 WhenShown<fFullScreen>(full =>
                 {
                     shown = full;
                     Get<ToolStripDropDownButton>(full, "toolStripDropDownButton1").ShowDropDown();
+                    Get<ToolStripTextBox>(full, "toolStripTextBoxHeader").Focus();
                     Get<ToolStripDropDownButton>(full, "toolStripDropDownButton1").HideDropDown();
+                    typeable = full.richText.Focused;
                     Raise(full, "OnKeyDown", new KeyEventArgs(Keys.F11));
                 });
                 FullScreen(notebook);
+                Assert.True(typeable);
                 Assert.True(Get<ToolStripTextBox>(shown, "toolStripTextBoxHeader").IsDisposed);
             });
         }

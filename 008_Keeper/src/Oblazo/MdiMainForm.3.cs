@@ -495,12 +495,14 @@ namespace Oblazo
                         FontDialog fontDialogMain = new FontDialog();
                         fontDialogMain.ShowColor = true;
                         fontDialogMain.ShowEffects = true;
+                        int start = getRichText().SelectionStart, length = getRichText().SelectedText.Length;
                         fontDialogMain.Font = CoreUtilities.General.SelectedFont(getRichText());
                         if (fontDialogMain.ShowDialog(  ) == DialogResult.OK)
                         {
                             getRichText().SelectionFont = fontDialogMain.Font;
                             getRichText().SelectionColor = fontDialogMain.Color;
                         }
+                        if (length > 0) getRichText().Select(start, length);
                     }
                     break;
                 case MdiAction.RemovePage:

@@ -307,6 +307,7 @@ namespace Oblazo
             this.toolStripDropDownButton1.Name = "toolStripDropDownButton1";
             this.toolStripDropDownButton1.Size = new System.Drawing.Size(78, 19);
             this.toolStripDropDownButton1.Text = "Print Setup";
+            this.toolStripDropDownButton1.DropDownClosed += new System.EventHandler(this.toolStripDropDownButton1_DropDownClosed);
             // 
             // showPageNumbersBottomRight
             // 

@@ -455,6 +455,15 @@ namespace Oblazo
             
         }
 
+        /// <summary>
+        /// The text takes the keys back: Mono leaves them with the header box, in the drop-down's own window,
+        /// and a click into the text does not move them while the form holds no focus.
+        /// </summary>
+        private void toolStripDropDownButton1_DropDownClosed(object sender, EventArgs e)
+        {
+            richText.Focus();
+        }
+
         private void toolStripButtonPrint_Click(object sender, EventArgs e)
         {
             Program.AppMainForm.PrintPage(false, richText.Rtf, toolStripTextBoxHeader.Text);

@@ -87,9 +87,11 @@ namespace RichTextBoxLinks
         {
             using (FontDialog dlg = new FontDialog())
             {
+                int start = SelectionStart, length = SelectedText.Length;
                 dlg.Font = General.SelectedFont(this);
                 if (dlg.ShowDialog() == DialogResult.OK)
                     SelectionFont = dlg.Font;
+                if (length > 0) Select(start, length);
             }
         }
 
