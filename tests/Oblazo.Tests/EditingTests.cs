@@ -802,7 +802,7 @@ namespace Oblazo.Tests
         }
 
         [Fact]
-        public void S18_TheFormatBarStylesANoteEveryTime()
+        public void S18_TheFormatBarStylesANoteEveryTime_ChangeFontToo_AfterWhichTheNoteKeepsTheKeys()
         {
             Page("", (main, notebook) =>
             {
@@ -816,6 +816,23 @@ namespace Oblazo.Tests
                 text.Select(0, 1);
                 Click(notebook, "buttonItalic");
                 Assert.True(text.SelectionFont.Italic);
+                text.Text = "one two\nthree four\nfive six";
+                text.Select(0, 18);
+                Answer<FontDialog>(d =>
+                {
+                    Activate(Application.OpenForms.Cast<Form>().First(f => f.Visible && f.GetType().DeclaringType == typeof(CommonDialog)));
+                    ListBox sizes = Get<ListBox>(d, "fontsizeListBox");
+                    sizes.SelectedIndex = sizes.FindStringExact("20");
+                });
+                Click(notebook, "toolStripButtonFont");
+                // The window manager activates the main window again once the dialog has gone.
+                Activate(main);
+                for (int i = 0; i < 20; i++, System.Threading.Thread.Sleep(10))
+                    Application.DoEvents();
+                Click(notebook, "buttonBold");
+                Assert.Equal("one two\nthree four", text.SelectedText);
+                Assert.Equal(FontStyle.Bold, text.SelectionFont.Style);
+                Assert.Equal(20, text.SelectionFont.Size);
             });
         }
 

@@ -139,7 +139,7 @@ namespace Oblazo.Tests
         }
 
         [Fact]
-        public void F1_QuickFormatUnderlinesKeepTheirStyleInThePageFile_ASingleCharacterToo_AndTheTextHasTheKeysAfterThePass()
+        public void F1_QuickFormatUnderlinesKeepTheirStyleInThePageFile_ASingleCharacterToo_AndTheTextHasTheKeysAfterThePass_AndUnderscoresComeBackAtALineEndToo()
         {
             Keeper(main =>
             {
@@ -166,6 +166,20 @@ namespace Oblazo.Tests
                 Assert.Matches(styled, File.ReadAllText(file));
                 notebook.GoToPage("Intro");
                 Assert.Matches(styled, notebook.richText.Rtf);
+
+                string typed = "a _b_ c _end_\n_next_ _q_ _line_\nlast";
+                notebook.richText.Text = typed;
+                WhenShown<fFullScreen>(full =>
+                {
+                    Get<Button>(full, "bToggleHide").PerformClick();
+                    Get<CheckBox>(full, "checkBoxReverse_ToUnderline").Checked = true;
+                    Get<Button>(full, "bOnlineFormat").PerformClick();
+                    Get<CheckBox>(full, "checkBoxUnderlineTo_").Checked = true;
+                    Get<Button>(full, "bOnlineFormat").PerformClick();
+                    Raise(full, "OnKeyDown", new KeyEventArgs(Keys.F11));
+                });
+                FullScreen(notebook);
+                Assert.Equal(typed, notebook.richText.Text);
             });
         }
 

@@ -293,14 +293,15 @@ namespace Oblazo
                 pf.progressBar.Increment(1);
                 box.SelectionStart = i;
                 box.SelectionLength = 1;
-                if (box.SelectionFont.Underline)
+                // A line break closes a run: Mono gives it the font of the character before it.
+                if (box.SelectionFont.Underline && box.Text[i] != '\n')
                 {
                     if (iStartUnderline == -1)
                     {
                         iStartUnderline = box.SelectionStart;
                     }
                 }
-                else if (box.SelectionFont.Underline == false)
+                else
                 {
                     // A run is converted only when a non-underlined character follows it, so a run
                     // reaching the end of the text stays as it is. For "see this now" with "this"

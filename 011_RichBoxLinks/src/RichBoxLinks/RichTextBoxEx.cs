@@ -91,7 +91,30 @@ namespace RichTextBoxLinks
                 dlg.Font = General.SelectedFont(this);
                 if (dlg.ShowDialog() == DialogResult.OK)
                     SelectionFont = dlg.Font;
+                // The text takes the keys back now, and again once its window is activated.
+                Focus();
+                Application.AddMessageFilter(new KeysBack { Box = this });
                 if (length > 0) Select(start, length);
+            }
+        }
+
+        /// <summary>
+        /// Gives the box the keys again once its window is activated: Mono activates it only after the dialog
+        /// has gone, and then hands the keys in a StickIt board to the board's first control.
+        /// </summary>
+        class KeysBack : IMessageFilter
+        {
+            public Control Box;
+
+            public bool PreFilterMessage(ref Message m)
+            {
+                if (m.Msg == 0x0006 && m.WParam != IntPtr.Zero && Control.FromHandle(m.HWnd) == Box.TopLevelControl) // WM_ACTIVATE
+                {
+                    Application.RemoveMessageFilter(this);
+                    if (!Box.IsDisposed)
+                        Box.BeginInvoke((MethodInvoker)delegate { Box.Focus(); });
+                }
+                return false;
             }
         }
 
