@@ -294,7 +294,7 @@ namespace Oblazo
                 box.SelectionStart = i;
                 box.SelectionLength = 1;
                 // A line break closes a run: Mono gives it the font of the character before it.
-                if (box.SelectionFont.Underline && box.Text[i] != '\n')
+                if (box.SelectionFont.Underline && box.SelectedText != "\n")
                 {
                     if (iStartUnderline == -1)
                     {
