@@ -60,6 +60,10 @@ namespace capturer
             {
                 sLastImage = sPath;
             }
+            else
+            {
+                Visible = true;
+            }
         }
 
         private string CaptureToFile()
