@@ -166,6 +166,12 @@ namespace Updater
 
             CheckDirectory(CORE + "\\Download");
 
+            if (settings.DownloadFiles == null)
+            {
+                LogIt("DOWNLOAD FAILED NO FILE LIST");
+                return false;
+            }
+
             progressBar1.Maximum = settings.DownloadFiles.Length;
 
             string sLocalFile;

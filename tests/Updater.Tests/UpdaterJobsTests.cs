@@ -153,6 +153,15 @@ namespace Updater.Tests
             Assert.Contains("don't have any version", ui.Shown[0]);
             Assert.Contains("There is a newer version available", ui.Shown[1]);
             Assert.Equal("6", StartedVersion());
+
+            // Without allow.txt no manifest is read, so Yes has no files to fetch: it says so again and asks again.
+            File.Delete(Current("allow.txt"));
+            File.Delete(Current("keeper.exe"));
+            File.Delete(Current("started.txt"));
+            ui = RunUpdater("OK", "Yes", "OK", "Cancel");
+            Assert.Equal(4, ui.Shown.Count);
+            Assert.Contains("don't have any version", ui.Shown[2]);
+            Assert.Null(StartedVersion(1));
         }
 
         [Fact]
