@@ -529,12 +529,13 @@ namespace DrawingTest
                                         if (ms != null)
                                         {
                                             Image img = Image.FromStream(ms);
+                                            pix.Image = new Bitmap(img);
+                                            img.Dispose();
                                         }
                                         else
                                         {
                                             return;
                                         }
-                                        pix.Image = Image.FromStream(ms);
                                         ms.Close();
                                     }
                                     else
