@@ -37,9 +37,9 @@ namespace DrawingTest
                 if (this.Parent == null) return false;
                 // This is an exact type match, so a class derived from VirtualDesktop reads as
                 // false.
-                if (this.Parent.GetType() == typeof(VirtualDesktop))
+                if (this.Parent.Parent != null && this.Parent.Parent.GetType() == typeof(VirtualDesktop))
                 {
-                    VirtualDesktop vp = (VirtualDesktop)(this.Parent);
+                    VirtualDesktop vp = (VirtualDesktop)(this.Parent.Parent);
                     return vp.NeedsSave;
                 }
                 else
@@ -959,15 +959,15 @@ namespace DrawingTest
                 // For positional reasons, the first pixel is transparent,
                 // so if the column is a run of non-masked colors at the left because
                 // it needs at least 1 pixel width to start with
-                exRect = new Rectangle(x, y, 0, 1);
+                exRect = new Rectangle(0, y, 0, 1);
 
                 // always start with transparent, this allows for there to be areas
                 // where the non-masked parts of the background are partially within the
                 // transparency mask. All the skinning of the skin-window, for example.
                 lastColor = Color.Transparent;
 
-                // The run started above has width 0, and its x is whatever the previous row left
-                // behind. UpdateRectangles discards zero-width runs, so rows that begin unmasked
+                // The run started above has width 0 and starts at x 0. UpdateRectangles discards
+                // zero-width runs, so rows that begin unmasked
                 // add nothing.
                 x = 0;
                 for (x = 0; x <= bmpData.Width - 1; x++)
