@@ -2375,8 +2375,8 @@ namespace DrawingTest
                     if (IsKeeper)
                     {
                         // When embedded, the link table file next to the imported page is copied
-                        // into KeeperPath. CopyTo throws if a link table already exists at the
-                        // destination.
+                        // into KeeperPath. An existing link table at the destination is
+                        // replaced.
                         FileInfo fio = new FileInfo(openFileDialog1.FileName);
                         string sPath = fio.DirectoryName;
                         string sPathImport = sPath + "\\VisualDeskLinkTable.xml";
@@ -2384,7 +2384,7 @@ namespace DrawingTest
                         string sPathDestination = this.KeeperPath + "\\VisualDeskLinkTable.xml";
                         if (File.Exists(sPathImport) == true)
                         {
-                            fio.CopyTo(sPathDestination);
+                            fio.CopyTo(sPathDestination, true);
                         }
                     }
 
@@ -3118,7 +3118,7 @@ namespace DrawingTest
         private void bButtonCapture_Click(object sender, EventArgs e)
         {
             // no keeper open - these lines are wrong, setting the file to strange location
-            string location = new DirectoryInfo(this.KeeperPath).Parent.FullName.ToString();
+            string location = new DirectoryInfo(this.KeeperPath == "" ? this.FileLocation : this.KeeperPath).Parent.FullName.ToString();
             if (Directory.Exists(location) == false)
             {
                 Directory.CreateDirectory(location);
