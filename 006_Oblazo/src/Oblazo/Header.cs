@@ -709,6 +709,7 @@ namespace Oblazo
             }
             // A missing file clears the picture instead of throwing; the size mode is only updated
             // when an image is loaded.
+            System.Drawing.Image oldImage = pictureBox.Image;
             if (File.Exists(this.Image))
             {
                 // Image.FromFile keeps the file open for as long as the image is in use.
@@ -724,6 +725,8 @@ namespace Oblazo
             }
             else
                 pictureBox.Image = null;
+            if (oldImage != null && oldImage != pictureBox.Image)
+                oldImage.Dispose();
         }
 
 
