@@ -40,10 +40,29 @@ namespace Oblazo
             : base(p)
         {
             PageType = _Header.pagetype.PEOPLE;
+            mPassword = mAddress = mCity = mPostalCode = mCountry =
+            mHomePhone = mWorkPhone = mCellPhone = mFaxPhone =
+            mEmail = mWeb = mProvince = "";
+            mDeathDate = mBirthDate = DateTime.Today.Date;
 
             if( p != null && p.GetType() == typeof( classPagePeople ) ) {
-                mBirthDate = (p as classPagePeople).mBirthDate;
-                mDeathDate = (p as classPagePeople).mDeathDate;
+                classPagePeople pp = p as classPagePeople;
+                mBirthDate = pp.mBirthDate;
+                mDeathDate = pp.mDeathDate;
+                mPassword = pp.mPassword;
+                mAddress = pp.mAddress;
+                mCity = pp.mCity;
+                mPostalCode = pp.mPostalCode;
+                mCountry = pp.mCountry;
+                mProvince = pp.mProvince;
+                mHomePhone = pp.mHomePhone;
+                mWorkPhone = pp.mWorkPhone;
+                mCellPhone = pp.mCellPhone;
+                mFaxPhone = pp.mFaxPhone;
+                mEmail = pp.mEmail;
+                mWeb = pp.mWeb;
+                mArchetype = pp.mArchetype;
+                mCharacter = pp.mCharacter;
             }
         }
 
