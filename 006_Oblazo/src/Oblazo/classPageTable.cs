@@ -251,7 +251,7 @@ namespace Oblazo
             // Assumes rows are sorted by roll: the first row's min and the last row's max bound
             // the die, e.g. rows "1-3" and "4-6" give a roll from 1 to 6.
             int nMin = ranges[0].nMin;
-            int nMax = ranges[ranges.Length - 1].nMax;
+            int nMax = Math.Max(nMin, ranges[ranges.Length - 1].nMax);
 
             Random r = new Random();
             // The modifier is added after rolling, so a roll of 5 with modifier 3 on a 1-6 table
