@@ -433,6 +433,14 @@ namespace Oblazo.Tests
                 Page(main, "Chapter", "It was a dark night.");
                 Page(main, "Ending", "The end.");
                 Shortcut(main, Keys.Control | Keys.W);
+                // A StickIt page just added keeps no notes in its file until it is saved.
+                WhenShown<fAddPage>(dialog =>
+                {
+                    dialog.textPageName.Text = "Board";
+                    dialog.SetSelectedButton("VISUAL");
+                    ((Button)dialog.AcceptButton).PerformClick();
+                });
+                Click(main, "addPageToolStripMenuItem");
                 Click(main, "fullWordcountToolStripMenuItem");
             });
             Assert.Equal("Words =  2", ui.Shown[1]);

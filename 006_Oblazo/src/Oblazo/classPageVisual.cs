@@ -32,10 +32,12 @@ namespace Oblazo
         {
             get
             {
-                int nArrayL = arrayObjects.Length;
-                // The upper bound of Next is exclusive, so the last object is never picked; an
-                // empty array makes the bounds invalid and throws.
-                int rndInt = new Random().Next(0, nArrayL - 1);
+                // A board without notes has no array until it is saved with some.
+                int nArrayL = arrayObjects == null ? 0 : arrayObjects.Length;
+                // The upper bound of Next is exclusive, so any object may be picked; an
+                // empty array yields no text.
+                if (nArrayL == 0) return "";
+                int rndInt = new Random().Next(0, nArrayL);
                 string sReturn = "";
 
                 if (arrayObjects[rndInt] != null && arrayObjects[rndInt].Text != null)
@@ -56,6 +58,7 @@ namespace Oblazo
         {
             int nReturn = 0;
             // Each note's text is counted on its own and summed; null slots are skipped.
+            if (arrayObjects == null) return nReturn;
             foreach (Appearance ap in arrayObjects)
             {
                 if (ap != null)
