@@ -61,8 +61,7 @@ public class PinchZoom : ContentView
     }
 
     /// <summary>
-    /// Only the pinch recognizer is added; the pan and double tap handlers run only if those
-    /// recognizers are added as well.
+    /// The pinch, pan and double tap recognizers are all added so their handlers run.
     /// </summary>
     public PinchZoom()
 	{
@@ -72,6 +71,8 @@ public class PinchZoom : ContentView
         doubleTapGestureRecognizer.Tapped += OnDoubleTapGestureRecognizer;
         panGesture.PanUpdated += PanningHandler;
         GestureRecognizers.Add(pinchZoom);
+        GestureRecognizers.Add(panGesture);
+        GestureRecognizers.Add(doubleTapGestureRecognizer);
 
         ///since the layout uses contents natural size to place it. Scale property of the Pincher
         ///doesn't quite play very well. That's why we are adding our content to a Grid and the Grid to
@@ -171,16 +172,17 @@ public class PinchZoom : ContentView
 
 				///Lets put some handy variables to work.
 					_isPinching = true;
-					startScale = Content.Scale;
+					startScale = rawElementPageWidth;
+					Content.Scale = startScale;
 					startTranslateX = _translateX;
 					startTranslateY = _translateY;
 
 		        break;
 
 			case GestureStatus.Running:
-		     		// e.Scale is the change since the last update, so multiplying by startScale
-		     		// only gives the total when the scale doesn't drift between updates.
-		     		var newScale = startScale * e.Scale;
+		     		// e.Scale is the change since the last update, so it is applied to the
+		     		// current scale to accumulate the total.
+		     		var newScale = Content.Scale * e.Scale;
 					
 				///Limiting the Scale to lower and upper bounds.
 			 if(newScale < 1 || newScale > 3.5) break;
@@ -245,9 +247,10 @@ public class PinchZoom : ContentView
 				///pinch gesture
 			if(_stopPanning) break;
 		
-					// Resets the scale to 1 at each pan start, and BoundContentWhilePanning then
-					// works with the scale that was cleared.
+					// SetupContent resets the scale to 1, so the scale it read is put back, as at a
+					// pinch's start.
 					SetupContent();
+					Content.Scale = rawElementWidth / Content.Width;
 
 		    	if(_currentScale == lowerScale) break;
 
