@@ -149,6 +149,7 @@ public static class FileHelper
         }
         catch (Exception e)
         {
+            throw;
         }
         finally
         {
