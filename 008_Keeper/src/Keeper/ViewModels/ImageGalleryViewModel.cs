@@ -189,7 +189,7 @@ namespace Keeper.ViewModels
             IsReloading = true;
             await Task.Run(async () =>
             {
-                this.ImageList.Clear();
+                await MainThread.InvokeOnMainThreadAsync(() => this.ImageList.Clear());
                 string path = Helpers.FileHelper.GetFirstZoneImageDirectory();
 
                 List<FileSystemInfo> fileList = SortFileMode(Helpers.FileHelper.GetListFile(path).ToList());
@@ -199,21 +199,21 @@ namespace Keeper.ViewModels
                     {
                         if (info.GetType() == typeof(FileInfo))
                         {
-                            this.ImageList.Add(new FileGalleryInfo()
+                            await MainThread.InvokeOnMainThreadAsync(() => this.ImageList.Add(new FileGalleryInfo()
                             {
                                 FilePath = info.FullName,
                                 ItemShowSize = this.ItemSize,
                                 fileInfo = info,
-                            });
+                            }));
                         }
                         else if(info.GetType() == typeof(DirectoryInfo))
                         {
-                            this.ImageList.Add(new FileGalleryInfo()
+                            await MainThread.InvokeOnMainThreadAsync(() => this.ImageList.Add(new FileGalleryInfo()
                             {
                                 FilePath = info.FullName,
                                 ItemShowSize = this.ItemSize,
                                 fileInfo = info,
-                            });
+                            }));
                         }
                     });
                 }
