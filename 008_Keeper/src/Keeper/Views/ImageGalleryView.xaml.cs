@@ -69,7 +69,7 @@ public partial class ImageGalleryView : ContentPage
 
     private void FileListView_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
-        if (FileListView.SelectedItem != ItemsView.EmptyViewProperty)
+        if (e.CurrentSelection.Count > 0)
         {
             FileGalleryInfo? file = e.CurrentSelection[0] as FileGalleryInfo;
             var fp = file?.FilePath;
