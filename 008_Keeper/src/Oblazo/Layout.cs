@@ -256,7 +256,7 @@ namespace Oblazo
 					{
 						if (this.szNotebook[i].Notebook != null && this.szNotebook[i].Notebook != "")
 						{
-							psz[i] = szNotebook[i].Notebook;
+							psz[actualNbCount] = szNotebook[i].Notebook;
 							actualNbCount++;
 						}
 						else
@@ -301,8 +301,8 @@ namespace Oblazo
 						{
 							if (this.szNotebook[i].Sections[s] != null && this.szNotebook[i].Sections[s] != "")
 							{
+								psz[j] = this.szNotebook[i].Sections[s];
 								j++;
-								psz[s] = this.szNotebook[i].Sections[s];
 							}
 						}
 						catch (Exception) { }
