@@ -206,14 +206,18 @@ namespace Oblazo
                                         }
                                         catch (Exception e)
                                         {
-                                            // Only out-of-memory failures are reported, and the
-                                            // form closes after them. Any other error while
-                                            // loading the notes is swallowed, and the desk stays
-                                            // partly loaded.
+                                            // Out-of-memory failures close the form. Any other
+                                            // error while loading the notes is logged and shown
+                                            // to the user.
                                             if (e.GetType() == typeof(OutOfMemoryException))
                                             {
                                                 CoreUtilities.NewMessage.Show("Out of memory. Closing down");
                                                 Close();
+                                            }
+                                            else
+                                            {
+                                                this.ToLog(e.ToString());
+                                                CoreUtilities.NewMessage.Show(e.ToString());
                                             }
                                         }
 
@@ -688,10 +692,9 @@ namespace Oblazo
             {
                 string sResults = ((classPageTable)Page).GetGUIDOfLink(e.Row);
                 l.sFileName = sResults;
-                // Compare returns a value greater than -1 when the result sorts at or after
-                // English.error, ignoring case, and any such result is reported as an invalid
-                // link.
-                if (string.Compare(l.sFileName, English.error, true) > -1)
+                // Compare returns 0 when the result equals English.error, ignoring case, and
+                // such a result is reported as an invalid link.
+                if (string.Compare(l.sFileName, English.error, true) == 0)
                 {
                     CoreUtilities.NewMessage.Show(English.LINK_INVALID2);
                 }
