@@ -735,6 +735,11 @@ namespace Oblazo.Tests
 
                 ContextMenu menu = Get<ContextMenu>(notebook, "contextHotspot");
                 typeof(ContextMenu).GetField("src_control", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(menu, hotspot);
+                // Edit Link, then Cancel: the hotspot stays as it was.
+                Ui.WhenShown<fAdvancedLinking>(f => Get<Button>(f, "bCancel").PerformClick());
+                Get<MenuItem>(notebook, "menuItem2").PerformClick();
+                Assert.Same(hotspot, picture.Controls.OfType<Button>().Single());
+                Assert.Single(((classPageImage)notebook.Page).Hotspots, h => h.nLinkTableKey.ToString() == (string)hotspot.Tag);
                 Get<MenuItem>(notebook, "menuItem1").PerformClick();
                 Assert.Empty(picture.Controls.OfType<Button>());
                 Assert.All(((classPageImage)notebook.Page).Hotspots, h => Assert.Equal(-1, h.nLinkTableKey));

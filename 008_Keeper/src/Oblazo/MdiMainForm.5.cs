@@ -157,14 +157,19 @@ namespace Oblazo
                 // get the point from that hotspot before we delete it from the list
                 newPoint = hotspot.point;
 
-                // clean out the hotspot
-                page.DeleteHotspot( HotspotKey );
+                // the hotspot is cleaned out only once the edit is accepted
             }
 
             // show the edit window
             if( linkForm.ShowDialog() == DialogResult.OK )
             {
                 classPageImage page = ( classPageImage )this.propertyGrid1.SelectedObject;
+
+                // clean out the hotspot being edited
+                if( type == _Header.operationType.EDIT && HotspotKey > -1 )
+                {
+                    page.DeleteHotspot( HotspotKey );
+                }
 
                 // transfer the point (vs adding it to the location of the picturebox)
                 // only if its an add
@@ -335,9 +340,9 @@ namespace Oblazo
                     // its either a wordlink or a multilink use the full filename, not sFilename which is the link caption
                     if (linkForm.linkType == LinkType.WordLink || linkForm.linkType == LinkType.MultiLink)
                     {
-                        // Word links and multi links store the target page's file name found
-                        // through the page index; other links keep the dialog value as entered.
-                        link.sFileName = Data.FindAndRetrieve(linkForm.sFileName, Data.PageIndexFields.FILENAME);
+                        // Word links store the target page's GUID and multi links its file name,
+                        // found through the page index; other links keep the dialog value as entered.
+                        link.sFileName = Data.FindAndRetrieve(linkForm.sFileName, linkForm.linkType == LinkType.WordLink ? Data.PageIndexFields.GUID : Data.PageIndexFields.FILENAME);
                     }
                     else
                     {
