@@ -30,7 +30,7 @@ namespace Oblazo
 
            // Word boundaries plus IgnoreCase, so "cat" matches "Cat." but not "catalog".
            // SearchFound is a case-sensitive substring test.
-           string pattern = "\\b" + sWord + "\\b";
+           string pattern = "\\b" + Regex.Escape(sWord) + "\\b";
 
            // search for it agaisnt sText using regular expressions
            if (Regex.IsMatch(sText, pattern, RegexOptions.IgnoreCase))
