@@ -282,6 +282,18 @@ namespace Oblazo.Tests
                 notebook.Close();
             });
             Assert.Equal(new[] { "Drag*", "Alice*", "dragon", "par" }, (object[])General.DeSerialize(new Paths().TextFilter, typeof(object[])));
+
+            // A bracket in the searched text is a character like any other, not a broken pattern.
+            Notebook((main, notebook) =>
+            {
+                ComboBox search = (ComboBox)Field(notebook, "comboTextFilter");
+                Click(notebook, "linkLabel1");
+                Pick(notebook, "comboTextSearchType", English.ByText);
+                search.Text = "(fast";
+                Click(notebook, "bTriggerTextSearch");
+                Assert.Empty(Index(notebook));
+                notebook.Close();
+            });
         }
 
         [Fact]

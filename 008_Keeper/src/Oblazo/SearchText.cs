@@ -19,9 +19,9 @@ namespace Oblazo
 
         static public bool SearchFoundRegex(string sText, string sWord)
         {
-            // sWord is not escaped, so regex characters in it act as pattern syntax; \b only fits
+            // sWord is escaped, so regex characters in it match literally; \b only fits
             // a word that starts and ends with a word character.
-            string s = @"\b" + sWord + @"\b";
+            string s = @"\b" + Regex.Escape(sWord) + @"\b";
             if (System.Text.RegularExpressions.Regex.IsMatch(sText, s, RegexOptions.IgnoreCase)) return true;
 
             else return false;
