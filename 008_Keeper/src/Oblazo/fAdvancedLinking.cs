@@ -267,9 +267,9 @@ namespace Oblazo
         {
             fBookmarkPanel.RefreshFilter(sGUID, formsBookmarks, "Current Page");
             comboBookmark.Refresh();
-            // The old bookmark text does not belong to the new page; BookmarkKey is left as it
-            // was.
+            // The old bookmark text does not belong to the new page; BookmarkKey is cleared too.
             comboBookmark.Text = "";
+            BookmarkKey = -1;
         }
 
         private void RefreshListOfPages()
