@@ -342,9 +342,8 @@ namespace Oblazo
                     // 2 at 180, and i = 10 at 1620. Replacements from DoFlow use i = 10, so they
                     // enter from the right.
                     pos.x = (fontSize * 10) * (i - 1);
-                    // Next throws unless canvas.Height - maxWidth is at least 1, so the canvas
-                    // must be taller than the trimmed text length.
-                    pos.y = new Random().Next(1, canvas.Height - maxWidth);
+                    // A canvas no taller than the trimmed text length puts the note at the top.
+                    pos.y = new Random().Next(1, Math.Max(2, canvas.Height - maxWidth));
                     pos.width = offscreenImage.Width;
                     pos.height = offscreenImage.Height;
                     pos.sLink = offscreenImage.Tag.ToString();
@@ -405,6 +404,7 @@ namespace Oblazo
         private void fIdeaRiver_Load(object sender, System.EventArgs e)
         {
             Update_QueryCombo();
+            toolItemFilter.Items.Add("Simple Queries Only");
             toolItemFilter.Text = "Simple Queries Only";
         }
 
