@@ -99,7 +99,8 @@ namespace Oblazo
       private void copyrich_Click(object sender, EventArgs e)
       {
          // copy contents to clipboard
-         Clipboard.SetText(textOutput.Text);
+         if (!string.IsNullOrEmpty(textOutput.Text))
+            Clipboard.SetText(textOutput.Text);
       }
 
 
