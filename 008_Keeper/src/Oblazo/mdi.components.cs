@@ -111,7 +111,8 @@ namespace Oblazo
 
         private void pasteToMatchToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ((RichTextBoxLinks.RichTextBoxEx)getRichText()).PasteToMatch();
+            RichTextBoxLinks.RichTextBoxEx rtbEx = getRichText() as RichTextBoxLinks.RichTextBoxEx;
+            if (rtbEx != null) rtbEx.PasteToMatch();
         }
 
         private RichTextBoxLinks.RichTextBoxEx GetRichTextOpeningContextMenu(object sender)
