@@ -32,7 +32,7 @@ namespace RichBoxLinks
 
 		public override int GetHashCode()
 		{
-			return (this.wordindex.Length + this.description.Length);
+			return (this.wordindex.GetHashCode());
 		}
 		public DictionaryDefinitionClassIndividual(string _word,string _desc, string _syn, string _link)
 		{
