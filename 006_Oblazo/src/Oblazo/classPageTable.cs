@@ -42,11 +42,11 @@ namespace Oblazo
             if (p != null && p.GetType() == typeof(classPageTable))
             {
 
-                mColumns = ((classPageTable)(object)p).mColumns;
-                sTitle = ((classPageTable)(object)p).sTitle;
-                mDebug = ((classPageTable)(object)p).mDebug;
-                PageSaved = ((classPageTable)(object)p).PageSaved;
-                mdataSource = ((classPageTable)(object)p).mdataSource;
+                mColumns = ((classPageTable)p).mColumns;
+                sTitle = ((classPageTable)p).sTitle;
+                mDebug = ((classPageTable)p).mDebug;
+                PageSaved = ((classPageTable)p).PageSaved;
+                mdataSource = ((classPageTable)p).mdataSource;
             }
 
             // A fresh or foreign source page gets the default Roll, Result, NextTable and Modifier
@@ -689,11 +689,11 @@ namespace Oblazo
             if (p != null && p.GetType() == typeof(classPageCulture))
             {
 
-                mColumns = ((classPageCulture)(object)p).mColumns;
-                sTitle = ((classPageCulture)(object)p).sTitle;
-                mDebug = ((classPageCulture)(object)p).mDebug;
-                PageSaved = ((classPageCulture)(object)p).PageSaved;
-                mdataSource = ((classPageCulture)(object)p).mdataSource;
+                mColumns = ((classPageCulture)p).mColumns;
+                sTitle = ((classPageCulture)p).sTitle;
+                mDebug = ((classPageCulture)p).mDebug;
+                PageSaved = ((classPageCulture)p).PageSaved;
+                mdataSource = ((classPageCulture)p).mdataSource;
             }
 
             if (mdataSource == null)
