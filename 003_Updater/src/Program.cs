@@ -13,7 +13,7 @@ namespace Updater
         {
 
             System.Diagnostics.Process currentProcess = System.Diagnostics.Process.GetCurrentProcess();
-            System.Diagnostics.Process[] processes = System.Diagnostics.Process.GetProcessesByName(currentProcess.ProcessName.ToString());
+            System.Diagnostics.Process[] processes = System.Diagnostics.Process.GetProcessesByName(currentProcess.ProcessName);
             if (processes.Length != 1)
             {
                 System.Windows.Forms.MessageBox.Show("Updater already running. Exiting.");

@@ -3118,7 +3118,7 @@ namespace DrawingTest
         private void bButtonCapture_Click(object sender, EventArgs e)
         {
             // no keeper open - these lines are wrong, setting the file to strange location
-            string location = new DirectoryInfo(this.KeeperPath == "" ? this.FileLocation : this.KeeperPath).Parent.FullName.ToString();
+            string location = new DirectoryInfo(this.KeeperPath == "" ? this.FileLocation : this.KeeperPath).Parent.FullName;
             if (Directory.Exists(location) == false)
             {
                 Directory.CreateDirectory(location);
