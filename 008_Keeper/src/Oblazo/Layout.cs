@@ -292,7 +292,7 @@ namespace Oblazo
 			{
 				if (this.szNotebook[i].Notebook == sNotebook)
 				{
-					string[] psz = new string[21];
+					string[] psz = new string[struct_layout.SECTIONS];
 					int j = 0;
 					// Read the entries from the notebooks array
 					for (int s = 0; s < struct_layout.SECTIONS; s++)

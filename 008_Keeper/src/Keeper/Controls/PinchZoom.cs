@@ -185,10 +185,7 @@ public class PinchZoom : ContentView
 		     		var newScale = Content.Scale * e.Scale;
 					
 				///Limiting the Scale to lower and upper bounds.
-			 if(newScale < 1 || newScale > 3.5) break;
-
-				///Transalte fix for centering after zoom.
-	            	var transalteFix = (int)((Content.Width - Content.Width * Content.Scale) / 2);
+			 if(newScale < lowerScale || newScale > upperScale) break;
 
 					///simple multiplication to get new width and height.
 					var newWidth = Content.Width * e.Scale;
