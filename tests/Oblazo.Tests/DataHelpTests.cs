@@ -245,7 +245,7 @@ namespace Oblazo.Tests
                     Assert.False(envelope.Visible);
                     Assert.Same(main.formToday, main.ActiveMdiChild);
                     Assert.False(main.formToday.rollUp1.Collapsed);
-                    ListBox list = (ListBox)Field(main.formToday.userControl11, "listMessages");
+                    ListBox list = (ListBox)Field(main.formToday.messageList, "listMessages");
                     Assert.Equal("Version 9 (Pat)", list.Items.Cast<classMessage>().Single().List);
                 });
             }

@@ -76,11 +76,11 @@ namespace Oblazo.Tests
             Assert.False(File.Exists(Local("gone.xml")));
         }
 
-        void WithList(Action<UserControl1, ListBox, richHtml> body)
+        void WithList(Action<MessageList, ListBox, richHtml> body)
         {
             new Ui().Run(() =>
             {
-                var list = new UserControl1 { msg = center, Dock = DockStyle.Fill };
+                var list = new MessageList { msg = center, Dock = DockStyle.Fill };
                 using (var form = new Form())
                 {
                     form.Controls.Add(list);

@@ -154,7 +154,7 @@ namespace Oblazo.Tests
                 Keeper(main =>
                 {
                     fToday dashboard = main.formToday;
-                    ListBox list = dashboard.userControl11.Controls.OfType<ListBox>().Single();
+                    ListBox list = dashboard.messageList.Controls.OfType<ListBox>().Single();
                     Notebook(main);
                     new classMessage { Title = "Hello", Sender = "Editor", Text = "hi" }.SaveAs(Path.Combine(data, "MessageCenter", "Messages", "a.xml"));
                     Click(main, "todayToolStripMenuItem");

@@ -1942,9 +1942,9 @@ namespace Oblazo {
                 formToday.UpdateTodayScreen();
                 formToday.WindowState = FormWindowState.Maximized;
                 formToday.Show();
-                formToday.userControl11.RefreshMessageList();
+                formToday.messageList.RefreshMessageList();
             } else {
-                formToday.userControl11.RefreshMessageList();
+                formToday.messageList.RefreshMessageList();
                 formToday.Activate();
             }
             if (bExpandMessages) {

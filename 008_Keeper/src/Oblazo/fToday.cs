@@ -12,7 +12,7 @@ namespace Oblazo
     /// </summary>
     public class fToday : fMdiBase
     {
-        public UserControl1 userControl11 = new UserControl1();
+        public MessageList messageList = new MessageList();
         public rollUp rollUp1 = new rollUp("Messages");
         ListBox listToday = new ListBox();
         Label labelWords = new Label();
@@ -27,11 +27,11 @@ namespace Oblazo
                 if (listToday.SelectedItem != null)
                     Main.OpenNewWindow(listToday.SelectedItem.ToString(), -1, false);
             };
-            userControl11.msg = Main.msg;
-            userControl11.Dock = DockStyle.Fill;
+            messageList.msg = Main.msg;
+            messageList.Dock = DockStyle.Fill;
             rollUp1.Dock = DockStyle.Bottom;
-            rollUp1.Controls.Add(userControl11);
-            userControl11.BringToFront();
+            rollUp1.Controls.Add(messageList);
+            messageList.BringToFront();
             Controls.Add(listToday);
             Controls.Add(labelWords);
             Controls.Add(rollUp1);

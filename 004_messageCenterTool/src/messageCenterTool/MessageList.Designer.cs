@@ -1,6 +1,6 @@
 namespace messageCenterTool
 {
-    partial class UserControl1
+    partial class MessageList
     {
         /// <summary> 
         /// Required designer variable.
@@ -53,15 +53,15 @@ namespace messageCenterTool
             this.richHtml1.TabIndex = 1;
             this.richHtml1.Load += new System.EventHandler(this.richHtml1_Load);
             // 
-            // UserControl1
+            // MessageList
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.richHtml1);
             this.Controls.Add(this.listMessages);
-            this.Name = "UserControl1";
+            this.Name = "MessageList";
             this.Size = new System.Drawing.Size(507, 252);
-            this.Load += new System.EventHandler(this.UserControl1_Load);
+            this.Load += new System.EventHandler(this.MessageList_Load);
             this.ResumeLayout(false);
 
         }

@@ -7,9 +7,9 @@ using Oblazo;
 
 namespace messageCenterTool
 {
-    public partial class UserControl1 : UserControl
+    public partial class MessageList : UserControl
     {
-        public UserControl1()
+        public MessageList()
         {
             InitializeComponent();
         }
@@ -76,7 +76,7 @@ namespace messageCenterTool
 
        
        
-        private void UserControl1_Load(object sender, EventArgs e)
+        private void MessageList_Load(object sender, EventArgs e)
         {
            
              richHtml1.Deleted +=new richHtml.CustomEventHandler(richHtml1_Deleted);
