@@ -21,6 +21,6 @@ namespace RichBoxLinks
         }
     }
 
-    /// <summary>Named by a using static in MdiMainForm.2.cs; nothing in it is called.</summary>
+    /// <summary>Named by a using static in MdiMainForm.ShowPage.cs; nothing in it is called.</summary>
     public static class LinkParser { }
 }
