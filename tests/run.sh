@@ -7,7 +7,7 @@ export MONO_IOMAP=all
 # The tests expect no printer (Mono's print dialogs then say so): they don't see one set up on this machine.
 export CUPS_SERVER=/nonexistent
 dotnet build keeper.csproj -v q -nologo || exit 1
-dotnet build 003_Updater/Updater.csproj -v q -nologo || exit 1
+dotnet build Updater/Updater.csproj -v q -nologo || exit 1
 packages=$(dotnet nuget locals global-packages --list | sed 's/^[^:]*: *//')
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 passed=0; failed=0; status=0
@@ -23,7 +23,7 @@ for project in tests/*/*.Tests.csproj; do
     set -- $total
     passed=$((passed + $1 - $2 - $3)); failed=$((failed + $2 + $3))
 done
-# The MAUI app (008_Keeper/src/Keeper) on plain net10.0; Release, so that its XAML is checked.
+# The MAUI app (Keeper/) on plain net10.0; Release, so that its XAML is checked.
 log=$(mktemp)
 dotnet test tests/Keeper.Tests -c Release -nologo 2>&1 | tee "$log"
 [ "${PIPESTATUS[0]}" -eq 0 ] || status=1
