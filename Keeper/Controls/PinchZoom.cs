@@ -172,8 +172,7 @@ public class PinchZoom : ContentView
 
 				///Lets put some handy variables to work.
 					_isPinching = true;
-					startScale = rawElementPageWidth;
-					Content.Scale = startScale;
+					startScale = Content.Scale;
 					startTranslateX = _translateX;
 					startTranslateY = _translateY;
 
@@ -244,10 +243,7 @@ public class PinchZoom : ContentView
 				///pinch gesture
 			if(_stopPanning) break;
 		
-					// SetupContent resets the scale to 1, so the scale it read is put back, as at a
-					// pinch's start.
 					SetupContent();
-					Content.Scale = rawElementWidth / Content.Width;
 
 		    	if(_currentScale == lowerScale) break;
 
@@ -312,11 +308,9 @@ public class PinchZoom : ContentView
 	///Before all regarding transformations happens this initializer has to happen
     void SetupContent()
 	{
-		///So first we have to remove the scale from the content before any other transformations
+		///The content's size as shown, its scale included; the scale itself stays as it is
 		rawElementWidth = Content.Width * Content.Scale;
         rawElementHeight = Content.Height * Content.Scale;
-
-		Content.Scale = 1;
 	}
 
     void SetupAnchor(double touchPointX, double touchPointY)
