@@ -196,10 +196,15 @@ namespace Oblazo
             set {
                 //Dates are automatically selected in the drop-down, so if the 'birth date' is actually an empty string,
                 // it's because the value is invalid and should be rejected.
+                // A death date never entered stays equal to the birth date, which Age reads as living.
                 try
                 {
                     if (value.ToString() != "")
+                    {
+                        if (mDeathDate == mBirthDate)
+                            mDeathDate = value;
                         mBirthDate = value;
+                    }
                 }
                 catch { }
                 }

@@ -216,6 +216,13 @@ namespace Oblazo.Tests
             list.Add("Trickster");
             General.Serialize(list, Path.Combine(folder, "archetypes.xml"));
             Assert.Equal(new[] { "Mentor", "Trickster" }, archetypes.GetStandardValues(null).Cast<string>());
+
+            // A living person's page keeps no death date after the birth, so the age counts to the day it is read.
+            var person = (classPagePeople)SaveAndRead(new classPagePeople { DateOfBirth = new DateTime(1990, 5, 6) }, typeof(classPagePeople));
+            Assert.True(person.DateOfDeath <= person.DateOfBirth);
+            person.DateOfDeath = new DateTime(2000, 5, 6);
+            person.DateOfBirth = new DateTime(1980, 5, 6);
+            Assert.Equal(20, person.Age);
         }
 
         [Fact]
