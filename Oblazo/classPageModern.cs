@@ -174,7 +174,7 @@ namespace Oblazo
 
             {
                 // The armor path is relative to the working directory, not DataPath. If the file
-                // is missing, mArmor keeps whatever it held before.
+                // is missing, the character wears no armor.
                 string filename = ".\\Equip\\" + mArmorFile + ".xml";
                 {
                     if (File.Exists(filename))
@@ -182,6 +182,8 @@ namespace Oblazo
                         armorStats temparmor = (armorStats)General.DeSerialize(filename,typeof (armorStats));
                         this.mArmor = temparmor.stats;
                     }
+                    else
+                        this.mArmor = new armor_stats();
                 }
             }
         }
@@ -994,7 +996,9 @@ namespace Oblazo
             }
             set
             {
-                mDefenseValueTemp = value;
+                // Stored only under Override, as the saves are; otherwise Defense is derived.
+                if (Override)
+                    DefenseString = value;
             }
         }
         [Description("...")]

@@ -238,6 +238,9 @@ namespace Oblazo.Tests
                 Assert.Equal(" Hero (2)", hero.ClassSummary);
                 Assert.Equal(15, hero.StrengthCalculated);
                 Assert.Equal(new[] { "2", "16" }, new[] { hero.AttackRating, hero.Defense });
+                hero.Armor = "";
+                Assert.Equal("14", hero.Defense);
+                hero.Armor = "Leather";
                 Assert.Equal(new[] { 0, 3, 0 }, new[] { hero.Fortitude, hero.Reflex, hero.Will });
                 Assert.Equal("Knife +4 Melee (1d4 + 2) Critical (19-20) Range (10 ft)", hero.AttackOneDetails);
                 hero.MakeCharacter(true);
@@ -245,6 +248,11 @@ namespace Oblazo.Tests
 
                 hero.Classes = new[] { "Nobody" };
                 Assert.Equal(new[] { " Nobody (1)", "0" }, new[] { hero.ClassSummary, hero.AttackRating });
+
+                // Under Override, an edited Defense is the one shown.
+                hero.Override = true;
+                hero.Defense = "20";
+                Assert.Equal("20", hero.Defense);
             }
             finally { Environment.CurrentDirectory = cwd; }
         }
