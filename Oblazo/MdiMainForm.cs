@@ -968,9 +968,9 @@ namespace Oblazo
                     if (Page != null)
                         ((classPageNote)Page).Hits++;
                 }
-            }
 
-            bool_GoToPage = false;
+                bool_GoToPage = false;
+            }
         }
 
         public override void update_AfterGoingToAPage(classPageMiddle inlinePage)

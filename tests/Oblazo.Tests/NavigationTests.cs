@@ -178,6 +178,13 @@ namespace Oblazo.Tests
                 Assert.Equal("Alpha", ((ToolStripItem)Field(main, "pageNameLabel")).Text);
                 Assert.Equal("(NOTE)", ((ToolStripItem)Field(main, "labelPageType")).Text);
                 Assert.True(notebook.Page.Hits > 1);
+
+                // The index's selection, changed by the page switch, calls GoToPage again: those calls are ignored.
+                EventHandler nested = (s, e) => { notebook.GoToPage("Gamma"); notebook.GoToPage("Gamma"); };
+                notebook.TableOfContents.SelectedIndexChanged += nested;
+                notebook.GoToPage("Beta");
+                notebook.TableOfContents.SelectedIndexChanged -= nested;
+                Assert.Equal("Beta", Shown(notebook));
             });
         }
 
