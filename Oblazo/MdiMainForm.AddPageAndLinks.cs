@@ -422,8 +422,10 @@ namespace Oblazo
                 else if (page.IsTable())
                 {
                     // The template named for a table type is cast to classPageTable, so the
-                    // template must itself be a table page.
+                    // template must itself be a table page. One that no longer exists is skipped.
                     classPageTable p = (classPageTable)Data.GoToPage(s);
+                    if (p == null)
+                        return;
                     table.OpenTable(p);
                     ((classPageTable)(this.Page)).setDataSet(p.getDataSet());
 

@@ -355,6 +355,10 @@ namespace Oblazo.Tests
         {
             Seed("Chapter 2");
             Seed("Other");
+            // The table template names a page that no longer exists: the type change goes on without it.
+            UserInfo info = UserInfo.LoadUserInfo();
+            info.PageTemplates = new[] { "TABLE=Deleted Template" };
+            UserInfo.SaveUserInfo(info);
             Notebook((main, notebook) =>
             {
                 Ui.WhenShown<fAddPage>(dialog =>
