@@ -806,6 +806,8 @@ namespace Oblazo
 				dr[PageIndexFields.MARKETTYPE] = MarketType;
 				dr.EndEdit();
 			}
+			else if (bAddNew)
+				AddPageRow(page, fMain.FixPageFileName(page.FileName, page.DeviceType));
 		}
 
 		public void AddPageRow(classPageMiddle testPage, string f)

@@ -415,7 +415,18 @@ namespace Oblazo.Tests
                 Assert.Equal("Index (1 Pages)", count.Text);
                 main.fMain_KeyDown(main, new KeyEventArgs(Keys.Control | Keys.N));
                 Assert.Equal("Index (2 Pages)", count.Text);
-            }, "Yes");
+
+                // A page deleted in one window and then edited in another that still shows it is listed again.
+                Click(notebook, "buttonFirst");
+                Click(main, "menuOpenNew");
+                MdiMainForm other = (MdiMainForm)main.ActiveMdiChild;
+                Assert.Equal("Alpha", Shown(other));
+                Click(notebook, "buttonDeletePage");
+                Assert.DoesNotContain("Alpha", Index(notebook));
+                other.richText.Text = "Kept after all.";
+                Click(other, "buttonLast");
+                Assert.Contains("Alpha", Index(notebook));
+            }, "Yes", "Yes");
             Assert.Equal(English.AreYouSure + " (Beta)", ui.Shown[0]);
         }
 
