@@ -109,7 +109,6 @@ namespace Oblazo
             : base(p)
         {
         }
-        private string mDefenseValueTemp;
 
         private void MakeCharacter()
         {
